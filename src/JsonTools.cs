@@ -1,0 +1,35 @@
+using LitJson;
+using UnityEngine;
+
+public static class JsonTools
+{
+    public static string JsonDataToJson(string funcName,JsonData funcValue)
+    {
+        JsonData data = new JsonData();
+        data.Add(funcName);
+        data.Add(funcValue);
+        return JsonMapper.ToJson(data);
+    }
+
+    public static string StrToJson(string funcName,string funcValue)
+    {
+        string result = "[\""+funcName+"\","+funcValue+"]";
+        return result; 
+    }
+    public static JsonData JsonToJsonData(string json)
+    {
+       return JsonMapper.ToObject(json);
+    }
+
+    public  static string GetFuncName(string json)
+    {
+        return json.Split('"')[1];
+    }
+    public static  string GetFuncBody(string json)
+    {
+        int bg = json.IndexOf('{');
+        int end = json.Length - 1;
+        string result = json.Substring(bg,end-bg);
+        return result;
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class SignatureVerify : MonoBehaviour
+{
+    internal static int myHash;
+
+    public static bool IsCorrect()
+    {
+        return true;
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class TDAnalytics : MonoBehaviour
+{
+    public static void SendPurchase(string item, int itemNumber, double priceInVirtualCurrency)
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class TestConnectStore : MonoBehaviour
+{
+    public void ConnectStore()
+    {
+        
+    }
+}
