@@ -7,6 +7,7 @@ public enum ADType
     GameAD,
     HookAD,
     GameOverAD,
+    HookTimeIncomeAD,
 }
 
 /// <summary>

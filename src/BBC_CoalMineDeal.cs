@@ -4,7 +4,7 @@ using UnityEngine.UI;
 public enum DealType
 {
     buy,
-    sale
+    sale, reset, askconfirm, askconfirmAge70
 }
 
 public class BBC_CoalMineDeal : MonoBehaviour

@@ -5,7 +5,7 @@ public enum TipType
 {
     Cocal_HasBuy,
     NotEnoughMoney,
-    DontHave
+    DontHave, OnlyOne, UpSucceed, ContinuousUpgradeFailed
 }
 
 public class BBC_CoalMineTip : MonoBehaviour

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using BigDouble;
 
 /// <summary>
 /// Formats amounts as up to three leading digits, two decimals and a suffix for the power of a

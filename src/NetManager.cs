@@ -190,6 +190,7 @@ public class NetManager : MonoBehaviour
                 {
                     port = 2001;
                     serverIp = "192.168.0.180";
+                    serverIp = Environment.GetEnvironmentVariable("GAME_SERVER_HOST") ?? serverIp;
                 }
                 else
                 {
@@ -478,6 +479,7 @@ public class NetManager : MonoBehaviour
         int receiveByteCount = 0;
         bool isFirstReceive = true;
         SocketConnet();
+        if (socket == null || !socket.Connected) { return; }
 
         byte[] allByteArray = new byte[30720];
         while (true)

@@ -329,8 +329,8 @@ public class OnHookItem : MonoBehaviour
             if (saveData.curLv >= maxLv)
             {
                 tag_allowUpgrade = false;
-                string temp_str = LanguageController.GetText("tx_code_OnHookHighestLv");
-                txUpGrade.text = temp_str;
+                string temp_strMaxLv = LanguageController.GetText("tx_code_OnHookHighestLv");
+                txUpGrade.text = temp_strMaxLv;
                 txUpGradeCost.gameObject.SetActive(false);
                 bgUpgrade.color = Color.white;
                 tag_allowUpgrade = false;

@@ -1,0 +1,17 @@
+using System;
+
+/// <summary>
+/// 三线明星
+/// </summary>
+public class Appointment_Ps_ThreeLineIdol : Appointment_Person
+{
+    public int IndustryBrokeNum;//行业破产次数
+
+    /// <summary>
+    /// 检查是否可以出现
+    /// </summary>
+    public void CheckAppearCondition()
+    {
+        throw new NotImplementedException();
+    }
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// 公司行业名
+/// </summary>
+public class CompanyNameData
+{
+    public string name;
+    public CharactorSort charactorSort;
+}

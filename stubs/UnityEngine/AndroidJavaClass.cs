@@ -1,0 +1,20 @@
+// Stand-in for Unity's UnityEngine.AndroidJavaClass (calls into Android Java code): this is not Android, so a call is only printed.
+using System;
+
+namespace UnityEngine
+{
+    public class AndroidJavaClass
+    {
+        private readonly string className;
+
+        public AndroidJavaClass(string className)
+        {
+            this.className = className;
+        }
+
+        public void CallStatic(string methodName, params object[] args)
+        {
+            Console.WriteLine("[AndroidJavaClass] " + className + "." + methodName + "(" + string.Join(", ", args) + ")");
+        }
+    }
+}
