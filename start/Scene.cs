@@ -15,7 +15,7 @@ public static class Scene
         Add<ButtonController>();
         Add<FileController>().languageType = LanguageType.ChineseSimplified;
         Add<GameLoadingController>();
-        Add<GameStrartController>();
+        Add<GameStrartController>().transform.localScale = Vector3.zero;
         Add<GameHintController>();
         Add<MainHintController>();
         Add<ADManager>();
@@ -30,9 +30,37 @@ public static class Scene
         Add<IndustryController>("IndustryPanel");
         Add<GuidController>("guidController");
 
+        // 场景中隐藏的面板, 按钮打开时才 OnEnable
+        Hide<ScienceTreeController>();
+        Hide<StoreCtrl>();
+        Hide<BuyController>();
+        Hide<SealController>();
+        Hide<BuyPackRoom>();
+        Hide<BuyIndustryController>();
+        Hide<SaleIndustryController>();
+        Hide<GoodsSelect>();
+        Hide<ChallengeController>();
+        Hide<Payment_EasterEgg>();
+        // 挂机的计算器在面板之外, 面板隐藏时也在运行
+        Hide<OnHookController>().tfItemCalculator = new GameObject("OnHookCalculator").transform;
+        Hide<OnHookMap>();
+        Hide<OnHookSoloAddition>();
+        Hide<OnHookManagerSelect>();
+        Hide<OnHookEntrustIn>();
+        Hide<OnHookTargetTimeIncome>();
+        Hide<OnHookMulTime>();
+        Add<ClassmatesReunionPointRun>().transform.SetParent(Hide<ClassmatesReunionController>().transform);
+
         EngineHost.LoadScene(() =>
         {
         });
+    }
+
+    static T Hide<T>() where T : MonoBehaviour
+    {
+        T t = Add<T>();
+        t.gameObject.SetActive(false);
+        return t;
     }
 
     static T Add<T>(string tag = "Untagged") where T : MonoBehaviour

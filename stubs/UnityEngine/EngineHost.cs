@@ -131,21 +131,22 @@ namespace UnityEngine
         {
             foreach (FieldInfo f in Serialized(type))
             {
-                if (f.GetValue(target) != null) continue;
                 Type ft = f.FieldType;
+                bool list = ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>);
+                // the scene's art list replaces what the field starts with
+                List<Object> sprites = ft.IsArray || list ? Sprites(f) : null;
+                if (sprites == null && f.GetValue(target) != null) continue;
                 object v = null;
                 if (ft == typeof(string)) v = "";
                 else if (ft.IsArray)
                 {
-                    List<Object> sprites = Sprites(f);
                     Array a = Array.CreateInstance(ft.GetElementType(), sprites == null ? 0 : sprites.Count);
                     if (sprites != null) for (int i = 0; i < sprites.Count; i++) a.SetValue(sprites[i], i);
                     v = a;
                 }
-                else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))
+                else if (list)
                 {
                     IList l = (IList)Activator.CreateInstance(ft);
-                    List<Object> sprites = Sprites(f);
                     if (sprites != null) foreach (Object s in sprites) l.Add(s);
                     v = l;
                 }
