@@ -24,7 +24,7 @@ public class ReadeData_CSV
     public List<string[]> m_ArrayData = new List<string[]>();
 
     //表格所在的文件夹（程序目录下的data）
-    private string dataPath = AppDomain.CurrentDomain.BaseDirectory + "data";
+    private string dataPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data");
     //当前语言（语言相关的表格由表名里的 Language/<Simplified|Traditional>/ 区分）
     private LanguageType languageType;
 

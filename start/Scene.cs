@@ -15,7 +15,14 @@ public static class Scene
         Add<ButtonController>();
         Add<FileController>().languageType = LanguageType.ChineseSimplified;
         Add<GameLoadingController>();
-        Add<GameStrartController>().transform.localScale = Vector3.zero;
+        // 开始菜单在载入完成前缩为 0; 它的面板由按钮打开
+        GameStrartController menu = Add<GameStrartController>();
+        menu.transform.localScale = Vector3.zero;
+        menu.objSummary = Hide<SelfSummaryController>().gameObject;
+        menu.objAchievement = Hide<AchievementShow>().gameObject;
+        menu.objScienceTree = Hide<ScienceTreeController>().gameObject;
+        menu.objSetting = Hide<GameSettingManager>().gameObject;
+        menu.objStore = Hide<StoreCtrl>().gameObject;
         Add<GameHintController>();
         Add<MainHintController>();
         Add<ADManager>();
@@ -31,8 +38,6 @@ public static class Scene
         Add<GuidController>("guidController");
 
         // 场景中隐藏的面板, 按钮打开时才 OnEnable
-        Hide<ScienceTreeController>();
-        Hide<StoreCtrl>();
         Hide<BuyController>();
         Hide<SealController>();
         Hide<BuyPackRoom>();
@@ -53,6 +58,8 @@ public static class Scene
 
         EngineHost.LoadScene(() =>
         {
+            foreach (GameObject panel in new[] { menu.objSetName, menu.objSetNameFinish, menu.objRewriteName, menu.objRewriteNameFinish, menu.objConfirmUseScienceTree, menu.objHint, menu.objMenuTop })
+                panel.SetActive(false);
         });
     }
 
