@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -8,6 +7,9 @@ public class FamilyInfluenceController : MonoBehaviour
 {
     public Sprite spDefaultBg;//未激活背景
     public Sprite spActivetBg;//激活背景
+    public FamilyInfluenceSpecialEvent m_FamilyInfluenceSpecialEvent;
+
+    private bool tag_SetItemEvent;
 
     /// <summary>
     /// 返还已删除的家族势力花费的天赋点，并从存档中移除这些叶子
@@ -33,7 +35,17 @@ public class FamilyInfluenceController : MonoBehaviour
     /// </summary>
     public void SetItemSpecialEvent()
     {
-        throw new NotImplementedException();
+        //特殊事件只绑定一次，否则会执行多次
+        if (tag_SetItemEvent)
+        {
+            return;
+        }
+        tag_SetItemEvent = true;
+        foreach (FamilyInfluenceItem item in GameDataController.FamilyInfluenceItem_Data)
+        {
+            item.m_FamilyInfluenceSpecialEvent = m_FamilyInfluenceSpecialEvent;
+            item.SetSpecialEvent();
+        }
     }
 
     /// <summary>
@@ -41,6 +53,12 @@ public class FamilyInfluenceController : MonoBehaviour
     /// </summary>
     public void ActItemSpecialEvent()
     {
-        throw new NotImplementedException();
+        foreach (FamilyInfluenceItem item in GameDataController.FamilyInfluenceItem_Data)
+        {
+            if (item.curLevel > 0)
+            {
+                item.ActSpecialEvent();
+            }
+        }
     }
 }

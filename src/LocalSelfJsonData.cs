@@ -11,7 +11,7 @@ public class LocalSelfJsonData
     public string scienceTreeVersion = string.Empty;//天赋树版本
     public string shareFormerTime = DateTime.Now.ToShortDateString();//上次每日次数清零的日期
     public string gameVersion = string.Empty;//已看过公告的版本
-    public string onHookFormerTime = string.Empty;//上次离开挂机的时间
+    public string onHookFormerTime = DateTime.Now.ToString();//上次离开挂机的时间
 
     public bool tag_FirstTimeIn;//首次开局
     public bool tag_unlockRollIdentity;//解锁随机身份
