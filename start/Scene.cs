@@ -30,15 +30,21 @@ public static class Scene
         Add<NetManager>().useLocalServer = true;
         Add<LocationByIP>();
         Add<AnnouncementManager>();
-        Add<Player>("Player");
-        Add<UIController>("UIController");
-        Add<ShopController>("shop");
-        Add<PackControl>("pack");
+        // 买入面板: 玩家与商店都拿着它; 商店与仓库的物品格子是预制体
+        GameObject buy = Hide<BuyController>().gameObject;
+        Add<Player>("Player").buy_UI = buy;
+        UIController ui = Add<UIController>("UIController");
+        ui.dailyEventController = Add<DailyEventController>();
+        AppointmentController appointment = Add<AppointmentController>();
+        appointment.name = "Appointment";
+        ShopController shop = Add<ShopController>("shop");
+        shop.buy_UI = buy;
+        shop.item_Shop = Prefabs("item_Shop", 11);
+        Add<PackControl>("pack").item_Pack = Prefabs("item_Pack", 11);
         Add<IndustryController>("IndustryPanel");
         Add<GuidController>("guidController");
 
         // 场景中隐藏的面板, 按钮打开时才 OnEnable
-        Hide<BuyController>();
         Hide<SealController>();
         Hide<BuyPackRoom>();
         Hide<BuyIndustryController>();
@@ -58,9 +64,18 @@ public static class Scene
 
         EngineHost.LoadScene(() =>
         {
+            appointment.transform.SetParent(ui.ui_obj.transform);
             foreach (GameObject panel in new[] { menu.objSetName, menu.objSetNameFinish, menu.objRewriteName, menu.objRewriteNameFinish, menu.objConfirmUseScienceTree, menu.objHint, menu.objMenuTop })
                 panel.SetActive(false);
         });
+    }
+
+    static GameObject[] Prefabs(string name, int count)
+    {
+        GameObject[] prefabs = new GameObject[count];
+        for (int i = 0; i < count; i++)
+            prefabs[i] = new GameObject(name + i);
+        return prefabs;
     }
 
     static T Hide<T>() where T : MonoBehaviour
