@@ -1,6 +1,7 @@
 // 宿主 (代替 Unity 的场景): 建场景中的对象, 设置场景才有的值, 载入场景
 using System;
 using UnityEngine;
+using UnityEngine.UI;
 
 public static class Scene
 {
@@ -20,9 +21,26 @@ public static class Scene
         menu.transform.localScale = Vector3.zero;
         menu.objSummary = Hide<SelfSummaryController>().gameObject;
         menu.objAchievement = Hide<AchievementShow>().gameObject;
-        menu.objScienceTree = Hide<ScienceTreeController>().gameObject;
+        ScienceTreeController tree = Hide<ScienceTreeController>();
+        menu.objScienceTree = tree.gameObject;
         menu.objSetting = Hide<GameSettingManager>().gameObject;
-        menu.objStore = Hide<StoreCtrl>().gameObject;
+        StoreCtrl store = Hide<StoreCtrl>();
+        menu.objStore = store.gameObject;
+        // 天赋树的页签: 天赋树, 选择商品 (页签按钮调用 ShowCurTab)
+        ScienceTreeTabBtnController treeTabs = Add<ScienceTreeTabBtnController>();
+        treeTabs.btns.Add(Add<Tab_ScienceTree>());
+        GoodsSelect goods = Hide<GoodsSelect>();
+        treeTabs.btns.Add(Add<Tab_GoodsSelect>());
+        treeTabs.btns[1].objRelationCont = goods.gameObject;
+        foreach (ScienceTreeTabButtonBase tab in treeTabs.btns) tab.GetComponent<Button>().onClick.AddListener(() => treeTabs.ShowCurTab(tab));
+        // 商店的页签: 钻石, 天赋点
+        TabCtrl_OutLine_Store storeTabs = Add<TabCtrl_OutLine_Store>();
+        storeTabs.btns.Add(Add<TabBase_OutLine>("Untagged", "Tab_Diamond"));
+        storeTabs.btns.Add(Add<TabBase_OutLine>("Untagged", "Tab_Talent"));
+        storeTabs.btns[0].objRelationCont = Hide<StoreDiamond>().gameObject;
+        storeTabs.btns[1].type = TabType_OutLine.Talent;
+        storeTabs.btns[1].objRelationCont = Hide<StoreTalent>().gameObject;
+        Hide<StoreDiamondExchangeTalent>();
         Add<GameHintController>();
         Add<MainHintController>();
         Add<ADManager>();
@@ -43,7 +61,6 @@ public static class Scene
         Hide<BuyPackRoom>();
         Hide<BuyIndustryController>();
         Hide<SaleIndustryController>();
-        Hide<GoodsSelect>();
         Hide<ChallengeController>();
         Hide<Payment_EasterEgg>();
         // 挂机的计算器在面板之外, 面板隐藏时也在运行
@@ -60,6 +77,8 @@ public static class Scene
         {
             foreach (GameObject panel in new[] { menu.objSetName, menu.objSetNameFinish, menu.objRewriteName, menu.objRewriteNameFinish, menu.objConfirmUseScienceTree, menu.objHint, menu.objMenuTop })
                 panel.SetActive(false);
+            foreach (GameObject panel in new[] { tree.objCostTable, tree.objHint, tree.objAdTab, tree.objGuid, goods.objSelect, store.objLoading, store.m_StoreDiamond.objHintForBuyDiamond })
+                panel.SetActive(false);
         });
     }
 
@@ -70,9 +89,9 @@ public static class Scene
         return t;
     }
 
-    static T Add<T>(string tag = "Untagged") where T : MonoBehaviour
+    static T Add<T>(string tag = "Untagged", string name = null) where T : MonoBehaviour
     {
-        GameObject go = new GameObject(typeof(T).Name);
+        GameObject go = new GameObject(name ?? typeof(T).Name);
         go.tag = tag;
         return go.AddComponent<T>();
     }

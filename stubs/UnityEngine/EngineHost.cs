@@ -641,11 +641,29 @@ namespace UnityEngine
                         if (c is T && ((Behaviour)(Component)c).enabled) yield return (T)c;
         }
 
-        static void Click(string name, StringBuilder sb)
+        // click NAME, or click LIST N: the N-th active, interactable Button inside LIST (a name or the end of a path, as show prints it)
+        static void Click(string rest, StringBuilder sb)
         {
-            Button b = Named<Button>(name).FirstOrDefault(x => x.interactable);
-            if (b == null) sb.AppendLine("error: no active, interactable Button " + name);
+            string[] w = rest.Split(' ');
+            Button b = w.Length == 2 ? objects.ToArray().Where(go => go.activeInHierarchy && ("/" + PathOf(go)).EndsWith("/" + w[0]))
+                .SelectMany(go => Inside(go.transform)).Where(x => x.interactable).Skip(int.Parse(w[1]) - 1).FirstOrDefault()
+                : Named<Button>(rest).FirstOrDefault(x => x.interactable);
+            if (b == null) sb.AppendLine("error: no active, interactable Button " + rest);
             else b.onClick.Invoke();
+        }
+
+        static IEnumerable<Button> Inside(Transform t)
+        {
+            foreach (Transform child in t.children.ToArray())
+                if (child.gameObject.activeSelf)
+                    foreach (Button b in child.gameObject.components.OfType<Button>().Where(x => x.enabled).Concat(Inside(child))) yield return b;
+        }
+
+        static string PathOf(GameObject go)
+        {
+            string path = go.name;
+            for (Transform p = go.transform.m_Parent; p != null; p = p.m_Parent) path = p.name + "/" + path;
+            return path;
         }
 
         static void TypeText(string rest, StringBuilder sb)
