@@ -5,6 +5,10 @@ using UnityEngine;
 /// </summary>
 public class Pay : MonoBehaviour
 {
+    public StoreCardRoll m_StoreCardRoll;
+    //去广告的商品代码
+    public int deleteADGoodsCode = 200007;
+
     //发起支付  goodsCode 为订单商品代码
     public void Buy(int goodsCode)
     {
@@ -19,9 +23,14 @@ public class Pay : MonoBehaviour
         GameDataController._instance.m_StoreCtrl.objLoading.SetActive(false);
     }
 
-    //支付成功，按商品代码发放钻石或天赋点
+    //支付成功，按商品代码发放钻石、天赋点或去广告
     public void PuchaseSuccess(string productId, string receipt)
     {
+        if (productId == deleteADGoodsCode.ToString())
+        {
+            m_StoreCardRoll.BuyDeleteAD();
+            return;
+        }
         foreach (StoreGoodsDiamondData data in GameDataController.StoreGoodsDiamond_Data)
         {
             if (data.goodsCode == productId)

@@ -38,9 +38,10 @@ public static class Scene
         storeTabs.btns.Add(Add<TabBase_OutLine>("Untagged", "Tab_Diamond"));
         storeTabs.btns.Add(Add<TabBase_OutLine>("Untagged", "Tab_Talent"));
         storeTabs.btns[0].objRelationCont = Hide<StoreDiamond>().gameObject;
-        storeTabs.btns[1].type = TabType_OutLine.Talent;
+        storeTabs.btns[0].type = TabType_OutLine.Diamond;
         storeTabs.btns[1].objRelationCont = Hide<StoreTalent>().gameObject;
         Hide<StoreDiamondExchangeTalent>();
+        Hide<StoreCardRoll>();
         Add<GameHintController>();
         Add<MainHintController>();
         Add<ADManager>();
