@@ -1,0 +1,137 @@
+using UnityEngine;
+using Xunit;
+
+// 挂机: 开启与引导, 收益, 升级, 经理
+[Collection("Scene")]
+public class OnHookTests
+{
+    static string Run(string command) { return EngineHost.Execute(command); }
+
+    static OnHookController OnHook { get { return GameDataController._instance.m_OnHookController; } }
+
+    static LocalSelfJsonData Data { get { return PlayerPrfsTools.PlayData; } }
+
+    static OnHookItem Item(int i) { return OnHook.curCheckPoint.listItems[i]; }
+
+    static double Income
+    {
+        get { return OnHook.curCheckPoint.saveData.income; }
+        set { OnHook.curCheckPoint.saveData.income = value; }
+    }
+
+    // 各种经理人各 n 位 (另有普通经理人 n 位), 当前点位重新开始
+    static void Earned(int n)
+    {
+        Data.name = "挂机";
+        Data.millionaireTime = Data.multimillionaireTime = Data.oneHundredMillion = n;
+        Data.allRound = 4 * n;
+        Data.costMillionaire = Data.costMultiMillionaire = Data.costBillionaire = 0;
+        OnHook.m_OnHookMap.SetTargetCheckPoint(OnHook.curCheckPoint);
+        Run("call OnHookMap.TurnToTargetCheckPoint");
+    }
+
+    static void Open(int n = 2)
+    {
+        Earned(n);
+        Data.tag_onHookGuid = true;
+        Run("call OnHookController.ShowOnHookSystem");
+    }
+
+    [Fact]
+    public void OpeningNeedsTwoManagersAndFirstShowsTheGuide()
+    {
+        Earned(0);
+        Data.millionaireTime = 1;
+        Data.tag_onHookGuid = false;
+        Data.m_OnHookGuidStep = OnHookGuidStep.None;
+        OnHook.gameObject.SetActive(false);
+        Run("call OnHookController.ShowOnHookSystem");
+        Assert.False(OnHook.gameObject.activeSelf);
+        Assert.Contains(string.Format(LanguageController.GetText("tx_code_OnHookCantOpen"), 2), Run("show MainHintController"));
+
+        Data.multimillionaireTime = 1;
+        Run("call OnHookController.ShowOnHookSystem");
+        Run("wait 0.1");
+        Assert.True(OnHook.gameObject.activeSelf);
+        Assert.Contains("txStep: " + LanguageController.GetText("tx_code_OnHookGuidStep1"), Run("show OnHookGuid"));
+        Run("click btnStep");
+        Assert.True(OnHook.m_OnHookManagerSelect.gameObject.activeSelf);
+        OnHook.m_OnHookManagerSelect.listManagerItem[1].Select();
+        Assert.Equal(OnHookManager_Type.Millionaire, Item(0).saveData.manager1.type);
+        Run("click btnStep");
+        Assert.True(OnHook.m_OnHookMulTime.gameObject.activeSelf);
+        Run("call OnHookMulTime.Close");
+        Assert.True(Data.tag_onHookGuid);
+        Assert.False(OnHook.m_OnHookGuid.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void ItemIsUnlockedCollectedByHandThenRunByAManager()
+    {
+        Open();
+        OnHookItem item = Item(0);
+        Run("call OnHookItem.Unlock");
+        Assert.True(item.saveData.tag_unlock);
+        Assert.Equal(100 - item.oriData.unlockMoney, Income);
+
+        double pay = item.saveData.income * OnHook.allExAddition, income = Income;
+        Run("wait 1.5");
+        Assert.True(item.btn_incomeByHand.gameObject.activeSelf);
+        Assert.Equal(income, Income);
+        Run("call OnHookItem.ClickToGetIncome");
+        Run("wait 0.2");
+        Assert.Equal(income + pay, Income);
+
+        Run("call OnHookItem.ShowManagerSelectTable 0");
+        Run("call OnHookManagerItem.Select");
+        Assert.Equal(OnHookManager_Type.Ordinary, item.saveData.manager1.type);
+        income = Income;
+        Run("wait 3.05");
+        Assert.Equal(income + 3 * pay, Income);
+    }
+
+    [Fact]
+    public void UpgradeByOneTenHundredAndMaxSpeedsTheCycleByTier()
+    {
+        Open();
+        OnHookItem item = Item(0);
+        Run("call OnHookItem.Unlock");
+        Income = 1e6;
+        while (OnHook.curUpgradeStepping != 1) Run("call OnHookController.ChangeUpgradeStepping");
+        int[] levels = { 2, 12, 112 };
+        foreach (int lv in levels)
+        {
+            Run("call OnHookItem.Upgrade");
+            Assert.Equal(lv, item.saveData.curLv);
+            Run("call OnHookController.ChangeUpgradeStepping");
+        }
+        Assert.Equal(1f / 8, item.GetCountDown());
+        Assert.Contains(string.Format(LanguageController.GetText("tx_code_OnHookHintSpeed"), item.oriData.name, 8), Run("show OnHookHint"));
+
+        Run("call OnHookItem.Upgrade");
+        Assert.True(item.saveData.curLv > 113);
+        Assert.True(Income < item.oriData.unlockMoney * System.Math.Pow(item.oriData.Qn, item.saveData.curLv));
+        Run("call OnHookController.ChangeUpgradeStepping");
+    }
+
+    [Fact]
+    public void ManagerOfEachRankWithinTheRanksEarned()
+    {
+        Open(1);
+        OnHookManagerSelect select = OnHook.m_OnHookManagerSelect;
+        for (int rank = 0; rank < 4; rank++)
+        {
+            Run("call OnHookItem.ShowManagerSelectTable 0");
+            select.listManagerItem[rank].Select();
+            Assert.Equal(select.GetManagerType(rank), Item(0).saveData.manager1.type);
+            Assert.Equal(rank + 1, Item(0).allFamilyAddition);
+        }
+        // 唯一的亿万经理人已在第一个产业
+        Item(1).ShowManagerSelectTable(0);
+        Assert.Equal(0, select.listManagerItem[3].surplus);
+        select.listManagerItem[3].Select();
+        Assert.Equal(OnHookManager_Type.None, Item(1).saveData.manager1.type);
+        select.listManagerItem[0].Select();
+        Assert.Equal(OnHookManager_Type.Ordinary, Item(1).saveData.manager1.type);
+    }
+}
