@@ -134,4 +134,87 @@ public class OnHookTests
         select.listManagerItem[0].Select();
         Assert.Equal(OnHookManager_Type.Ordinary, Item(1).saveData.manager1.type);
     }
+
+    [Fact]
+    public void BoostTriplesIncomeForTwoHoursByAdOrDiamondsUpToEightHours()
+    {
+        Open();
+        OnHookMulTime boost = OnHook.m_OnHookMulTime;
+        boost.MulTimeSurplus = 0;
+        OnHook.CalExAddition();
+        double addition = OnHook.allExAddition;
+        Run("call ADManager.GetOnHookMulTime");
+        Run("wait 0.1");
+        Assert.Equal(3 * addition, OnHook.allExAddition);
+        Assert.InRange(boost.MulTimeSurplus, 7199, 7200);
+
+        Data.diamond = 15;
+        Run("call OnHookMulTime.AddMulTime_Diamond");
+        Run("call OnHookMulTime.AddMulTime_Diamond");
+        Assert.Equal(5, Data.diamond);
+        Assert.InRange(boost.MulTimeSurplus, 14399, 14400);
+        Assert.Contains(LanguageController.GetText("tx_code_heirloomNotEnoughDiamond"), Run("show MainHintController"));
+        for (int i = 0; i < 3; i++)
+        {
+            Run("call ADManager.GetOnHookMulTime");
+            Run("wait 0.05");
+        }
+        Assert.InRange(boost.MulTimeSurplus, 8 * 3600 - 1, 8 * 3600);
+    }
+
+    [Fact]
+    public void TargetTimePaysHalfAnHourOfManagersThenCoolsDownWithTwoSpeedUpsADay()
+    {
+        Open();
+        OnHookTargetTimeIncome target = OnHook.m_OnHookTargetTimeIncome;
+        target.TimeSurplus = 0;
+        Data.OnHookSpeedUpTime = 0;
+        Run("call OnHookTargetTimeIncome.ShowTab");
+        Run("call ADManager.GetOnHookTargetTimeIncome");
+        Run("wait 0.1");
+        Assert.Contains(LanguageController.GetText("tx_code_onHookNeedManager"), Run("show MainHintController"));
+        Assert.Equal(0, target.TimeSurplus);
+
+        Run("call OnHookItem.Unlock");
+        Run("call OnHookItem.ShowManagerSelectTable 0");
+        Run("call OnHookManagerItem.Select");
+        for (int speedUps = 1; speedUps <= 2; speedUps++)
+        {
+            double income = Income, pay = Item(0).saveData.income * OnHook.allExAddition;
+            Run("call ADManager.GetOnHookTargetTimeIncome");
+            Run("wait 0.05");
+            Assert.InRange(Income - income, 1800 * pay, 1801 * pay);
+            Assert.InRange(target.TimeSurplus, 899, 900);
+            Run("call OnHookTargetTimeIncome.ShowTab");
+            Assert.True(target.btnSpeedUp.gameObject.activeSelf);
+            Run("call ADManager.GetOnHookTargetTimeIncomeSpeedUp");
+            Run("wait 0.05");
+            Assert.Equal(0, target.TimeSurplus);
+            Assert.Equal(speedUps, Data.OnHookSpeedUpTime);
+        }
+        Run("call ADManager.GetOnHookTargetTimeIncome");
+        Run("wait 0.05");
+        Run("call OnHookTargetTimeIncome.ShowTab");
+        Assert.False(target.btnSpeedUp.gameObject.activeSelf);
+        Assert.Equal(LanguageController.GetText("tx_code_onHookNoSpeedUp"), target.txTitle.text);
+    }
+
+    [Fact]
+    public void SoloShopBuysAnItemsTripleAtARisingPrice()
+    {
+        Open();
+        OnHookSoloAdditionItem slot = OnHook.m_OnHookSoloAddition.listSoloItems[0];
+        Run("call OnHookItem.Unlock");
+        Income = 1e5;
+        Run("call OnHookSoloAddition.UpdateUI");
+        slot.Upgrade();
+        Assert.Equal(1e5 - 1e4, Income);
+        Assert.Equal(3, Item(0).saveData.soloAdditionMul);
+        Assert.Equal(0, slot.m_OnHookSoloAdditionItemData.num);
+        Assert.Equal(10, slot.m_OnHookSoloAdditionItemData.mul);
+        Assert.Equal(MoneyFormat.Default(1e4 * System.Math.Pow(4, 10)), slot.txCost.text);
+        Run("call OnHookSoloAddition.UpdateUI");
+        slot.Upgrade();
+        Assert.Equal(1e5 - 1e4, Income);
+    }
 }
