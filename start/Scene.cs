@@ -47,7 +47,8 @@ public static class Scene
         Hide<ChallengeController>();
         Hide<Payment_EasterEgg>();
         // 挂机的计算器在面板之外, 面板隐藏时也在运行
-        Hide<OnHookController>().tfItemCalculator = new GameObject("OnHookCalculator").transform;
+        OnHookController onHook = Hide<OnHookController>();
+        onHook.tfItemCalculator = new GameObject("OnHookCalculator").transform;
         Hide<OnHookMap>();
         Hide<OnHookSoloAddition>();
         Hide<OnHookManagerSelect>();
@@ -60,6 +61,8 @@ public static class Scene
         {
             foreach (GameObject panel in new[] { menu.objSetName, menu.objSetNameFinish, menu.objRewriteName, menu.objRewriteNameFinish, menu.objConfirmUseScienceTree, menu.objHint, menu.objMenuTop })
                 panel.SetActive(false);
+            // 挂机引导的文字在引导框上
+            onHook.m_OnHookGuid.txStep.transform.SetParent(onHook.m_OnHookGuid.objStep.transform);
         });
     }
 
