@@ -122,6 +122,9 @@ public class OnHookSoloAdditionItem : MonoBehaviour
             jd.m_OnHookSoloItemDataState.listData = this.m_OnHookSoloAddition.listSoloDatas;
             PlayerPrfsTools.Instance.WriteOnHookCheckPointData(jd);
             m_OnHookItem.UpdateIncomeText();
+            string str = string.Format(LanguageController.GetText("tx_code_OnHookHintEffect"), m_OnHookItem.oriData.name, m_OnHookSoloAddition.addition);
+            GameDataController._instance.m_OnHookHint.SetContent(str, m_OnHookItem.oriData.iconName);
+            GameDataController._instance.m_OnHookHint.ShowHint();
             //4-刷新统一显示下部分的数值
             GameDataController._instance.m_OnHookController.UpdateUI();
             //开始对下一个进行赋值
@@ -145,9 +148,6 @@ public class OnHookSoloAdditionItem : MonoBehaviour
             //如果找到，重新赋值
             Init(newData);
             JudgeUpgrade();
-            string str = string.Format(LanguageController.GetText("tx_code_OnHookHintEffect"), m_OnHookItem.oriData.name, m_OnHookSoloAddition.addition);
-            GameDataController._instance.m_OnHookHint.SetContent(str, m_OnHookItem.oriData.iconName);
-            GameDataController._instance.m_OnHookHint.ShowHint();
         }
     }
 

@@ -203,18 +203,23 @@ public class OnHookTests
     public void SoloShopBuysAnItemsTripleAtARisingPrice()
     {
         Open();
-        OnHookSoloAdditionItem slot = OnHook.m_OnHookSoloAddition.listSoloItems[0];
-        Run("call OnHookItem.Unlock");
+        OnHookSoloAddition shop = OnHook.m_OnHookSoloAddition;
         Income = 1e5;
         Run("call OnHookSoloAddition.UpdateUI");
+        shop.listSoloItems[1].Upgrade();
+        Assert.Equal(1e5 - 4e4, Income);
+        Assert.Equal(3, Item(1).saveData.soloAdditionMul);
+        Assert.Contains(string.Format(LanguageController.GetText("tx_code_OnHookHintEffect"), Item(1).oriData.name, 3), Run("show OnHookHint"));
+
+        OnHookSoloAdditionItem slot = shop.listSoloItems[0];
         slot.Upgrade();
-        Assert.Equal(1e5 - 1e4, Income);
+        Assert.Equal(1e5 - 5e4, Income);
         Assert.Equal(3, Item(0).saveData.soloAdditionMul);
-        Assert.Equal(0, slot.m_OnHookSoloAdditionItemData.num);
-        Assert.Equal(10, slot.m_OnHookSoloAdditionItemData.mul);
-        Assert.Equal(MoneyFormat.Default(1e4 * System.Math.Pow(4, 10)), slot.txCost.text);
+        // 空出的位置换上奶茶店的下一个 x3
+        Assert.Equal(1, slot.m_OnHookSoloAdditionItemData.num);
+        Assert.Equal(MoneyFormat.Default(1e4 * System.Math.Pow(4, 11)), slot.txCost.text);
         Run("call OnHookSoloAddition.UpdateUI");
         slot.Upgrade();
-        Assert.Equal(1e5 - 1e4, Income);
+        Assert.Equal(1e5 - 5e4, Income);
     }
 }
