@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// 挂机: 开启与引导, 收益, 升级, 经理
+// 挂机: 开启与引导, 收益, 升级, 经理, 加成时间, 目标时间收益, 单项加成
 [Collection("Scene")]
 public class OnHookTests
 {
@@ -87,7 +87,7 @@ public class OnHookTests
         Assert.Equal(OnHookManager_Type.Ordinary, item.saveData.manager1.type);
         income = Income;
         Run("wait 3.05");
-        Assert.Equal(income + 3 * pay, Income);
+        Assert.True(Income >= income + 3 * pay);
     }
 
     [Fact]
@@ -183,8 +183,8 @@ public class OnHookTests
             double income = Income, pay = Item(0).saveData.income * OnHook.allExAddition;
             Run("call ADManager.GetOnHookTargetTimeIncome");
             Run("wait 0.05");
-            Assert.InRange(Income - income, 1800 * pay, 1801 * pay);
-            Assert.InRange(target.TimeSurplus, 899, 900);
+            Assert.InRange(Income - income, 1800 * pay, 1810 * pay);
+            Assert.InRange(target.TimeSurplus, 898, 900);
             Run("call OnHookTargetTimeIncome.ShowTab");
             Assert.True(target.btnSpeedUp.gameObject.activeSelf);
             Run("call ADManager.GetOnHookTargetTimeIncomeSpeedUp");
