@@ -49,6 +49,12 @@ public static class Scene
         // 挂机的计算器在面板之外, 面板隐藏时也在运行
         OnHookController onHook = Hide<OnHookController>();
         onHook.tfItemCalculator = new GameObject("OnHookCalculator").transform;
+        // 产业的预制体不在场景中
+        GameObject prefabs = new GameObject("Prefabs");
+        prefabs.SetActive(false);
+        OnHookItem itemPre = Add<OnHookItem>();
+        itemPre.transform.SetParent(prefabs.transform);
+        onHook.objItemPre = itemPre.gameObject;
         Hide<OnHookMap>();
         Hide<OnHookSoloAddition>();
         Hide<OnHookManagerSelect>();
@@ -61,7 +67,8 @@ public static class Scene
         {
             foreach (GameObject panel in new[] { menu.objSetName, menu.objSetNameFinish, menu.objRewriteName, menu.objRewriteNameFinish, menu.objConfirmUseScienceTree, menu.objHint, menu.objMenuTop })
                 panel.SetActive(false);
-            // 挂机引导的文字在引导框上
+            // 产业的解锁价格在锁上, 挂机引导的文字在引导框上
+            itemPre.txUnlock.transform.SetParent(itemPre.objlock.transform);
             onHook.m_OnHookGuid.txStep.transform.SetParent(onHook.m_OnHookGuid.objStep.transform);
         });
     }

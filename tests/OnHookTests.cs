@@ -72,6 +72,7 @@ public class OnHookTests
         OnHookItem item = Item(0);
         Run("call OnHookItem.Unlock");
         Assert.True(item.saveData.tag_unlock);
+        Assert.False(item.txUnlock.gameObject.activeInHierarchy);
         Assert.Equal(100 - item.oriData.unlockMoney, Income);
 
         double pay = item.saveData.income * OnHook.allExAddition, income = Income;
