@@ -71,7 +71,14 @@ public static class Scene
         Hide<ChallengeController>();
         Hide<Payment_EasterEgg>();
         // 挂机的计算器在面板之外, 面板隐藏时也在运行
-        Hide<OnHookController>().tfItemCalculator = new GameObject("OnHookCalculator").transform;
+        OnHookController onHook = Hide<OnHookController>();
+        onHook.tfItemCalculator = new GameObject("OnHookCalculator").transform;
+        // 产业的预制体不在场景中
+        GameObject prefabs = new GameObject("Prefabs");
+        prefabs.SetActive(false);
+        OnHookItem itemPre = Add<OnHookItem>();
+        itemPre.transform.SetParent(prefabs.transform);
+        onHook.objItemPre = itemPre.gameObject;
         Hide<OnHookMap>();
         Hide<OnHookSoloAddition>();
         Hide<OnHookManagerSelect>();
@@ -87,6 +94,9 @@ public static class Scene
                 panel.SetActive(false);
             foreach (GameObject panel in new[] { tree.objCostTable, tree.objHint, tree.objAdTab, tree.objGuid, goods.objSelect, store.objLoading, store.m_StoreDiamond.objHintForBuyDiamond })
                 panel.SetActive(false);
+            // 产业的解锁价格在锁上, 挂机引导的文字在引导框上
+            itemPre.txUnlock.transform.SetParent(itemPre.objlock.transform);
+            onHook.m_OnHookGuid.txStep.transform.SetParent(onHook.m_OnHookGuid.objStep.transform);
         });
     }
 
