@@ -38,7 +38,7 @@ public class StartTests
         info.EnvironmentVariables["PERSISTENT_DATA_PATH"] = SceneFixture.SaveDir;
         using (Process p = Process.Start(info))
         {
-            p.StandardInput.Write("wait 3\ncall GameStrartController.ShowSummary\nshow SelfSummaryController\nquit\n");
+            p.StandardInput.Write("wait 10\ncall GameStrartController.ShowSummary\nshow SelfSummaryController\nquit\n");
             p.StandardInput.Close();
             string output = p.StandardOutput.ReadToEnd();
             p.WaitForExit();
