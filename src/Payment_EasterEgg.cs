@@ -151,6 +151,7 @@ public class Payment_EasterEgg : MonoBehaviour,IRecieveFromServer
             return;
         }
         objBg_Mask.SetActive(true);
+        SetCurrentValue(listEasterEgg[m]);
         ShowDetailMsg(m);
         ObjBG.SetActive(true);
     }
@@ -203,6 +204,19 @@ public class Payment_EasterEgg : MonoBehaviour,IRecieveFromServer
         foreach (Transform child in parent)
         {
             Destroy(child.gameObject);
+        }
+        //按表格生成项目按钮: 名称, 进度条, 进度文字
+        for (int i = 0; i < GameDataController.ResearchData_List.Count; i++)
+        {
+            Research_Data data = GameDataController.ResearchData_List[i];
+            GameObject preObj = Instantiate(objBtn_Pre, parent);
+            preObj.transform.GetChild(0).GetComponent<Text>().text = data.name;
+            Payment_EasterEgg_Data easterEgg = new Payment_EasterEgg_Data { name = data.name, money = data.money, reputarion = data.reputarion, health = data.health, serverID = data.serverID };
+            easterEgg.imgProgress = preObj.transform.GetChild(1).GetComponent<Image>();
+            easterEgg.txProgress = preObj.transform.GetChild(2).GetComponent<Text>();
+            listEasterEgg.Add(easterEgg);
+            int curNum = i;
+            preObj.GetComponent<Button>().onClick.AddListener(delegate () { Pay(easterEgg.name, curNum); });
         }
     }
 

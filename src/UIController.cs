@@ -262,6 +262,7 @@ public class UIController : MonoBehaviour
         appointmentController = ui_obj.transform.Find("Appointment").GetComponent<AppointmentController>();
 
         topController.Init();
+        payment_EasterEgg.Init(m_Player);
         ifChosead = false;
         beforeGameOver_UI.SetActive(false);
         notAD_Obj.SetActive(false);

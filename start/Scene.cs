@@ -41,6 +41,11 @@ public static class Scene
         storeTabs.btns[0].type = TabType_OutLine.Diamond;
         storeTabs.btns[1].objRelationCont = Hide<StoreTalent>().gameObject;
         Hide<StoreDiamondExchangeTalent>();
+        // 排行榜的页签: 本地榜, 世界榜
+        ScienceTreeTabBtnController topTabs = Add<ScienceTreeTabBtnController>();
+        topTabs.btns.Add(Add<Tab_LocalTop>());
+        topTabs.btns.Add(Add<Tab_WorldTop>());
+        foreach (ScienceTreeTabButtonBase tab in topTabs.btns) { tab.m_TabBtnAndContentController = topTabs; tab.GetComponent<Button>().onClick.AddListener(() => topTabs.ShowCurTab(tab)); }
         Hide<StoreCardRoll>();
         Add<GameHintController>();
         Add<MainHintController>();
@@ -69,7 +74,10 @@ public static class Scene
         Hide<BuyIndustryController>();
         Hide<SaleIndustryController>();
         Hide<ChallengeController>();
-        Hide<Payment_EasterEgg>();
+        // 科研项目面板由按钮打开与关闭
+        Payment_EasterEgg easterEgg = Hide<Payment_EasterEgg>();
+        Add<Button>("Untagged", "btnResearch").onClick.AddListener(() => easterEgg.gameObject.SetActive(true));
+        Add<Button>("Untagged", "btnCloseResearch").onClick.AddListener(() => easterEgg.gameObject.SetActive(false));
         // 挂机的计算器在面板之外, 面板隐藏时也在运行
         OnHookController onHook = Hide<OnHookController>();
         onHook.tfItemCalculator = new GameObject("OnHookCalculator").transform;

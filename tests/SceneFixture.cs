@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Net;
+using Servers;
 using UnityEngine;
 using Xunit;
 
@@ -15,6 +17,14 @@ public class SceneFixture
         Directory.CreateDirectory(SaveDir);
         Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", SaveDir);
         EngineHost.FastTime = true;
+        // 服务器的替身: 游戏服务器在一个随机的本机地址 (端口是 NetManager 的 2001), 网页经 http_proxy
+        System.Random random = new System.Random();
+        IPAddress host = new IPAddress(new byte[] { 127, (byte)random.Next(1, 255), (byte)random.Next(1, 255), (byte)random.Next(1, 255) });
+        new GameServer(host, 2001).Start();
+        WebServer web = new WebServer(IPAddress.Loopback, 0);
+        web.Start();
+        Environment.SetEnvironmentVariable("GAME_SERVER_HOST", host.ToString());
+        Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + web.Port);
         Scene.Make();
         EngineHost.Wait(5);
     }
