@@ -1,6 +1,9 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
 using UnityEngine;
 using Xunit;
 
@@ -102,5 +105,83 @@ public class ServerTests
         Assert.Contains("AnnouncementManager/txNoticeContent: 欢迎来到本地服务器。", first);
 
         Assert.Contains("tag_hasAnounce = False", Start(save, proxy, host));
+    }
+
+    // 游戏服务器的一帧: [长度 (含 5 字节的头)][类型][["project_rsp", "回复 (' 写作 ")"]]
+    static byte[] Frame(string body)
+    {
+        LitJson.JsonData message = new LitJson.JsonData();
+        message.Add("project_rsp");
+        message.Add(body.Replace('\'', '"'));
+        byte[] json = Encoding.UTF8.GetBytes(message.ToJson());
+        byte[] frame = new byte[json.Length + 5];
+        BitConverter.GetBytes(frame.Length).CopyTo(frame, 0);
+        frame[4] = 2;
+        json.CopyTo(frame, 5);
+        return frame;
+    }
+
+    static string Read(NetworkStream stream)
+    {
+        byte[] buffer = new byte[30720];
+        return Encoding.UTF8.GetString(buffer, 0, stream.Read(buffer, 0, buffer.Length));
+    }
+
+    static void Connect(string host)
+    {
+        Environment.SetEnvironmentVariable("GAME_SERVER_HOST", host);
+        Run("call NetManager.SocketQuit");
+        Run("call NetManager.InitNet");
+        Real(0.5f);
+    }
+
+    [Fact]
+    public void RepliesSplitOrJoinedArriveAndARefusedResearchChargesNothing()
+    {
+        Payment_EasterEgg panel = GameDataController._instance.m_UIController.payment_EasterEgg;
+        string host = Environment.GetEnvironmentVariable("GAME_SERVER_HOST");
+        System.Random random = new System.Random();
+        TcpListener peer = new TcpListener(new IPAddress(new byte[] { 127, 0, (byte)random.Next(1, 255), (byte)random.Next(1, 255) }), 2001);
+        peer.Start();
+        try
+        {
+            Connect(peer.LocalEndpoint.ToString().Split(':')[0]);
+            NetworkStream stream = peer.AcceptTcpClient().GetStream();
+            stream.ReadTimeout = 5000;
+            Run("click btnResearch");
+            Real(0.2f);
+            Assert.Contains("get_current_progress", Read(stream));
+            // 第一帧分两次到达, 第二次连着下一帧
+            byte[] first = Frame("{'err':'ok','type':'selectProgress','projectList':[{'projectId':1,'progress':50}]}");
+            byte[] second = Frame("{'err':'ok','type':'selectProgress','projectList':[{'projectId':2,'progress':70}]}");
+            stream.Write(first, 0, 8);
+            System.Threading.Thread.Sleep(100);
+            stream.Write(first, 8, first.Length - 8);
+            stream.Write(second, 0, second.Length);
+            Real(0.5f);
+            Assert.Contains("Child0: 癌症疫苗研究\nPayment_EasterEgg/objEasterEgg_parent/objBtn_Pre(Clone)/Child2: 50 %\nPayment_EasterEgg/objEasterEgg_parent/objBtn_Pre(Clone)/Child0: 可控核聚变\nPayment_EasterEgg/objEasterEgg_parent/objBtn_Pre(Clone)/Child2: 70 %",
+                Run("show objEasterEgg_parent").Replace("\r", ""));
+
+            // 服务器拒绝了研究: 不收钱
+            Run("click objEasterEgg_parent 1");
+            long money = Player.money = panel.curEasterEgg.money;
+            panel.objFeedback.SetActive(false);
+            Run("call Payment_EasterEgg.Pay");
+            Real(0.2f);
+            Assert.Contains("research_project", Read(stream));
+            byte[] refused = Frame("{'err':'busy'}");
+            stream.Write(refused, 0, refused.Length);
+            // 研究的超时 (1 秒) 之前
+            Real(0.4f);
+            Assert.True(panel.objFeedback.activeSelf);
+            Assert.False(panel.objLoading.activeSelf);
+            Assert.Equal(money, Player.money);
+        }
+        finally
+        {
+            Run("click btnCloseResearch");
+            Connect(host);
+            peer.Stop();
+        }
     }
 }
