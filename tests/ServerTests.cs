@@ -1,0 +1,187 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using UnityEngine;
+using Xunit;
+
+// 服务器的替身由 SceneFixture 启动; 网络的回复要真实的时间
+[Collection("Scene")]
+public class ServerTests
+{
+    static string Run(string command) { return EngineHost.Execute(command); }
+
+    static void Real(float seconds)
+    {
+        EngineHost.FastTime = false;
+        EngineHost.Wait(seconds);
+        EngineHost.FastTime = true;
+    }
+
+    static Player Player { get { return GameObject.FindGameObjectWithTag("Player").GetComponent<Player>(); } }
+
+    [Fact]
+    public void ResearchIsChargedWhenTheServerAnswersAndItsProgressIsKept()
+    {
+        Payment_EasterEgg panel = GameDataController._instance.m_UIController.payment_EasterEgg;
+        Run("click btnResearch");
+        Real(1);
+        Run("click objEasterEgg_parent 1");
+        Payment_EasterEgg_Data project = panel.curEasterEgg;
+        Assert.Equal("癌症疫苗研究", project.name);
+        int before = int.Parse(project.txProgress.text.TrimEnd(' ', '%'));
+
+        // 钱不够: 不发送, 不收钱
+        Player.money = project.money - 1;
+        Run("call Payment_EasterEgg.Pay");
+        Assert.True(panel.objNotEnough.activeSelf);
+        Assert.Equal(project.money - 1, Player.money);
+
+        Run("click objEasterEgg_parent 1");
+        Player.money = project.money + 5;
+        Run("call Payment_EasterEgg.Pay");
+        Real(1);
+        Assert.Equal("研究成功", panel.txFeedback.text);
+        Assert.Equal(5, Player.money);
+        Assert.Equal(before + 10 + " %", project.txProgress.text);
+
+        // 再打开时进度来自服务器
+        Run("click btnCloseResearch");
+        project.txProgress.text = "";
+        Run("click btnResearch");
+        Real(1);
+        Assert.Equal(before + 10 + " %", project.txProgress.text);
+        Run("click btnCloseResearch");
+    }
+
+    [Fact]
+    public void WorldListShowsTheRankListOfTheGameOverReports()
+    {
+        Real(1);
+        Assert.Equal("广东省", LocationByIP.currentLocation);
+        Run("call GameOverUIController.SendMsgToServer 首富 50 900000000000000 0");
+        Run("click Tab_WorldTop");
+        Real(2);
+        Assert.Contains("topItemPre(Clone)/Child0: 1\nTopController/tfContent/topItemPre(Clone)/Child1: 首富\nTopController/tfContent/topItemPre(Clone)/Child2: 900,000,000,000,000",
+            Run("show TopController").Replace("\r", ""));
+    }
+
+    // 一次启动 (新的存档), 读完后的公告, 关于与版本
+    static string Start(string save, string proxy, string host)
+    {
+        ProcessStartInfo info = new ProcessStartInfo("mono", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Start.exe"))
+        {
+            RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false
+        };
+        info.EnvironmentVariables["PERSISTENT_DATA_PATH"] = save;
+        info.EnvironmentVariables["http_proxy"] = proxy;
+        info.EnvironmentVariables["GAME_SERVER_HOST"] = host;
+        using (Process p = Process.Start(info))
+        {
+            p.StandardInput.Write("wait 8\nget GameDataController.tag_enterGame\nget GameDataController.tag_hasAnounce\nget ExchangeManager.strAbout\nshow AnnouncementManager\nquit\n");
+            p.StandardInput.Close();
+            string output = p.StandardOutput.ReadToEnd();
+            p.WaitForExit();
+            return output;
+        }
+    }
+
+    [Fact]
+    public void NoticeShowsOncePerNewVersionAndTheGameGoesOnWithTheServersDown()
+    {
+        string save = Path.Combine(SceneFixture.SaveDir, "notice");
+        string proxy = Environment.GetEnvironmentVariable("http_proxy"), host = Environment.GetEnvironmentVariable("GAME_SERVER_HOST");
+
+        string down = Start(save, "http://127.0.0.1:9", "127.0.0.2");
+        Assert.Contains("tag_enterGame = True", down);
+        Assert.Contains("tag_hasAnounce = False", down);
+        Assert.Contains("strAbout = 微信公众号", down);
+
+        string first = Start(save, proxy, host);
+        Assert.Contains("tag_hasAnounce = True", first);
+        Assert.Contains("strAbout = 本地服务器", first);
+        Assert.Contains("AnnouncementManager/txNoticeContent: 欢迎来到本地服务器。", first);
+
+        Assert.Contains("tag_hasAnounce = False", Start(save, proxy, host));
+    }
+
+    // 游戏服务器的一帧: [长度 (含 5 字节的头)][类型][["project_rsp", "回复 (' 写作 ")"]]
+    static byte[] Frame(string body)
+    {
+        LitJson.JsonData message = new LitJson.JsonData();
+        message.Add("project_rsp");
+        message.Add(body.Replace('\'', '"'));
+        byte[] json = Encoding.UTF8.GetBytes(message.ToJson());
+        byte[] frame = new byte[json.Length + 5];
+        BitConverter.GetBytes(frame.Length).CopyTo(frame, 0);
+        frame[4] = 2;
+        json.CopyTo(frame, 5);
+        return frame;
+    }
+
+    static string Read(NetworkStream stream)
+    {
+        byte[] buffer = new byte[30720];
+        return Encoding.UTF8.GetString(buffer, 0, stream.Read(buffer, 0, buffer.Length));
+    }
+
+    static void Connect(string host)
+    {
+        Environment.SetEnvironmentVariable("GAME_SERVER_HOST", host);
+        Run("call NetManager.SocketQuit");
+        Run("call NetManager.InitNet");
+        Real(0.5f);
+    }
+
+    [Fact]
+    public void RepliesSplitOrJoinedArriveAndARefusedResearchChargesNothing()
+    {
+        Payment_EasterEgg panel = GameDataController._instance.m_UIController.payment_EasterEgg;
+        string host = Environment.GetEnvironmentVariable("GAME_SERVER_HOST");
+        System.Random random = new System.Random();
+        TcpListener peer = new TcpListener(new IPAddress(new byte[] { 127, 0, (byte)random.Next(1, 255), (byte)random.Next(1, 255) }), 2001);
+        peer.Start();
+        try
+        {
+            Connect(peer.LocalEndpoint.ToString().Split(':')[0]);
+            NetworkStream stream = peer.AcceptTcpClient().GetStream();
+            stream.ReadTimeout = 5000;
+            Run("click btnResearch");
+            Real(0.2f);
+            Assert.Contains("get_current_progress", Read(stream));
+            // 第一帧分两次到达, 第二次连着下一帧
+            byte[] first = Frame("{'err':'ok','type':'selectProgress','projectList':[{'projectId':1,'progress':50}]}");
+            byte[] second = Frame("{'err':'ok','type':'selectProgress','projectList':[{'projectId':2,'progress':70}]}");
+            stream.Write(first, 0, 8);
+            System.Threading.Thread.Sleep(100);
+            stream.Write(first, 8, first.Length - 8);
+            stream.Write(second, 0, second.Length);
+            Real(0.5f);
+            Assert.Contains("Child0: 癌症疫苗研究\nPayment_EasterEgg/objEasterEgg_parent/objBtn_Pre(Clone)/Child2: 50 %\nPayment_EasterEgg/objEasterEgg_parent/objBtn_Pre(Clone)/Child0: 可控核聚变\nPayment_EasterEgg/objEasterEgg_parent/objBtn_Pre(Clone)/Child2: 70 %",
+                Run("show objEasterEgg_parent").Replace("\r", ""));
+
+            // 服务器拒绝了研究: 不收钱
+            Run("click objEasterEgg_parent 1");
+            long money = Player.money = panel.curEasterEgg.money;
+            panel.objFeedback.SetActive(false);
+            Run("call Payment_EasterEgg.Pay");
+            Real(0.2f);
+            Assert.Contains("research_project", Read(stream));
+            byte[] refused = Frame("{'err':'busy'}");
+            stream.Write(refused, 0, refused.Length);
+            // 研究的超时 (1 秒) 之前
+            Real(0.4f);
+            Assert.True(panel.objFeedback.activeSelf);
+            Assert.False(panel.objLoading.activeSelf);
+            Assert.Equal(money, Player.money);
+        }
+        finally
+        {
+            Run("click btnCloseResearch");
+            Connect(host);
+            peer.Stop();
+        }
+    }
+}
