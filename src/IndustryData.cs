@@ -20,7 +20,7 @@ public class IndustryData
     public IndustryName m_IndustryName;
 
     public float currentPrice;//当前股价
-    public float F_value = 1;//当前波动系数
+    public float F_value = 0;//本年额外波动（球队成绩带来的估值变化）
 
     /// <summary>
     /// 每局开始时重置股价
@@ -28,7 +28,7 @@ public class IndustryData
     public void Init()
     {
         currentPrice = basePrice;
-        F_value = 1;
+        F_value = 0;
     }
 
     /// <summary>
@@ -49,12 +49,12 @@ public class IndustryData
     }
 
     /// <summary>
-    /// 每年股价波动：随机系数乘以波动系数（用后复原）。股价低于基础股价×停业系数时返回false（倒闭）
+    /// 每年股价波动：涨跌幅在波动下限与上限之间随机，再加上额外波动（用后复原）。股价低于基础股价×停业系数时返回false（倒闭）
     /// </summary>
     public bool UpdatePrice()
     {
-        currentPrice *= UnityEngine.Random.Range(F_Min, F_Max) * F_value;
-        F_value = 1;
+        currentPrice *= 1 + UnityEngine.Random.Range(F_Min, F_Max) + F_value;
+        F_value = 0;
         return currentPrice >= basePrice * stop_K;
     }
 }

@@ -19,6 +19,8 @@ public class Industry_Type : MonoBehaviour
     public bool tag_canMul = false;
 
     private int industryNo;
+    //状态在刷新界面时更新，买入界面据此判断本次是否为创立
+    private IndustryState m_State;
     private IndustryData m_Data;
     private Player m_Player;
     private IndustryController m_IndustryController;
@@ -43,14 +45,9 @@ public class Industry_Type : MonoBehaviour
         return m_Data;
     }
 
-    //未持有时为创立，持有后可继续买入
     public IndustryState GetCurrentState()
     {
-        if (m_Player.GetIndustryTotalCountByNo(industryNo) == 0)
-        {
-            return IndustryState.lock_t;
-        }
-        return IndustryState.open;
+        return m_State;
     }
 
     //当前股价
@@ -65,8 +62,10 @@ public class Industry_Type : MonoBehaviour
         return m_Player.GetIndustryPerPrice(industryNo);
     }
 
+    //未持有时为创立，持有后可继续买入
     public void UpdateIndustryCountUI()
     {
+        m_State = m_Player.GetIndustryTotalCountByNo(industryNo) == 0 ? IndustryState.lock_t : IndustryState.open;
         name_UI.text = m_Data.name;
         price_UI.text = m_Data.currentPrice.ToString("N2");
         count_UI.text = m_Player.GetIndustryTotalCountByNo(industryNo).ToString("N0");

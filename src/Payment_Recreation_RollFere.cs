@@ -42,6 +42,54 @@ public class Payment_Recreation_RollFere : MonoBehaviour
         allWeight += GameDataController._instance.nullFereWeight;
     }
 
+    //本次翻牌花费：约会基数N × 系数P^本局已翻牌次数
+    public long GetCost()
+    {
+        return System.Convert.ToInt64(GameDataController._instance.appointN * Mathf.Pow(GameDataController._instance.appointP, roundNum));
+    }
+
+    /// <summary>
+    /// 翻牌按钮：钱不够则提示；否则按权重翻一张，翻到伴侣则显示其按钮并移出翻牌池，翻到空牌则落空
+    /// </summary>
+    public void RollFere()
+    {
+        long cost = GetCost();
+        if (m_Player.money < cost)
+        {
+            GameSoundController._instance.PlayOnClickButtonFailedSound();
+            GameHintController._instance.ShowNotEnough();
+            return;
+        }
+        GameSoundController._instance.PlayCostMoneySound();
+        m_Player.money -= cost;
+        m_Player.SetYearCount();
+        roundNum++;
+        float rand = UnityEngine.Random.Range(0f, allWeight);
+        Appointment_Person target = null;
+        foreach (Appointment_Person item in GameDataController.Appointment_FactRollPersons_Datas)
+        {
+            if (rand < item.rollWeight)
+            {
+                target = item;
+                break;
+            }
+            rand -= item.rollWeight;
+        }
+        if (target == null)
+        {
+            GameHintController._instance.ShowOtherInformEventHint(LanguageController.GetText("tx_code_rollFereNull"), false);
+        }
+        else
+        {
+            target.objBtn.SetActive(true);
+            GameDataController.Appointment_FactRollPersons_Datas.Remove(target);
+            allWeight -= target.rollWeight;
+            GameDataController._instance.m_AppointmentController.listDefaultIsShow.Add(target);
+            GameHintController._instance.ShowOtherInformEventHint(string.Format(LanguageController.GetText("tx_code_rollFereMeet"), target.name, target.meetWords));
+        }
+        GameHintController._instance.ShowHintText();
+    }
+
     public void ResetRoundNum()
     {
         roundNum = 0;

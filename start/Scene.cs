@@ -65,7 +65,7 @@ public static class Scene
 
         // 场景中隐藏的面板, 按钮打开时才 OnEnable
         Hide<SealController>();
-        Hide<BuyPackRoom>();
+        BuyPackRoom packRoom = Hide<BuyPackRoom>();
         Hide<BuyIndustryController>();
         Hide<SaleIndustryController>();
         Hide<ChallengeController>();
@@ -79,6 +79,25 @@ public static class Scene
         OnHookItem itemPre = Add<OnHookItem>();
         itemPre.transform.SetParent(prefabs.transform);
         onHook.objItemPre = itemPre.gameObject;
+        // 仓库的扩容按钮打开扩容面板; 车房的商品格子是预制体
+        Add<Button>("Untagged", "btnBuyPackRoom").onClick.AddListener(() => packRoom.gameObject.SetActive(true));
+        Add<Payment_Car>().objItemPre = Child(prefabs, "objItemPre");
+        Add<Payment_DwellingHouse>().objItemPre = Child(prefabs, "objItemPre");
+        // 背包的房产、座驾页签, 各显示一种车房
+        KnapsackController knapsack = Add<KnapsackController>();
+        knapsack.listKnapsackShow = new System.Collections.Generic.List<KnapsackShow>();
+        foreach (Knapsack_Payment kp in new[] { Knapsack_Payment.DwellingHouse, Knapsack_Payment.Car })
+        {
+            KnapsackShow show = Add<KnapsackShow>("Untagged", "KnapsackShow_" + kp);
+            show.kp = kp;
+            KnapsackItemBtn tab = Add<KnapsackItemBtn>("Untagged", "Tab_" + kp);
+            tab.objContent = show.gameObject;
+            tab.GetComponent<Button>().onClick.AddListener(tab.ItemButtonEvent);
+            knapsack.listKnapsackShow.Add(show);
+            knapsack.listObj.Add(show.gameObject);
+            if (knapsack.theFirstBtn == null) knapsack.theFirstBtn = tab;
+            else show.gameObject.SetActive(false);
+        }
         Hide<OnHookMap>();
         Hide<OnHookSoloAddition>();
         Hide<OnHookManagerSelect>();
@@ -94,6 +113,11 @@ public static class Scene
                 panel.SetActive(false);
             foreach (GameObject panel in new[] { tree.objCostTable, tree.objHint, tree.objAdTab, tree.objGuid, goods.objSelect, store.objLoading, store.m_StoreDiamond.objHintForBuyDiamond })
                 panel.SetActive(false);
+            // 支出的确认框、钱不够的提示与车房的出售框由按钮打开
+            foreach (GameObject panel in new[] { ui.payment_Recreation.ObjBG, ui.payment_Recreation.objBg_Mask, ui.payment_Recreation.objNotEnough,
+                ui.payment_Car.ObjBG, ui.payment_Car.objBg_Mask, ui.payment_Car.objNotEnough, ui.payment_DwellingHouse.ObjBG, ui.payment_DwellingHouse.objBg_Mask, ui.payment_DwellingHouse.objNotEnough,
+                ui.payment_Donation.ObjBG, ui.payment_Donation.objBg_Mask, ui.payment_Donation.objNotEnough, ui.payment_Treatment.ObjBG, ui.payment_Treatment.objBg_Mask, ui.payment_Treatment.objNotEnough, knapsack.objKnapsackSale })
+                panel.SetActive(false);
             // 产业的解锁价格在锁上, 挂机引导的文字在引导框上
             itemPre.txUnlock.transform.SetParent(itemPre.objlock.transform);
             onHook.m_OnHookGuid.txStep.transform.SetParent(onHook.m_OnHookGuid.objStep.transform);
@@ -106,6 +130,13 @@ public static class Scene
         for (int i = 0; i < count; i++)
             prefabs[i] = new GameObject(name + i);
         return prefabs;
+    }
+
+    static GameObject Child(GameObject parent, string name)
+    {
+        GameObject go = new GameObject(name);
+        go.transform.SetParent(parent.transform);
+        return go;
     }
 
     static T Hide<T>() where T : MonoBehaviour
