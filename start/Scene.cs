@@ -79,10 +79,14 @@ public static class Scene
         OnHookItem itemPre = Add<OnHookItem>();
         itemPre.transform.SetParent(prefabs.transform);
         onHook.objItemPre = itemPre.gameObject;
-        // 仓库的扩容按钮打开扩容面板; 车房的商品格子是预制体
+        // 仓库的扩容按钮打开扩容面板; 车房的商品格子是预制体, 支出的按钮列表在各自的滚动框里
         Add<Button>("Untagged", "btnBuyPackRoom").onClick.AddListener(() => packRoom.gameObject.SetActive(true));
-        Add<Payment_Car>().objItemPre = Child(prefabs, "objItemPre");
-        Add<Payment_DwellingHouse>().objItemPre = Child(prefabs, "objItemPre");
+        Payment_Car car = Add<Payment_Car>();
+        car.objItemPre = Child(prefabs, "objItemPre");
+        Payment_DwellingHouse house = Add<Payment_DwellingHouse>();
+        house.objItemPre = Child(prefabs, "objItemPre");
+        foreach (MonoBehaviour pay in new MonoBehaviour[] { Add<Payment_Recreation>(), car, house })
+            Child(pay.gameObject, "Scroll View");
         // 背包的房产、座驾页签, 各显示一种车房
         KnapsackController knapsack = Add<KnapsackController>();
         knapsack.listKnapsackShow = new System.Collections.Generic.List<KnapsackShow>();
@@ -113,9 +117,15 @@ public static class Scene
                 panel.SetActive(false);
             foreach (GameObject panel in new[] { tree.objCostTable, tree.objHint, tree.objAdTab, tree.objGuid, goods.objSelect, store.objLoading, store.m_StoreDiamond.objHintForBuyDiamond })
                 panel.SetActive(false);
-            // 支出的确认框、钱不够的提示与车房的出售框由按钮打开
+            // 支出的确认框、钱不够的提示与车房的出售框由按钮打开, 框里的文字随框显示
+            Into(ui.payment_Recreation.ObjBG, ui.payment_Recreation.txItem, ui.payment_Recreation.cost_UI, ui.payment_Recreation.txProperty);
+            Into(car.ObjBG, car.txItem, car.cost_UI, car.txProperty);
+            Into(house.ObjBG, house.txItem, house.cost_UI, house.txProperty);
+            Into(ui.payment_Donation.ObjBG, ui.payment_Donation.txItem, ui.payment_Donation.cost_UI, ui.payment_Donation.txProperty);
+            Into(ui.payment_Treatment.ObjBG, ui.payment_Treatment.cost_UI);
+            Into(knapsack.objKnapsackSale, knapsack.txItenName, knapsack.txItemCost);
             foreach (GameObject panel in new[] { ui.payment_Recreation.ObjBG, ui.payment_Recreation.objBg_Mask, ui.payment_Recreation.objNotEnough,
-                ui.payment_Car.ObjBG, ui.payment_Car.objBg_Mask, ui.payment_Car.objNotEnough, ui.payment_DwellingHouse.ObjBG, ui.payment_DwellingHouse.objBg_Mask, ui.payment_DwellingHouse.objNotEnough,
+                car.ObjBG, car.objBg_Mask, car.objNotEnough, house.ObjBG, house.objBg_Mask, house.objNotEnough,
                 ui.payment_Donation.ObjBG, ui.payment_Donation.objBg_Mask, ui.payment_Donation.objNotEnough, ui.payment_Treatment.ObjBG, ui.payment_Treatment.objBg_Mask, ui.payment_Treatment.objNotEnough, knapsack.objKnapsackSale })
                 panel.SetActive(false);
             // 产业的解锁价格在锁上, 挂机引导的文字在引导框上
@@ -137,6 +147,12 @@ public static class Scene
         GameObject go = new GameObject(name);
         go.transform.SetParent(parent.transform);
         return go;
+    }
+
+    static void Into(GameObject panel, params Component[] parts)
+    {
+        foreach (Component part in parts)
+            part.transform.SetParent(panel.transform);
     }
 
     static T Hide<T>() where T : MonoBehaviour
