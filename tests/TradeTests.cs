@@ -229,9 +229,10 @@ public class TradeTests
     }
 
     [Fact]
-    public void HouseAndCarLandInTheKnapsackAndSellBackForHalf()
+    public void HouseAndCarLandInTheKnapsackSellBackForHalfAndThreeHousesBringTheLandlord()
     {
         StartRun(100000000);
+        P.knapsackController.ResetData();
         Payment_Car_Data car = GameDataController.Payment_Car_Datas.First(c => c.tag_show);
         long money = P.money;
         int reputation = P.GetReputation();
@@ -265,6 +266,16 @@ public class TradeTests
         Run("call KnapsackController.SaleSure");
         Assert.Equal(money + house.money / 2, P.money);
         Assert.Contains("txNum: x1", Run("show KnapsackShow_DwellingHouse"));
+
+        // 有了三套房, 包租婆出现
+        Appointment_Person landlord = GameDataController.Appointment_Persons_Datas[2003];
+        Run("click Payment_DwellingHouse 1");
+        Run("call Payment_DwellingHouse.Pay");
+        Assert.False(landlord.objBtn.activeSelf);
+        Run("click Payment_DwellingHouse 1");
+        Run("call Payment_DwellingHouse.Pay");
+        Assert.True(landlord.objBtn.activeSelf);
+        Assert.DoesNotContain(landlord, GameDataController.Appointment_FactRollPersons_Datas);
     }
 
     [Fact]
