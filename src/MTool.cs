@@ -52,6 +52,8 @@ public class MTool : MonoBehaviour
                 // 剩余时间直接减去
                 GameDataController._instance.m_OnHookController.m_OnHookMulTime.MulTimeSurplus -= GameDataController.time_outside;
                 GameDataController._instance.m_OnHookController.m_OnHookMulTime.UpdateUI();
+                GameDataController.tag_outside = false;
+                GameDataController.time_outside = 0;
             }
             else
             {

@@ -227,9 +227,9 @@ public class OnHookOfflineIncome : MonoBehaviour
             this.offlineTimeForCal = this.offlineTimeForCal - this.m_OnHookController.m_OnHookMulTime.MulTimeSurplus;
             if (this.m_OnHookController.m_OnHookMulTime.MulTimeSurplus != 0f)
             {
-                // While the boost was running, taking out mulTimeMul leaves the rate for the
-                // seconds after it ran out.
-                normalTime = mulTime - this.m_OnHookController.mulTimeMul;
+                // allExAddition was multiplied by mulTimeMul while the boost ran, so dividing it
+                // out leaves the rate for the seconds after it ran out.
+                normalTime = mulTime / this.m_OnHookController.mulTimeMul;
             }
             else
             {

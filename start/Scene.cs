@@ -49,6 +49,7 @@ public static class Scene
         Add<NetManager>().useLocalServer = true;
         Add<LocationByIP>();
         Add<AnnouncementManager>();
+        Add<MTool>();
         // 买入面板: 玩家与商店都拿着它; 商店与仓库的物品格子是预制体
         GameObject buy = Hide<BuyController>().gameObject;
         Add<Player>("Player").buy_UI = buy;
@@ -85,6 +86,7 @@ public static class Scene
         Hide<OnHookEntrustIn>();
         Hide<OnHookTargetTimeIncome>();
         Hide<OnHookMulTime>();
+        Hide<OnHookOfflineIncome>();
         Add<ClassmatesReunionPointRun>().transform.SetParent(Hide<ClassmatesReunionController>().transform);
 
         EngineHost.LoadScene(() =>

@@ -1,7 +1,9 @@
+using System.Diagnostics;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
-// 挂机: 开启与引导, 收益, 升级, 经理, 加成时间, 目标时间收益, 单项加成
+// 挂机: 开启与引导, 收益, 升级, 经理, 加成时间, 目标时间收益, 单项加成, 离线收益
 [Collection("Scene")]
 public class OnHookTests
 {
@@ -35,6 +37,40 @@ public class OnHookTests
         Earned(n);
         Data.tag_onHookGuid = true;
         Run("call OnHookController.ShowOnHookSystem");
+    }
+
+    static OnHookOfflineIncome Offline { get { return OnHook.m_OnHookOfflineIncome; } }
+
+    // 第一个产业解锁, 由第 rank 种经理人打理; 没有加成时间与委托亮度
+    static OnHookItem Managed(int rank)
+    {
+        Open();
+        OnHook.curCheckPoint.saveData.formerLight = 0;
+        OnHook.m_OnHookMulTime.MulTimeSurplus = 0;
+        OnHook.CalExAddition();
+        Run("call OnHookItem.Unlock");
+        Run("call OnHookItem.ShowManagerSelectTable 0");
+        OnHook.m_OnHookManagerSelect.listManagerItem[rank].Select();
+        return Item(0);
+    }
+
+    // 每个周期的收益 (不含加成时间)
+    static double Pay(OnHookItem item) { return item.saveData.income * OnHook.allExAddition * item.allFamilyAddition; }
+
+    // 逐条关闭排队的提示, 返回显示过的文字
+    static string Hints()
+    {
+        string shown = "";
+        for (int i = 0; i < 5; i++) shown += Run("show MainHintController") + Run("call MainHintController.ShowHintText");
+        return shown;
+    }
+
+    // 在主界面离开 seconds 秒: 之前已记下 seconds - 1 秒, 再暂停 1 秒
+    static void Away(float seconds)
+    {
+        GameDataController.tag_onMain = true;
+        GameDataController.time_outside = seconds - 1;
+        Run("pause 1");
     }
 
     [Fact]
@@ -222,5 +258,86 @@ public class OnHookTests
         Run("call OnHookSoloAddition.UpdateUI");
         slot.Upgrade();
         Assert.Equal(1e5 - 5e4, Income);
+    }
+
+    [Fact]
+    public void PauseOfFortySecondsOffersTheIncomeAwayAndAClaimPaysIt()
+    {
+        OnHookItem item = Managed(0);
+        double pay = Pay(item);
+        GameDataController.time_outside = 0;
+        Run("pause 1");
+        Assert.Equal(0, GameDataController.time_outside);
+        Assert.False(Offline.gameObject.activeSelf);
+
+        Away(40);
+        Assert.True(Offline.gameObject.activeSelf);
+        Assert.InRange(Offline.offlineIncome, 39 * pay, 43 * pay);
+        double income = Income, offer = Offline.offlineIncome;
+        Run("call OnHookOfflineIncome.OK_GetDafalutOfflineIncome");
+        Assert.Equal(income + offer, Income);
+        Assert.False(Offline.gameObject.activeSelf);
+        Assert.Contains(MoneyFormat.Default(offer), Hints());
+    }
+
+    [Fact]
+    public void RestartOffersTheIncomeAwayCappedAtADay()
+    {
+        OnHookItem item = Managed(0);
+        Data.onHookFormerTime = System.DateTime.Now.AddHours(-30).ToString();
+        Data.onHookMulTimeSurplus = 0;
+        PlayerPrfsTools.Instance.WriteOnHookCheckPointData(null);
+        ProcessStartInfo info = new ProcessStartInfo("mono", Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Start.exe"))
+        {
+            RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false
+        };
+        info.EnvironmentVariables["PERSISTENT_DATA_PATH"] = SceneFixture.SaveDir;
+        using (Process p = Process.Start(info))
+        {
+            p.StandardInput.Write("wait 10\nshow OnHookOfflineIncome\ncall OnHookOfflineIncome.OK_GetDafalutOfflineIncome\nshow MainHintController\nquit\n");
+            p.StandardInput.Close();
+            string output = p.StandardOutput.ReadToEnd();
+            p.WaitForExit();
+            Assert.Contains("txOfflineTime: " + string.Format(LanguageController.GetText("tx_code_OnHookOfflineTime"), TimeTool.TranslateTimeFormat(24 * 3600)), output);
+            Assert.Contains(string.Format(LanguageController.GetText("tx_code_OnHookDoubleOfflineIncome"), MoneyFormat.Default(24 * 3600 * Pay(item))), output);
+        }
+    }
+
+    [Fact]
+    public void LongPauseIsCappedAtADayAndDoubledByAdOrTenDiamonds()
+    {
+        OnHookItem item = Managed(0);
+        double pay = Pay(item), day = 24 * 3600 * pay;
+        Away(30 * 3600);
+        Assert.InRange(Offline.offlineIncome, day - pay, day + 2 * pay);
+        double income = Income, offer = Offline.offlineIncome;
+        Run("call ADManager.GetDoubleOfflineIncome");
+        Run("wait 0.05");
+        Assert.Equal(income + 2 * offer, Income);
+
+        Away(40);
+        Data.diamond = 5;
+        income = Income;
+        offer = Offline.offlineIncome;
+        Run("call OnHookOfflineIncome.OK_GetMulOfflineIncome_Diamond");
+        Assert.Equal(income, Income);
+        Assert.True(Offline.gameObject.activeSelf);
+        Data.diamond = 15;
+        Run("call OnHookOfflineIncome.OK_GetMulOfflineIncome_Diamond");
+        Assert.Equal(income + 2 * offer, Income);
+        Assert.Equal(5, Data.diamond);
+    }
+
+    [Fact]
+    public void BoostEndingWhileAwayTriplesOnlyItsOwnSeconds()
+    {
+        OnHookItem item = Managed(1);
+        double pay = Pay(item);
+        OnHook.m_OnHookMulTime.MulTimeSurplus = 1800;
+        OnHook.CalExAddition();
+        Away(3600);
+        Assert.InRange(Offline.offlineIncome, (3 * 1800 + 1800 - 2) * pay, (3 * 1800 + 1800 + 8) * pay);
+        Assert.Equal(0, OnHook.m_OnHookMulTime.MulTimeSurplus);
+        Run("call OnHookOfflineIncome.OK_GetDafalutOfflineIncome");
     }
 }
