@@ -121,6 +121,8 @@ public class OnHookMap : MonoBehaviour
         LocalSelfJsonData ls = PlayerPrfsTools.PlayData;
         // Zeroes every rank's assigned count, so each surplus is full again on the new stage.
         ls.m_OnHookManagerState.ResetData();
+        // 产业的单项加成已重置，已购买的记录也要重置
+        m_OnHookController.m_OnHookSoloAddition.ResetDatas();
         PlayerPrfsTools.Instance.WriteOnHookCheckPointData(ls);
         // Recomputed only after items and manager counts are in place.
         m_OnHookController.CalExAddition();

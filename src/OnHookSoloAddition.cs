@@ -199,6 +199,7 @@ public class OnHookSoloAddition : MonoBehaviour
             data.tag_used = false;
             data.tag_show = false;
         }
+        PlayerPrfsTools.PlayData.m_OnHookSoloItemDataState.listData = listSoloDatas;
     }
 
     /// <summary>

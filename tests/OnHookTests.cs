@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// 挂机: 开启与引导, 收益, 升级, 经理, 加成时间, 目标时间收益, 单项加成, 离线收益
+// 挂机: 开启与引导, 收益, 升级, 经理, 加成时间, 目标时间收益, 单项加成, 离线收益, 点位
 [Collection("Scene")]
 public class OnHookTests
 {
@@ -40,6 +40,8 @@ public class OnHookTests
     }
 
     static OnHookOfflineIncome Offline { get { return OnHook.m_OnHookOfflineIncome; } }
+
+    static OnHookCheckPoint Stage(int i) { return GameDataController.listOnHookCheckPoints[i]; }
 
     // 第一个产业解锁, 由第 rank 种经理人打理; 没有加成时间与委托亮度
     static OnHookItem Managed(int rank)
@@ -339,5 +341,47 @@ public class OnHookTests
         Assert.InRange(Offline.offlineIncome, (3 * 1800 + 1800 - 2) * pay, (3 * 1800 + 1800 + 8) * pay);
         Assert.Equal(0, OnHook.m_OnHookMulTime.MulTimeSurplus);
         Run("call OnHookOfflineIncome.OK_GetDafalutOfflineIncome");
+    }
+
+    [Fact]
+    public void StageUnlocksAtThePreviousStagesGoalSwitchesAndRestartsWithItsPartner()
+    {
+        Open();
+        OnHookMap map = OnHook.m_OnHookMap;
+        Run("call OnHookMap.ShowMap");
+        Income = 1e10 - 1;
+        Stage(1).OnHookMapItem.AskUnlock();
+        Assert.Contains(LanguageController.GetText("tx_code_OnHookCheckPointLock"), Hints());
+        Assert.False(map.objUnlockAsk.activeSelf);
+
+        // 第一点位买下的 x3, 离开后连同记录一起重置
+        Income = 1e10;
+        Run("call OnHookSoloAddition.UpdateUI");
+        OnHook.m_OnHookSoloAddition.listSoloItems[1].Upgrade();
+        Income = 1e10;
+        Stage(1).OnHookMapItem.AskUnlock();
+        Run("call OnHookMap.ActUnlock");
+        Assert.Same(Stage(1), OnHook.curCheckPoint);
+        Assert.Equal(OnHookCheckPoint_State.Restart, Stage(0).saveData.checkPointState);
+        Assert.Equal(100, Stage(0).saveData.income);
+        Assert.Equal(1, Item(1).saveData.soloAdditionMul);
+        Assert.False(OnHook.m_OnHookSoloAddition.listSoloDatas[1].tag_used);
+        Assert.Equal(MoneyFormat.Default(4e4), OnHook.m_OnHookSoloAddition.listSoloItems[1].txCost.text);
+
+        Income = 1e12;
+        Stage(2).OnHookMapItem.AskUnlock();
+        Run("call OnHookMap.ActUnlock");
+        Assert.Same(Stage(2), OnHook.curCheckPoint);
+        Assert.Contains("txFereHint: " + Stage(2).fere.onHookUnlockWord, Hints());
+        Stage(3).OnHookMapItem.SayFereWord();
+        Assert.Contains("txFereHint: " + Stage(3).fere.onHookLockWord, Hints());
+
+        Run("call OnHookMap.ShowMap");
+        Stage(0).OnHookMapItem.Restart();
+        Assert.True(map.objRestartAsk.activeSelf);
+        Run("call OnHookMap.TurnToTargetCheckPoint");
+        Assert.Same(Stage(0), OnHook.curCheckPoint);
+        Assert.Equal(OnHookCheckPoint_State.Restart, Stage(2).saveData.checkPointState);
+        Assert.False(map.gameObject.activeSelf);
     }
 }
