@@ -113,6 +113,7 @@ public class OnHookEntrustIn : MonoBehaviour
             cp.ResetItemDataIn();
             cp.InitItem();
             cp.StartCalculating();
+            m_OnHookController.m_OnHookSoloAddition.ResetDatas();
             m_OnHookController.m_OnHookSoloAddition.ResetUI();
         }
         PlayerPrfsTools.Instance.WriteOnHookCheckPointData(ls);

@@ -99,6 +99,8 @@ public static class Scene
             // 产业的解锁价格在锁上, 挂机引导的文字在引导框上
             itemPre.txUnlock.transform.SetParent(itemPre.objlock.transform);
             onHook.m_OnHookGuid.txStep.transform.SetParent(onHook.m_OnHookGuid.objStep.transform);
+            // 委托动画对象带着动画结束时的事件
+            onHook.m_OnHookEntrustIn.objEntrustAni.AddComponent<OnHookAniEvent>().objEntrustAni = onHook.m_OnHookEntrustIn.objEntrustAni;
         });
     }
 

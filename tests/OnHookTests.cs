@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// 挂机: 开启与引导, 收益, 升级, 经理, 加成时间, 目标时间收益, 单项加成, 离线收益, 点位
+// 挂机: 开启与引导, 收益, 升级, 经理, 加成时间, 目标时间收益, 单项加成, 离线收益, 点位, 委托
 [Collection("Scene")]
 public class OnHookTests
 {
@@ -383,5 +383,50 @@ public class OnHookTests
         Assert.Same(Stage(0), OnHook.curCheckPoint);
         Assert.Equal(OnHookCheckPoint_State.Restart, Stage(2).saveData.checkPointState);
         Assert.False(map.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void EntrustRestartsTheStageForALastingBonusAndTheAdKeepsTheLevels()
+    {
+        OnHookItem item = Managed(0);
+        OnHookCheckPoint cp = OnHook.curCheckPoint;
+        item.saveData.curLv = 5;
+        cp.saveData.AllIncome = 4e15;
+        Income = 4e15;
+        Run("call OnHookEntrustIn.ShowTab");
+        Assert.Contains("txLight: " + MoneyFormat.Default(300.0), Run("show OnHookEntrustIn"));
+        Run("call OnHookEntrustIn.EntrustIn");
+        Assert.Equal(300, cp.saveData.formerLight);
+        Assert.Equal(100, Income);
+        Assert.Equal(1, item.saveData.curLv);
+        Assert.True(item.saveData.tag_unlock);
+        Assert.Equal(7 * OnHook.qualifyingAddition * OnHook.achievementAddition, OnHook.allExAddition, 6);
+        Run("call OnHookAniEvent.AfterEntrust");
+        Assert.Contains(string.Format(LanguageController.GetText("tx_code_OnHookCheckEntrustSuccessful"), MoneyFormat.Default(7.0)), Hints());
+
+        item.saveData.curLv = 5;
+        cp.saveData.AllIncome = 1e15;
+        Run("call ADManager.GetOnHookEntrustKeepLv");
+        Run("wait 0.05");
+        Assert.Equal(450, cp.saveData.formerLight);
+        Assert.Equal(5, item.saveData.curLv);
+        cp.saveData.formerLight = 0;
+        OnHook.CalExAddition();
+    }
+
+    [Fact]
+    public void EntrustButtonShowsFromATrillionTotalIncome()
+    {
+        Open();
+        OnHookCheckPoint cp = OnHook.curCheckPoint;
+        cp.saveData.tag_showEntrustBtn = false;
+        OnHook.ShowOrHideEntrustBtn();
+        cp.saveData.AllIncome = 1e12 - 1;
+        Run("wait 0.2");
+        Assert.False(OnHook.btn_entrust.gameObject.activeSelf);
+        cp.saveData.AllIncome = 1e12;
+        Run("wait 0.2");
+        Assert.True(OnHook.btn_entrust.gameObject.activeSelf);
+        Assert.True(cp.saveData.tag_showEntrustBtn);
     }
 }
