@@ -267,6 +267,7 @@ public class OnHookOfflineIncome : MonoBehaviour
             item.surplusSec = item.saveData.surplusSec;
         }
         this.offlineIncome = this.allIncome;
+        this.tag_mulTimeLonger = false;
     }
 
     /// <summary>

@@ -335,6 +335,12 @@ public class OnHookTests
     {
         OnHookItem item = Managed(1);
         double pay = Pay(item);
+        OnHook.m_OnHookMulTime.MulTimeSurplus = 3600;
+        OnHook.CalExAddition();
+        Away(40);
+        Assert.InRange(Offline.offlineIncome, 3 * 39 * pay, 3 * 43 * pay);
+        Run("call OnHookOfflineIncome.OK_GetDafalutOfflineIncome");
+
         OnHook.m_OnHookMulTime.MulTimeSurplus = 1800;
         OnHook.CalExAddition();
         Away(3600);
