@@ -54,6 +54,7 @@ public static class Scene
         Add<NetManager>().useLocalServer = true;
         Add<LocationByIP>();
         Add<AnnouncementManager>();
+        Add<MTool>();
         // 买入面板: 玩家与商店都拿着它; 商店与仓库的物品格子是预制体
         GameObject buy = Hide<BuyController>().gameObject;
         Add<Player>("Player").buy_UI = buy;
@@ -116,6 +117,7 @@ public static class Scene
         Hide<OnHookEntrustIn>();
         Hide<OnHookTargetTimeIncome>();
         Hide<OnHookMulTime>();
+        Hide<OnHookOfflineIncome>();
         Add<ClassmatesReunionPointRun>().transform.SetParent(Hide<ClassmatesReunionController>().transform);
 
         EngineHost.LoadScene(() =>
@@ -139,6 +141,8 @@ public static class Scene
             // 产业的解锁价格在锁上, 挂机引导的文字在引导框上
             itemPre.txUnlock.transform.SetParent(itemPre.objlock.transform);
             onHook.m_OnHookGuid.txStep.transform.SetParent(onHook.m_OnHookGuid.objStep.transform);
+            // 委托动画对象带着动画结束时的事件
+            onHook.m_OnHookEntrustIn.objEntrustAni.AddComponent<OnHookAniEvent>().objEntrustAni = onHook.m_OnHookEntrustIn.objEntrustAni;
         });
     }
 
