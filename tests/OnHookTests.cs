@@ -287,6 +287,7 @@ public class OnHookTests
     {
         OnHookItem item = Managed(0);
         Data.onHookFormerTime = System.DateTime.Now.AddHours(-30).ToString();
+        Data.gameVersion = AnnouncementManager.Net_version;
         Data.onHookMulTimeSurplus = 0;
         PlayerPrfsTools.Instance.WriteOnHookCheckPointData(null);
         ProcessStartInfo info = new ProcessStartInfo("mono", Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Start.exe"))

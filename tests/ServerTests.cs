@@ -26,6 +26,8 @@ public class ServerTests
     public void ResearchIsChargedWhenTheServerAnswersAndItsProgressIsKept()
     {
         Payment_EasterEgg panel = GameDataController._instance.m_UIController.payment_EasterEgg;
+        // 之前的测试可能让帧停了很久 (子进程), 先让连接恢复
+        Real(3);
         Run("click btnResearch");
         Real(1);
         Run("click objEasterEgg_parent 1");
