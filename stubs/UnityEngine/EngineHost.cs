@@ -589,26 +589,35 @@ namespace UnityEngine
             throw new Exception("no type " + name);
         }
 
-        // the scene's object of that type (an active one first)
-        static Component SceneComponent(Type t)
+        // the scene's object of that type (an active one first); "Type#N" names the N-th active one
+        static Component SceneComponent(Type t, int n)
         {
+            int want = n;
             Component found = null;
             foreach (GameObject go in objects)
                 foreach (Component c in go.components)
                     if (t.IsInstanceOfType(c))
                     {
-                        if (go.activeInHierarchy) return c;
+                        if (go.activeInHierarchy && --n == 0) return c;
                         if (found == null) found = c;
                     }
-            if (found == null) throw new Exception("no " + t.Name + " in the scene");
+            if (found == null || want > 1) throw new Exception("no " + t.Name + "#" + want + " in the scene");
             return found;
+        }
+
+        static Type FindType(string name, out int n)
+        {
+            int hash = name.IndexOf('#');
+            n = hash < 0 ? 1 : int.Parse(name.Substring(hash + 1));
+            return FindType(hash < 0 ? name : name.Substring(0, hash));
         }
 
         static void Call(string rest, StringBuilder sb)
         {
             string[] words = rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
             int dot = words[0].LastIndexOf('.');
-            Type t = FindType(words[0].Substring(0, dot));
+            int n;
+            Type t = FindType(words[0].Substring(0, dot), out n);
             string name = words[0].Substring(dot + 1);
             string[] args = words.Skip(1).ToArray();
             foreach (MethodInfo m in t.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static))
@@ -618,7 +627,7 @@ namespace UnityEngine
                 object[] values = new object[ps.Length];
                 try { for (int i = 0; i < ps.Length; i++) values[i] = Convert(args[i], ps[i].ParameterType); }
                 catch (FormatException) { continue; }
-                object r = m.Invoke(m.IsStatic ? null : SceneComponent(t), values);
+                object r = m.Invoke(m.IsStatic ? null : SceneComponent(t, n), values);
                 if (m.ReturnType != typeof(void)) sb.AppendLine(Format(r));
                 return;
             }
@@ -703,14 +712,15 @@ namespace UnityEngine
         static void Get(string rest, StringBuilder sb)
         {
             int dot = rest.LastIndexOf('.');
-            Type t = FindType(rest.Substring(0, dot));
+            int n;
+            Type t = FindType(rest.Substring(0, dot), out n);
             string name = rest.Substring(dot + 1);
             const BindingFlags all = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static | BindingFlags.FlattenHierarchy;
             FieldInfo f = t.GetField(name, all);
             PropertyInfo p = f == null ? t.GetProperty(name, all) : null;
             if (f == null && p == null) { sb.AppendLine("error: no member " + rest); return; }
             bool isStatic = f != null ? f.IsStatic : p.GetGetMethod(true).IsStatic;
-            object target = isStatic ? null : SceneComponent(t);
+            object target = isStatic ? null : SceneComponent(t, n);
             object v = f != null ? f.GetValue(target) : p.GetValue(target, null);
             IEnumerable items = v as IEnumerable;
             if (items == null || v is string) { sb.AppendLine(rest + " = " + Format(v)); return; }
