@@ -47,4 +47,20 @@ public class Appointment_Person
     {
         throw new NotImplementedException();
     }
+
+    /// <summary>
+    /// 隐藏伴侣出现：显示按钮，移出翻牌池，提示（每局一次）
+    /// </summary>
+    protected void Appear()
+    {
+        AppointmentController appointmentController = GameDataController._instance.m_AppointmentController;
+        if (appointmentController.listDefaultIsShow.Contains(this))
+        {
+            return;
+        }
+        objBtn.SetActive(true);
+        GameDataController.Appointment_FactRollPersons_Datas.Remove(this);
+        appointmentController.listDefaultIsShow.Add(this);
+        GameHintController._instance.ShowAppointmentHidePersonEventHint(string.Format(LanguageController.GetText("tx_code_HidePersonAppear"), name));
+    }
 }

@@ -1,5 +1,3 @@
-using System;
-
 /// <summary>
 /// 满腹经纶的年轻人
 /// </summary>
@@ -8,10 +6,12 @@ public class Appointment_Ps_ArtisticYoungPeople : Appointment_Person
     public bool blYoung;//年龄显示为18
 
     /// <summary>
-    /// 满腹经纶技能
+    /// 满腹经纶技能：激发灵感，随机获得一笔钱（10万~30万）
     /// </summary>
     public void Skill()
     {
-        throw new NotImplementedException();
+        Player player = GameDataController._instance.m_Player;
+        player.money += UnityEngine.Random.Range(10, 31) * 10000;
+        player.SetYearCount();
     }
 }

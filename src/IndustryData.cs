@@ -49,11 +49,11 @@ public class IndustryData
     }
 
     /// <summary>
-    /// 每年股价波动：随机系数乘以波动系数（用后复原）。股价低于基础股价×停业系数时返回false（倒闭）
+    /// 每年股价波动：按波动范围内的随机涨跌幅变化，再乘以波动系数（用后复原）。股价低于基础股价×停业系数时返回false（倒闭）
     /// </summary>
     public bool UpdatePrice()
     {
-        currentPrice *= UnityEngine.Random.Range(F_Min, F_Max) * F_value;
+        currentPrice *= (1 + UnityEngine.Random.Range(F_Min, F_Max)) * F_value;
         F_value = 1;
         return currentPrice >= basePrice * stop_K;
     }

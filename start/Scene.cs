@@ -42,7 +42,7 @@ public static class Scene
         storeTabs.btns[1].objRelationCont = Hide<StoreTalent>().gameObject;
         Hide<StoreDiamondExchangeTalent>();
         Hide<StoreCardRoll>();
-        Add<GameHintController>();
+        GameHintController hint = Add<GameHintController>();
         Add<MainHintController>();
         Add<ADManager>();
         Add<LeDouManager>();
@@ -53,6 +53,9 @@ public static class Scene
         GameObject buy = Hide<BuyController>().gameObject;
         Add<Player>("Player").buy_UI = buy;
         UIController ui = Add<UIController>("UIController");
+        // 游戏结束面板: UIController 以 GameObject 拿着它, 结束时才显示
+        GameOverUIController gameOver = Hide<GameOverUIController>();
+        ui.gameOver_UI = gameOver.gameObject;
         ui.dailyEventController = Add<DailyEventController>();
         AppointmentController appointment = Add<AppointmentController>();
         appointment.name = "Appointment";
@@ -97,6 +100,22 @@ public static class Scene
             // 产业的解锁价格在锁上, 挂机引导的文字在引导框上
             itemPre.txUnlock.transform.SetParent(itemPre.objlock.transform);
             onHook.m_OnHookGuid.txStep.transform.SetParent(onHook.m_OnHookGuid.objStep.transform);
+            // 房子与座驾按钮的预制体不在它们的面板里 (否则每局的按钮建在预制体中)
+            ui.payment_DwellingHouse.objItemPre.transform.SetParent(prefabs.transform);
+            ui.payment_Car.objItemPre.transform.SetParent(prefabs.transform);
+            // 游戏结束的确定按钮: 重置本局, 关闭结束面板, 回到开始菜单 (菜单重新 OnEnable)
+            gameOver.Ok_Button.GetComponent<Button>().onClick.AddListener(() => { gameOver.ResetData(); gameOver.gameObject.SetActive(false); menu.gameObject.SetActive(false); menu.gameObject.SetActive(true); });
+            // 游戏中的提示框: 文字在框上, 框隐藏到有提示时; 点框关闭它并显示下一条提示
+            hint.hint_Text.transform.SetParent(hint.hint_UI.transform);
+            hint.txGoodsMsg.transform.SetParent(hint.objGoodsMsg.transform);
+            hint.needWait_Text.transform.SetParent(hint.needWait_Obj.transform);
+            hint.BBCHintMsg.transform.SetParent(hint.objBBCHint.transform);
+            foreach (GameObject box in new[] { hint.hint_UI, hint.objGoodsMsg, hint.needWait_Obj, hint.objBBCHint })
+            {
+                GameObject b = box;
+                b.SetActive(false);
+                b.GetComponent<Button>().onClick.AddListener(() => { b.SetActive(false); hint.ShowHintText(); });
+            }
         });
     }
 
