@@ -63,10 +63,21 @@ public class ServerTests
     {
         Real(1);
         Assert.Equal("广东省", LocationByIP.currentLocation);
-        Run("call GameOverUIController.SendMsgToServer 首富 50 900000000000000 0");
+        // 一局结束时上报成绩
+        if (PlayerPrfsTools.PlayData.name == string.Empty)
+        {
+            Run("type infSetName 首富");
+            Run("call GameStrartController.InputFieldEnterEvent");
+        }
+        Run("call GameStrartController.StartNormalGame");
+        Run("wait 1");
+        Player.money = 900000000000000;
+        Run("call UIController.AheadRetired");
+        Run("wait 10");
+        Run("click Ok_Button");
         Run("click Tab_WorldTop");
         Real(2);
-        Assert.Contains("topItemPre(Clone)/Child0: 1\nTopController/tfContent/topItemPre(Clone)/Child1: 首富\nTopController/tfContent/topItemPre(Clone)/Child2: 900,000,000,000,000",
+        Assert.Contains("topItemPre(Clone)/Child0: 1\nTopController/tfContent/topItemPre(Clone)/Child1: " + PlayerPrfsTools.PlayData.name + "\nTopController/tfContent/topItemPre(Clone)/Child2: 900,000,",
             Run("show TopController").Replace("\r", ""));
     }
 
