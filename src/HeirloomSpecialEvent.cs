@@ -368,7 +368,8 @@ public class HeirloomSpecialEvent : MonoBehaviour
 
     public void IdleAbout_GetCompany()
     {
-        // Only shown industries in the Minor state are candidates. Each one needs an entry in
+        // Only shown industries the player does not hold yet (lock_t) are candidates: the reward
+        // makes him a minor shareholder without founding them. Each one needs an entry in
         // dicHeirloomIdleAboutData_company, whose relationID must be the industry ID, because
         // dic[ID] looks it up.
         List<Industry_Type> allType = GameDataController._instance.m_IndustryController.GetIndustryTypesList();
@@ -376,7 +377,7 @@ public class HeirloomSpecialEvent : MonoBehaviour
         Dictionary<int, Industry_Type> dic = new Dictionary<int, Industry_Type>();
         foreach (Industry_Type item in allType)
         {
-            if (item.GetCurrentState() == IndustryState.Minor && item.GetData().tag_show)
+            if (item.GetCurrentState() == IndustryState.lock_t && item.GetData().tag_show)
             {
                 listMinor.Add(item);
                 dic.Add(item.GetData().ID, item);

@@ -32,6 +32,12 @@ public static class Scene
         GoodsSelect goods = Hide<GoodsSelect>();
         treeTabs.btns.Add(Add<Tab_GoodsSelect>());
         treeTabs.btns[1].objRelationCont = goods.gameObject;
+        // 家族势力与传家宝的页签: 离开天赋树页签时检查解锁
+        Tab_ScienceTree treeTab = (Tab_ScienceTree)treeTabs.btns[0];
+        treeTabs.btns.Add(treeTab.InfluenceTab = Add<Tab_Influence>());
+        treeTab.InfluenceTab.objRelationCont = Hide<FamilyInfluenceController>().gameObject;
+        treeTabs.btns.Add(treeTab.HeirloomTab = tree.m_ScienceTreeTabButtonBase_heirloom = Add<Tab_Heirloom>());
+        treeTab.HeirloomTab.objRelationCont = Hide<HeirloomCtrl>().gameObject;
         foreach (ScienceTreeTabButtonBase tab in treeTabs.btns) tab.GetComponent<Button>().onClick.AddListener(() => treeTabs.ShowCurTab(tab));
         // 商店的页签: 钻石, 天赋点
         TabCtrl_OutLine_Store storeTabs = Add<TabCtrl_OutLine_Store>();
@@ -127,6 +133,9 @@ public static class Scene
                 panel.SetActive(false);
             foreach (GameObject panel in new[] { tree.objCostTable, tree.objHint, tree.objAdTab, tree.objGuid, goods.objSelect, store.objLoading, store.m_StoreDiamond.objHintForBuyDiamond })
                 panel.SetActive(false);
+            // 家族势力引导的第一步指着家族势力页签
+            tree.m_FamilyInfluenceGuid.btn_familyInfluence = treeTab.InfluenceTab.GetComponent<Button>();
+            tree.m_FamilyInfluenceGuid.gameObject.SetActive(false);
             // 支出的确认框、钱不够的提示与车房的出售框由按钮打开, 框里的文字随框显示
             Into(ui.payment_Recreation.ObjBG, ui.payment_Recreation.txItem, ui.payment_Recreation.cost_UI, ui.payment_Recreation.txProperty);
             Into(car.ObjBG, car.txItem, car.cost_UI, car.txProperty);
