@@ -53,9 +53,10 @@ public static class Scene
         topTabs.btns.Add(Add<Tab_WorldTop>());
         foreach (ScienceTreeTabButtonBase tab in topTabs.btns) { tab.m_TabBtnAndContentController = topTabs; tab.GetComponent<Button>().onClick.AddListener(() => topTabs.ShowCurTab(tab)); }
         Hide<StoreCardRoll>();
-        Add<GameHintController>();
+        GameHintController hints = Add<GameHintController>();
         Add<MainHintController>();
         Add<ADManager>();
+        Add<ShareController>();
         Add<LeDouManager>();
         Add<NetManager>().useLocalServer = true;
         Add<LocationByIP>();
@@ -136,6 +137,13 @@ public static class Scene
             // 家族势力引导的第一步指着家族势力页签
             tree.m_FamilyInfluenceGuid.btn_familyInfluence = treeTab.InfluenceTab.GetComponent<Button>();
             tree.m_FamilyInfluenceGuid.gameObject.SetActive(false);
+            tree.m_FamilyInfluenceGuid.txStep_RD.transform.SetParent(tree.m_FamilyInfluenceGuid.objStep_RD.transform);
+            tree.m_FamilyInfluenceGuid.txStep_LU.transform.SetParent(tree.m_FamilyInfluenceGuid.objStep_LU.transform);
+            // 传家宝技能的面板: 提示队列打开它们, 传家宝的技能关上它们
+            ui.m_HeirloomSpecialEvent.objIdleAboutTab = hints.objIdleAboutTab;
+            ui.m_HeirloomSpecialEvent.objRagingStormTab = hints.objRagingStormTab;
+            foreach (GameObject panel in new[] { hints.objIdleAboutTab, hints.objRagingStormTab, hints.m_HintForTreasure.gameObject })
+                panel.SetActive(false);
             // 支出的确认框、钱不够的提示与车房的出售框由按钮打开, 框里的文字随框显示
             Into(ui.payment_Recreation.ObjBG, ui.payment_Recreation.txItem, ui.payment_Recreation.cost_UI, ui.payment_Recreation.txProperty);
             Into(car.ObjBG, car.txItem, car.cost_UI, car.txProperty);
