@@ -56,7 +56,7 @@ public static class Scene
         GameHintController hints = Add<GameHintController>();
         Add<MainHintController>();
         Add<ADManager>();
-        Add<ShareController>();
+        Add<ShareController>(); // 分享按钮调用它
         Add<LeDouManager>();
         Add<NetManager>().useLocalServer = true;
         Add<LocationByIP>();
