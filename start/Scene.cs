@@ -32,6 +32,12 @@ public static class Scene
         GoodsSelect goods = Hide<GoodsSelect>();
         treeTabs.btns.Add(Add<Tab_GoodsSelect>());
         treeTabs.btns[1].objRelationCont = goods.gameObject;
+        // 家族势力与传家宝的页签: 离开天赋树页签时检查解锁
+        Tab_ScienceTree treeTab = (Tab_ScienceTree)treeTabs.btns[0];
+        treeTabs.btns.Add(treeTab.InfluenceTab = Add<Tab_Influence>());
+        treeTab.InfluenceTab.objRelationCont = Hide<FamilyInfluenceController>().gameObject;
+        treeTabs.btns.Add(treeTab.HeirloomTab = tree.m_ScienceTreeTabButtonBase_heirloom = Add<Tab_Heirloom>());
+        treeTab.HeirloomTab.objRelationCont = Hide<HeirloomCtrl>().gameObject;
         foreach (ScienceTreeTabButtonBase tab in treeTabs.btns) tab.GetComponent<Button>().onClick.AddListener(() => treeTabs.ShowCurTab(tab));
         // 商店的页签: 钻石, 天赋点
         TabCtrl_OutLine_Store storeTabs = Add<TabCtrl_OutLine_Store>();
@@ -50,6 +56,7 @@ public static class Scene
         GameHintController hint = Add<GameHintController>();
         Add<MainHintController>();
         Add<ADManager>();
+        Add<ShareController>(); // 分享按钮调用它
         Add<LeDouManager>();
         Add<NetManager>().useLocalServer = true;
         Add<LocationByIP>();
@@ -121,14 +128,28 @@ public static class Scene
         Hide<OnHookTargetTimeIncome>();
         Hide<OnHookMulTime>();
         Hide<OnHookOfflineIncome>();
-        Add<ClassmatesReunionPointRun>().transform.SetParent(Hide<ClassmatesReunionController>().transform);
+        ClassmatesReunionPointRun reunion = Add<ClassmatesReunionPointRun>();
+        reunion.transform.SetParent(Hide<ClassmatesReunionController>().transform);
 
         EngineHost.LoadScene(() =>
         {
+            // 同学会的背景与小红点的大小 (竖屏)
+            reunion.rtBg.sizeDelta = new Vector2(720, 1280);
+            reunion.rtRunPoint.sizeDelta = new Vector2(10, 10);
             appointment.transform.SetParent(ui.ui_obj.transform);
             foreach (GameObject panel in new[] { menu.objSetName, menu.objSetNameFinish, menu.objRewriteName, menu.objRewriteNameFinish, menu.objConfirmUseScienceTree, menu.objHint, menu.objMenuTop })
                 panel.SetActive(false);
             foreach (GameObject panel in new[] { tree.objCostTable, tree.objHint, tree.objAdTab, tree.objGuid, goods.objSelect, store.objLoading, store.m_StoreDiamond.objHintForBuyDiamond })
+                panel.SetActive(false);
+            // 家族势力引导的第一步指着家族势力页签
+            tree.m_FamilyInfluenceGuid.btn_familyInfluence = treeTab.InfluenceTab.GetComponent<Button>();
+            tree.m_FamilyInfluenceGuid.gameObject.SetActive(false);
+            tree.m_FamilyInfluenceGuid.txStep_RD.transform.SetParent(tree.m_FamilyInfluenceGuid.objStep_RD.transform);
+            tree.m_FamilyInfluenceGuid.txStep_LU.transform.SetParent(tree.m_FamilyInfluenceGuid.objStep_LU.transform);
+            // 传家宝技能的面板: 提示队列打开它们, 传家宝的技能关上它们
+            ui.m_HeirloomSpecialEvent.objIdleAboutTab = hint.objIdleAboutTab;
+            ui.m_HeirloomSpecialEvent.objRagingStormTab = hint.objRagingStormTab;
+            foreach (GameObject panel in new[] { hint.objIdleAboutTab, hint.objRagingStormTab, hint.m_HintForTreasure.gameObject })
                 panel.SetActive(false);
             // 支出的确认框、钱不够的提示与车房的出售框由按钮打开, 框里的文字随框显示
             Into(ui.payment_Recreation.ObjBG, ui.payment_Recreation.txItem, ui.payment_Recreation.cost_UI, ui.payment_Recreation.txProperty);
