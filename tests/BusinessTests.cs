@@ -1,0 +1,83 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// 商业帝国 (BBC): 球队, 煤矿; 挑战
+[Collection("Scene")]
+public class BusinessTests
+{
+    static string Run(string command) { return EngineHost.Execute(command); }
+
+    static Player P { get { return GameDataController._instance.m_Player; } }
+    static LocalSelfJsonData Data { get { return PlayerPrfsTools.PlayData; } }
+    static BBC_BallTeamController Teams { get { return GameDataController._instance.m_BBC_BallTeamController; } }
+    static BBC_CoalMineController Mines { get { return GameDataController._instance.m_BBC_CoalMineController; } }
+
+    // 开一局, 钱够打开商业帝国 (1亿), 打开它
+    static void StartRichRun()
+    {
+        if (Data.name == string.Empty)
+        {
+            Run("type infSetName 商业");
+            Run("call GameStrartController.InputFieldEnterEvent");
+        }
+        Data.tag_FirstTimeIn = false;
+        PlayerPrefs.SetInt("IsFirst_Record", 1);
+        GameDataController.isGameStart = false;
+        GameDataController.isill = false;
+        GameProcessData.Instance.ResetAllData();
+        Run("call GameStrartController.StartNormalGame");
+        for (int i = 0; i < 50 && !GameDataController.isGameStart; i++)
+            Run("wait 0.1");
+        Assert.True(GameDataController.isGameStart);
+        Run("wait 2");
+        Run("call UIController.TestAddMoney 2000000000");
+        Run("click BBC_Button");
+    }
+
+    [Fact]
+    public void ATeamIsBoughtOnlyOnceUpgradedPlaysItsSeasonAndIsSold()
+    {
+        StartRichRun();
+        List<BBC_BallTeam> cards = Teams.parent_Transform.Cast<Transform>().Where(t => t.name == "team_obj(Clone)").Select(t => t.GetComponent<BBC_BallTeam>()).ToList();
+        Assert.Equal(GameDataController.Ball_Team_Data.Count, Teams.GetBallTeamCount());
+        BBC_BallTeam team = cards[0];
+        long price = team.GetData().buyMoney, money = P.money;
+        team.buy_Button.onClick.Invoke();
+        Run("click BBC_BallTeamController/deal_Obj 1");
+        Assert.Equal(money - price, P.money);
+        Assert.Equal(1, Teams.GetBoughtTeamCount());
+        Assert.Equal(price, Teams.GetTotalMoney());
+
+        // 第二支被拒
+        cards[1].buy_Button.onClick.Invoke();
+        Assert.Contains(LanguageController.GetText("tx_code_OnlyOne_tip"), Run("show tip_Obj"));
+        Assert.Equal(1, Teams.GetBoughtTeamCount());
+
+        // 连续升级: 付升级费直到成功一次
+        // 卡片后面紧跟它的介绍面板, 第2行是进攻的加号
+        List<Transform> kids = Teams.parent_Transform.Cast<Transform>().ToList();
+        Transform introduce = kids[kids.IndexOf(team.transform) + 1];
+        introduce.GetComponent<BBC_Team_Introduce>().ChangeUpgradeMode();
+        Assert.True(team.tag_continuouslyUpGrade);
+        float attack = team.GetData().attack_data_02;
+        money = P.money;
+        introduce.GetChild(2).GetChild(1).GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+        Assert.Equal(attack + 1, team.GetData().attack_data_02);
+        Assert.True(P.money < money && (money - P.money) % team.GetData().upMoney == 0);
+
+        // 赛季: 每队有名次, 所属球队付收入
+        money = P.money;
+        Run("call UIController.OnClickNextYear");
+        Assert.All(cards, c => Assert.InRange(c.GetChampion_Num(), 1, c.GetData().teamCount));
+        Assert.True(P.money > money);
+
+        money = P.money;
+        long value = team.GetData().buyMoney;
+        team.sale_Button.onClick.Invoke();
+        Run("click BBC_BallTeamController/deal_Obj 1");
+        Assert.Equal(0, Teams.GetBoughtTeamCount());
+        Assert.Equal(money + value, P.money);
+    }
+}
