@@ -24,10 +24,11 @@ public class ChallengeResult : MonoBehaviour
     public void SetMsg(ChallengeItem item)
     {
         long rivalValue = item.min + Convert.ToInt64((item.max - item.min) * (double)UnityEngine.Random.value);
-        long playerValue = GetPlayerValue(item.sortEnum);
+        long playerValue = GetPlayerValue(item);
 
-        //测试用：必赢
-        tag_win = m_ChallengeController.tag_testWin || playerValue >= rivalValue;
+        //测试用：必赢；排名越小越好
+        bool rank = item.sortEnum == ChallengeSort.BallTeamRank || item.sortEnum == ChallengeSort.BoxOfficeRank;
+        tag_win = m_ChallengeController.tag_testWin || (rank ? playerValue <= rivalValue : playerValue >= rivalValue);
 
         txName.text = item.name;
         txWord.text = item.word;
@@ -39,9 +40,9 @@ public class ChallengeResult : MonoBehaviour
         gameObject.SetActive(true);
     }
 
-    long GetPlayerValue(ChallengeSort sort)
+    long GetPlayerValue(ChallengeItem item)
     {
-        switch (sort)
+        switch (item.sortEnum)
         {
             case ChallengeSort.TotalMoney:
                 return m_Player.GetTotalMoney();
@@ -55,10 +56,31 @@ public class ChallengeResult : MonoBehaviour
                 return m_Player.GetTotalIndustryMoney();
             case ChallengeSort.Reputation:
                 return m_Player.GetReputation();
+            case ChallengeSort.BallTeamRank:
+                //没有球队时排在最后之后
+                int champion = GameDataController._instance.m_BBC_BallTeamController.GetBestChampionNum();
+                return champion == 0 ? item.max + 1 : champion;
             default:
-                //球队排名、票房排名：属于后续的商业帝国部分
-                throw new NotImplementedException();
+                return GetBoxOfficeRank(item.max);
         }
+    }
+
+    /// <summary>
+    /// 票房排名：最好一部完成影片占本年总票房的份额，分成count档（同球队名次算法）；没有影片时排在最后之后
+    /// </summary>
+    long GetBoxOfficeRank(long count)
+    {
+        long best = 0;
+        foreach (BBC_Filming film in BBC_FilmingController.m_FinishFilmDic.Values)
+        {
+            best = Math.Max(best, film.m_finishFilmData.boxOffice);
+        }
+        if (best == 0)
+        {
+            return count + 1;
+        }
+        long total = GameDataController._instance.m_BBC_FilmingController.l_totalBoxOffice;
+        return Math.Max(1, (long)Mathf.Ceil((1 - (float)best / total) * count));
     }
 
     /// <summary>

@@ -287,7 +287,7 @@ public class CoalMineData
                 }
                 else
                 {
-                    costYear = (int)Mathf.Ceil(reserves_real / output);
+                    costYear = (int)Mathf.Ceil((float)reserves_real / output);
                 }
             }
             else

@@ -80,4 +80,67 @@ public class BusinessTests
         Assert.Equal(0, Teams.GetBoughtTeamCount());
         Assert.Equal(money + value, P.money);
     }
+
+    [Fact]
+    public void AMineIsBoughtSetToALevelPaysItsOutputOrMeetsARiskAndIsSold()
+    {
+        StartRichRun();
+        List<Transform> kids = Mines.parent_Transform.Cast<Transform>().ToList();
+        BBC_CoalMine mine = kids.First(t => t.name == "coalMine_obj(Clone)").GetComponent<BBC_CoalMine>();
+        Transform introduce = kids[kids.IndexOf(mine.transform) + 1];
+        CoalMineData data = mine.GetData();
+        long money = P.money, value = data.coalMine_value;
+        mine.buy_Button.onClick.Invoke();
+        Run("click BBC_CoalMineController/deal_Obj 1");
+        Assert.Equal(money - value, P.money);
+        Assert.Equal(1, Mines.GetOwnCoalCount());
+
+        // 开采等级: 第5个按钮是最高一级; 可采年数向上取整
+        introduce.GetChild(7).GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+        Assert.Equal(CoalMineExploitStats.state_05, data.m_CoalMineExploitStats);
+        long output = System.Convert.ToInt32(data.current_ExploitState.output_K * data.reserves);
+        if (data.reserves_real > output)
+            Assert.Equal((int)System.Math.Ceiling((double)data.reserves_real / output), data.costYear);
+
+        // 一年: 采出约一年的产量, 或者遇到风险 (停产或关闭) 而不开采
+        long reserves = data.reserves_real;
+        Run("call UIController.OnClickNextYear");
+        if (data.m_state == CoalMineStats.normal)
+            Assert.InRange(reserves - data.reserves_real, output * 0.89, output * 1.11);
+        else if (data.m_state != CoalMineStats.over)
+            Assert.Equal(reserves, data.reserves_real);
+
+        if (data.m_state != CoalMineStats.close)
+        {
+            money = P.money;
+            value = data.coalMine_value;
+            mine.sale_Button.onClick.Invoke();
+            Run("click BBC_CoalMineController/deal_Obj 1");
+            Assert.Equal(money + value, P.money);
+            Assert.Equal(0, Mines.GetOwnCoalCount());
+        }
+    }
+
+    [Fact]
+    public void TheChallengeRanksTheOwnedTeamAndALowerRankWins()
+    {
+        StartRichRun();
+        BBC_BallTeam team = Teams.parent_Transform.Cast<Transform>().First(t => t.name == "team_obj(Clone)").GetComponent<BBC_BallTeam>();
+        team.buy_Button.onClick.Invoke();
+        Run("click BBC_BallTeamController/deal_Obj 1");
+        Run("call UIController.OnClickNextYear");
+        int rank = team.GetChampion_Num();
+
+        ChallengeController challenge = GameDataController._instance.m_UIController.m_ChallengeController;
+        challenge.gameObject.SetActive(true);
+        if (!challenge.tag_init) Run("call ChallengeController.Init");
+        challenge.tag_testWin = false;
+        long money = P.money;
+        Run("call ChallengeController.ShowOpenMsg");
+        Assert.Equal(money - 1000000, P.money);
+        GameDataController.Challenge_Item_Datas.First(i => i.sortEnum == ChallengeSort.BallTeamRank).btn.onClick.Invoke();
+        ChallengeResult result = challenge.m_ChallengeResult;
+        Assert.Equal(rank.ToString("N0"), result.txPlayerValue.text);
+        Assert.Equal(rank <= long.Parse(result.txRivalValue.text, System.Globalization.NumberStyles.AllowThousands), result.objWin.activeSelf);
+    }
 }
