@@ -59,14 +59,11 @@ public class QualifyingReward : MonoBehaviour
     }
 
     /// <summary>
-    /// 关闭后进入选择战区
+    /// 关闭后按新段位进入选择战区
     /// </summary>
     public void Close()
     {
-        GameSoundController._instance.PlayOnClickButtonSound();
         gameObject.SetActive(false);
-        QualifyingController qc = GameDataController._instance.m_QualifyingController;
-        qc.iconBeginSeason.sprite = qc.GetSeasonLogo(PlayerPrfsTools.PlayData.curSeason);
-        qc.objSelectTab.SetActive(true);
+        GameDataController._instance.m_QualifyingController.ShowSelectTab();
     }
 }

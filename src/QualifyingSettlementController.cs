@@ -1,3 +1,4 @@
+using System.Collections;
 using LitJson;
 using UnityEngine;
 using UnityEngine.UI;
@@ -201,9 +202,32 @@ public class QualifyingSettlementController : MonoBehaviour
         objBtnOk.SetActive(true);
     }
 
-    //排位成绩与普通成绩走同一条上报
+    //结算时结束界面未激活，由结算界面上报排位成绩
     public void SendMsgToServer(string name, int age, long money, int curIntegral)
     {
-        GameDataController._instance.m_GameOverUIController.SendMsgToServer(name, age, money, curIntegral);
+        if (Application.internetReachability == NetworkReachability.NotReachable)
+        {
+            Debug.Log("没网");
+            NetManager.instance.SocketQuit();
+            return;
+        }
+        StartCoroutine(CommitData(name, age, money, curIntegral));
+    }
+
+    private IEnumerator CommitData(string name, int age, long money, int curIntegral)
+    {
+        if (LocationByIP.currentLocation == string.Empty)
+        {
+            yield break;
+        }
+        JsonData JD = new JsonData();
+        JD["openid"] = GameDataController._instance.GetGuestId();
+        JD["name"] = name;
+        JD["age"] = age;
+        JD["money"] = money;
+        JD["curIntegral"] = curIntegral;
+        JD["province"] = LocationByIP.currentLocation;
+        JD["plat"] = "android";
+        NetManager.instance.SocketSend("report_user_data_qualifying_plat", JD);
     }
 }

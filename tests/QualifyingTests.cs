@@ -1,0 +1,137 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// 全网血脉: 解锁, 开局扣分, 七名对手, 全部退休才结束, 结算
+[Collection("Scene")]
+public class QualifyingTests
+{
+    static string Run(string command) { return EngineHost.Execute(command); }
+
+    static QualifyingController Q { get { return GameDataController._instance.m_QualifyingController; } }
+    static LocalSelfJsonData Data { get { return PlayerPrfsTools.PlayData; } }
+
+    static void Real(float seconds)
+    {
+        EngineHost.FastTime = false;
+        EngineHost.Wait(seconds);
+        EngineHost.FastTime = true;
+    }
+
+    static void SetIntegral(int integral)
+    {
+        Q.curIntegral = integral;
+        Q.m_QualifyingSettlementController.UpdateLocalQualifyingMsg();
+    }
+
+    [Fact]
+    public void ARankedRunTakesTheEntryPointsRanksSevenRivalsAndSettlesWhenAllRetired()
+    {
+        if (Data.name == string.Empty)
+        {
+            Run("type infSetName 首富");
+            Run("call GameStrartController.InputFieldEnterEvent");
+        }
+        Data.tag_FirstTimeInQuailifying = true;
+        Data.curSeason = Q.targetSeason;
+        Q.objSelectTab.SetActive(false);
+        GameDataController.familyLevel = 19;
+        Run("call QualifyingController.ShowSelectTab");
+        Assert.False(Q.objSelectTab.activeSelf);
+        Assert.Contains("MainHintController/txHint: " + LanguageController.GetText("tx_code_unlockQualifyingLimit"), Run("show MainHintController"));
+
+        GameDataController.familyLevel = 20;
+        Run("call QualifyingController.ShowSelectTab");
+        Assert.True(Q.objSelectTab.activeSelf);
+
+        // 黄金Ⅲ: 开局先按最后一名扣 20 分
+        int integral = Q.curIntegral;
+        SetIntegral(650);
+        Real(3);
+        int points = Data.sciencePoint;
+        GameDataController.isGameStart = false;
+        GameProcessData.Instance.ResetAllData();
+        Run("call GameStrartController.StartQualifying");
+        Assert.Equal(630, Data.m_CurQualifyingMsg.curIntegral);
+        Run("wait 4");
+        QualifyingMsgController msg = Q.m_QualifyingMsgController;
+        Assert.Equal(7, msg.GetMsgPersons().Count(p => !p.tag_isPlayer));
+        Assert.True(msg.objBtnOk.activeSelf);
+        Run("call QualifyingMsgController.HideMsg");
+
+        // 到了最大年龄仍有对手未退休时继续, 全部退休后结束
+        Player player = GameDataController._instance.m_Player;
+        for (int i = 0; i < 80 && GameDataController.isGameStart; i++)
+        {
+            if (GameDataController.year == player.year_Max - 1)
+            {
+                player.money = 999000000000000;
+                // 长时间连续的帧之后先让连接恢复
+                Real(3);
+            }
+            Run("call UIController.OnClickNextYear");
+        }
+        Assert.False(GameDataController.isGameStart);
+        Assert.True(msg.GetMsgPersons().All(p => p.CheckRetire()));
+
+        QualifyingMsgPerson own = msg.GetPlayerPerson();
+        QualifyingRankingData rank = GameDataController.dicQualifyingRankingData[own.rankNum];
+        Assert.Equal(1, own.rankNum);
+        Assert.Equal(650 + rank.changePoint, Data.m_CurQualifyingMsg.curIntegral);
+        Assert.Equal(Qualifying_BigLevel.Huangjin, Data.m_CurQualifyingMsg.bigLv);
+        Assert.Equal(Qualifying_SmallLevel.Level3, Data.m_CurQualifyingMsg.smallLv);
+        Assert.Equal(rank.comment, Q.m_QualifyingSettlementController.txRank.text);
+        int reward = int.Parse(Q.m_QualifyingSettlementController.txTalentPoint.text);
+        Assert.True(reward > 0);
+        Assert.Equal(points + reward, Data.sciencePoint);
+
+        // 成绩报给了游戏服务器: 世界榜上有这局的身家
+        Real(1);
+        Run("click Tab_WorldTop");
+        Real(2);
+        Assert.Contains("999,000,", Run("show TopController"));
+        GameDataController._instance.m_UIController.beforeGameOver_UI.SetActive(false);
+        Q.m_QualifyingSettlementController.gameObject.SetActive(false);
+        SetIntegral(integral);
+    }
+
+    [Fact]
+    public void ANewSeasonShowsTheRewardForTheLastSeasonsTier()
+    {
+        Data.tag_FirstTimeInQuailifying = true;
+        Data.curSeason = Q.targetSeason - 1;
+        GameDataController.familyLevel = 20;
+        int integral = Q.curIntegral;
+        SetIntegral(1250);
+        Run("call QualifyingController.ShowSelectTab");
+
+        Assert.True(Q.m_QualifyingReward.gameObject.activeSelf);
+        Assert.Contains("QualifyingReward/txFormerLv: 钻石Ⅲ\nQualifyingReward/txNewLv: 铂金Ⅲ", Run("show QualifyingReward").Replace("\r", ""));
+        Assert.Equal(900, Data.m_CurQualifyingMsg.curIntegral);
+        Assert.Equal(Q.targetSeason, Data.curSeason);
+
+        // 关闭后选择战区显示新段位, 再进来不再结算
+        Run("call QualifyingReward.Close");
+        Assert.Equal("铂金Ⅲ", Q.txLv.text);
+        Assert.True(Q.objSelectTab.activeSelf);
+        Q.objSelectTab.SetActive(false);
+        Run("call QualifyingController.ShowSelectTab");
+        Assert.False(Q.m_QualifyingReward.gameObject.activeSelf);
+        Assert.True(Q.objSelectTab.activeSelf);
+        SetIntegral(integral);
+    }
+
+    [Fact]
+    public void WithNoLocationThePlayersRowSaysTheProvinceIsUnknown()
+    {
+        string location = LocationByIP.currentLocation;
+        LocationByIP.currentLocation = string.Empty;
+        Run("call QualifyingController.InitMsg");
+        Assert.Equal(LanguageController.GetText("tx_code_QualifyingUnknowProvince"), Q.m_QualifyingMsgController.GetPlayerPerson().txProvince.text);
+
+        LocationByIP.currentLocation = location;
+        Run("call QualifyingController.InitMsg");
+        Assert.Equal("广东", Q.m_QualifyingMsgController.GetPlayerPerson().txProvince.text);
+        Run("call QualifyingMsgController.HideMsg");
+    }
+}
