@@ -81,11 +81,38 @@ public class AppointmentController : MonoBehaviour
     }
 
     /// <summary>
-    /// 约会（好感、结婚）属于后续的伴侣部分
+    /// 约会：花钱增加好感，好感满100结婚（获得婚后金钱、健康、声望，此后每年生效）
     /// </summary>
     public void Associate()
     {
-        throw new NotImplementedException();
+        Player m_Player = GameDataController._instance.m_Player;
+        if (m_Player.fere != null)
+        {
+            GameHintController._instance.ShowError(LanguageController.GetText("tx_code_HaveFere"));
+            return;
+        }
+        long cost = (long)(curPerson.AssociateCost * (1 - m_Player.discountForAssociate / 100d));
+        if (m_Player.money < cost)
+        {
+            GameHintController._instance.ShowNotEnough();
+            return;
+        }
+        GameSoundController._instance.PlayOnClickButtonSound();
+        m_Player.money -= cost;
+        curPerson.curGoodFeeling += UnityEngine.Random.Range(curPerson.goodFeeling_Min, curPerson.goodFeeling_Max + 1);
+        if (curPerson.curGoodFeeling < 100)
+        {
+            GameHintController._instance.ShowError(curPerson.rejectionWords);
+            return;
+        }
+        //结婚
+        curPerson.curGoodFeeling = 100;
+        m_Player.fere = curPerson;
+        m_Player.marriredTime++;
+        m_Player.addPlayerRecord(string.Format(LanguageController.GetText("tx_code_MarryRecord"), GameDataController.year, curPerson.name));
+        curPerson.Marry();
+        objPersonMsg.SetActive(false);
+        GameHintController._instance.ShowError(curPerson.afterMarriageWords);
     }
 
     public void ClosePersonMsg()
@@ -107,9 +134,17 @@ public class AppointmentController : MonoBehaviour
             }
         }
         listDefaultIsShow.Clear();
+        //伴侣和好感清空
+        Player m_Player = GameDataController._instance.m_Player;
+        if (m_Player.fere != null)
+        {
+            m_Player.fere.Divorce();
+            m_Player.fere = null;
+        }
         foreach (Appointment_Person person in GameDataController.Appointment_Persons_Datas.Values)
         {
             person.objBtn.SetActive(false);
+            person.curGoodFeeling = 0;
         }
         objPersonMsg.SetActive(false);
     }

@@ -45,7 +45,24 @@ public class Appointment_Person
     /// </summary>
     public void Divorce()
     {
-        throw new NotImplementedException();
+        UIController.AppointmentSpecialEventForEveryYear -= AfterMarriageEveryYear;
+    }
+
+    /// <summary>
+    /// 结婚：婚后属性立即生效，此后每年生效
+    /// </summary>
+    public void Marry()
+    {
+        AfterMarriageEveryYear();
+        UIController.AppointmentSpecialEventForEveryYear += AfterMarriageEveryYear;
+    }
+
+    void AfterMarriageEveryYear()
+    {
+        Player player = GameDataController._instance.m_Player;
+        player.money += afterMarriage_Money;
+        player.ChangeHealth(afterMarriage_Health);
+        player.ChangeReputation(afterMarriage_Reputation);
     }
 
     /// <summary>
