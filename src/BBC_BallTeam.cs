@@ -348,6 +348,12 @@ public class BBC_BallTeam : MonoBehaviour
         add_Btn_List.Add(add_Btn_05);
 
         value_Text = obj_introduce.transform.GetChild(6).GetChild(0).GetComponent<Text>();
+
+        //长按加号连续升级
+        for (int i = 0; i < add_Btn_List.Count; ++i)
+        {
+            add_Btn_List[i].GetComponent<LongPressEventTrigger>().Init(this, (TeamStats)i);
+        }
     }
 
     public void AddBallTeamStatsEvent(TeamStats teamStats)

@@ -143,4 +143,57 @@ public class BusinessTests
         Assert.Equal(rank.ToString("N0"), result.txPlayerValue.text);
         Assert.Equal(rank <= long.Parse(result.txRivalValue.text, System.Globalization.NumberStyles.AllowThousands), result.objWin.activeSelf);
     }
+    [Fact]
+    public void HoldingAnAddButtonRepeatsTheUpgradeEveryHalfSecondOnceNotAsked()
+    {
+        StartRichRun();
+        List<Transform> kids = Teams.parent_Transform.Cast<Transform>().ToList();
+        BBC_BallTeam team = kids.First(t => t.name == "team_obj(Clone)").GetComponent<BBC_BallTeam>();
+        team.buy_Button.onClick.Invoke();
+        Run("click BBC_BallTeamController/deal_Obj 1");
+        Transform add = kids[kids.IndexOf(team.transform) + 1].GetChild(1).GetChild(1);
+        LongPressEventTrigger press = add.GetComponent<LongPressEventTrigger>();
+        long upMoney = team.GetData().upMoney, money = P.money;
+
+        // 还要确认时, 长按不升级
+        press.OnPointerDown(null);
+        Run("wait 1.7");
+        press.OnPointerUp(null);
+        Assert.Equal(money, P.money);
+
+        // 勾选"不再提示"升级一次后, 按住1.7秒升级3次, 松开即停
+        add.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+        BBC_BallTeamDeal deal = Teams.deal_Obj.GetComponent<BBC_BallTeamDeal>();
+        deal.needTipToggle.isOn = true;
+        deal.upButton.onClick.Invoke();
+        Assert.False(Teams.ifNeedTip_UP);
+        money = P.money;
+        press.OnPointerDown(null);
+        Run("wait 1.7");
+        press.OnPointerUp(null);
+        Run("wait 1");
+        Assert.Equal(money - 3 * upMoney, P.money);
+    }
+
+    [Fact]
+    public void ForeignTradeMovesEachYearWithinItsRatesAndGoesBackToTheTableAtGameOver()
+    {
+        StartRichRun();
+        BBC_FTradeController trade = GameDataController._instance.m_BBC_FTradeController;
+        List<BBC_FTradeAreaData> areas = GameDataController.BBC_FTradeAreaData_data.Values.ToList();
+        Assert.Equal(areas.Count, trade.listAreaData.Count);
+        Assert.All(areas, a => Assert.Equal(a.marketShare_default * a.marketShare_coefficient, trade.dicMarket[a.areaType]));
+        long grown = areas.Sum(a => trade.dicMarket[a.areaType]);
+
+        // 每年: 增长率在表的上下限之间, 市场按它增长; 流转只在区域之间搬, 总量不变
+        Run("call UIController.OnClickNextYear");
+        Assert.All(areas, a => Assert.InRange(trade.dicUpRate[a.areaType], a.upRate_min, a.upRate_max));
+        Assert.Equal(areas.Sum(a => a.marketShare_default * a.marketShare_coefficient + (long)(a.marketShare_default * a.marketShare_coefficient * trade.dicUpRate[a.areaType] / 100f)), areas.Sum(a => trade.dicMarket[a.areaType]));
+
+        Run("call UIController.AheadRetired");
+        Run("wait 10");
+        Run("click Ok_Button");
+        Assert.All(areas, a => Assert.Equal(a.upRate_default, trade.dicUpRate[a.areaType]));
+        Assert.All(areas, a => Assert.Equal(a.marketShare_default * a.marketShare_coefficient, trade.dicMarket[a.areaType]));
+    }
 }
