@@ -146,6 +146,8 @@ public class AppointmentController : MonoBehaviour
             person.objBtn.SetActive(false);
             person.curGoodFeeling = 0;
         }
+        //三线明星的行业破产计数按局计
+        (GameDataController.Appointment_Persons_Datas[2001] as Appointment_Ps_ThreeLineIdol).IndustryBrokeNum = 0;
         objPersonMsg.SetActive(false);
     }
 }

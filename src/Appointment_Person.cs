@@ -43,7 +43,7 @@ public class Appointment_Person
     /// <summary>
     /// 离婚
     /// </summary>
-    public void Divorce()
+    public virtual void Divorce()
     {
         UIController.AppointmentSpecialEventForEveryYear -= AfterMarriageEveryYear;
     }
@@ -51,7 +51,7 @@ public class Appointment_Person
     /// <summary>
     /// 结婚：婚后属性立即生效，此后每年生效
     /// </summary>
-    public void Marry()
+    public virtual void Marry()
     {
         AfterMarriageEveryYear();
         UIController.AppointmentSpecialEventForEveryYear += AfterMarriageEveryYear;
@@ -76,7 +76,10 @@ public class Appointment_Person
             return;
         }
         objBtn.SetActive(true);
-        GameDataController.Appointment_FactRollPersons_Datas.Remove(this);
+        if (GameDataController.Appointment_FactRollPersons_Datas.Remove(this))
+        {
+            GameDataController._instance.m_UIController.payment_Recreation_RollFere.allWeight -= rollWeight;
+        }
         appointmentController.listDefaultIsShow.Add(this);
         GameHintController._instance.ShowAppointmentHidePersonEventHint(string.Format(LanguageController.GetText("tx_code_HidePersonAppear"), name));
     }

@@ -3,5 +3,5 @@
 /// </summary>
 public class Appointment_Ps_FinancialGiant : Appointment_Person
 {
-    public float IndustryIncomeAdding;//产业收益加成
+    public float IndustryIncomeAdding = 5;//产业收益加成（婚后产业收益率+5）
 }

@@ -24,6 +24,7 @@ public class PeopleTests
         GameDataController.isGameStart = false;
         GameDataController.isill = false;
         GameProcessData.Instance.ResetAllData();
+        P.marriredTime = 0; // 游戏结束时清零
         Run("call GameStrartController.StartNormalGame");
         for (int i = 0; i < 50 && !GameDataController.isGameStart; i++)
             Run("wait 0.1");
@@ -80,5 +81,81 @@ public class PeopleTests
         Run("call AppointmentController.Associate");
         Assert.Equal(100, P.money);
         Assert.Equal(0, GameDataController.Appointment_Persons_Datas[1003].curGoodFeeling);
+    }
+    // 好感差一点就满: 约会一次即结婚
+    static void Marry(int id)
+    {
+        Appointment_Person person = GameDataController.Appointment_Persons_Datas[id];
+        person.objBtn.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+        person.curGoodFeeling = 99;
+        P.money = 100000000;
+        Run("call AppointmentController.Associate");
+        Assert.Same(person, P.fere);
+    }
+
+    static long Count(ItemName name)
+    {
+        return P.m_Pack.tfContent.Cast<Transform>().Select(t => t.GetComponent<Item_Pack>()).Where(i => i != null && i.GetData().m_ItemName == name).Sum(i => i.count);
+    }
+
+    [Fact]
+    public void SpecialPartnersGiveBitcoinAndGoldEachYearRaiseCompanyIncomeAndKeepTheAgeAt18()
+    {
+        StartRun();
+        Marry(2005);
+        long btc = Count(ItemName.BTC);
+        Run("call UIController.OnClickNextYear");
+        Assert.Equal(btc + 1, Count(ItemName.BTC));
+        Run("call KnapsackShowFere.Divorce");
+        Run("call UIController.OnClickNextYear");
+        Assert.Equal(btc + 1, Count(ItemName.BTC));
+
+        Marry(4007);
+        long gold = Count(ItemName.Goal);
+        Run("call UIController.OnClickNextYear");
+        Assert.Equal(gold + 10, Count(ItemName.Goal));
+        Run("call KnapsackShowFere.Divorce");
+
+        // 金融巨鳄: 产业收益率+5
+        P.BuyIndustry(0, 1000, 20, IndustryState.open);
+        P.GetIndustryBuyData(0).currentFreezeTime = 0;
+        long income = P.GetIndustryBuyData(0).CalculateIncome();
+        Marry(2008);
+        IndustryBuyData company = P.GetIndustryBuyData(0);
+        float rate = company.m_Data.income + (float)P.industryRateOfReturn + 5f;
+        Assert.Equal((long)(company.GetTotalIndustryMoney() * rate / 100f), company.CalculateIncome());
+        Assert.True(company.CalculateIncome() > income);
+        Run("call KnapsackShowFere.Divorce");
+
+        // 文艺青年: 婚后年龄显示18, 离婚后回到真实年龄
+        Marry(2006);
+        Run("call UIController.OnClickNextYear");
+        Assert.Equal("18", GameDataController._instance.m_UIController.yera_UI.text);
+        Run("call KnapsackShowFere.Divorce");
+        Run("wait 0.1");
+        Assert.Equal(GameDataController.year.ToString(), GameDataController._instance.m_UIController.yera_UI.text);
+    }
+
+    [Fact]
+    public void TheIdolAppearsAtTheThirdCompanyClosingOfTheRunAndLeavesTheRollPool()
+    {
+        StartRun();
+        Appointment_Person idol = GameDataController.Appointment_Persons_Datas[2001];
+        (idol as Appointment_Ps_ThreeLineIdol).IndustryBrokeNum = 0;
+        Payment_Recreation_RollFere roll = GameDataController._instance.m_UIController.payment_Recreation_RollFere;
+        float weight = roll.allWeight;
+        for (int i = 1; i <= 3; i++)
+        {
+            Assert.False(idol.objBtn.activeSelf);
+            Assert.Contains(idol, GameDataController.Appointment_FactRollPersons_Datas);
+            // 股价跌穿停业线: 公司倒闭
+            P.BuyIndustry(0, 1000, 20, IndustryState.open);
+            GameDataController.IndustryDatas[0].F_value = -2;
+            Run("call UIController.OnClickNextYear");
+            Assert.Equal(0, P.GetIndustryTotalCountByNo(0));
+        }
+        Assert.True(idol.objBtn.activeSelf);
+        Assert.DoesNotContain(idol, GameDataController.Appointment_FactRollPersons_Datas);
+        Assert.Equal(weight - idol.rollWeight, roll.allWeight);
     }
 }
