@@ -207,7 +207,7 @@ public class BBC_FilmingController : MonoBehaviour
 			img_TotalBoxOffice.gameObject.SetActive(false);
 		}
 		l_lastYeartotalBoxOffice = l_totalBoxOffice;
-		tx_TotalBoxOffice.text = l_totalBoxOffice + "亿";
+		tx_TotalBoxOffice.text = l_totalBoxOffice + LanguageController.GetText("tx_code_unitE");
 	}
 
 	//电影类型热度系数值更新

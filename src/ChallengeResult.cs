@@ -66,7 +66,7 @@ public class ChallengeResult : MonoBehaviour
     }
 
     /// <summary>
-    /// 票房排名：最好一部完成影片占本年总票房的份额，分成count档（同球队名次算法）；没有影片时排在最后之后
+    /// 票房排名：最好一部完成影片占本年总票房（单位亿）的份额，分成count档（同球队名次算法）；没有影片时排在最后之后
     /// </summary>
     long GetBoxOfficeRank(long count)
     {
@@ -79,7 +79,7 @@ public class ChallengeResult : MonoBehaviour
         {
             return count + 1;
         }
-        long total = GameDataController._instance.m_BBC_FilmingController.l_totalBoxOffice;
+        long total = GameDataController._instance.m_BBC_FilmingController.l_totalBoxOffice * 100000000;
         return Math.Max(1, (long)Mathf.Ceil((1 - (float)best / total) * count));
     }
 

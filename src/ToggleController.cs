@@ -7,15 +7,18 @@ using UnityEngine.UI;
 /// </summary>
 public class ToggleController : MonoBehaviour
 {
-    public List<Toggle> toggles = new List<Toggle>();    //电影类型选项，顺序同电影类型
+    public Transform tfToggle;    //电影类型选项的父物体，子物体顺序同电影类型
+    private List<Toggle> toggles = new List<Toggle>();    //电影类型选项，顺序同电影类型
     public Dictionary<int, Toggle> m_SelectedTogglesDic = new Dictionary<int, Toggle>();    //已选择的电影类型  key从1开始
 
-    private void Start()
+    private void Awake()
     {
-        for (int i = 0; i < toggles.Count; i++)
+        int count = System.Enum.GetNames(typeof(FilmingType)).Length;
+        for (int i = 0; i < count; i++)
         {
             int key = i + 1;
-            Toggle toggle = toggles[i];
+            Toggle toggle = tfToggle.GetChild(i).GetComponent<Toggle>();
+            toggles.Add(toggle);
             toggle.onValueChanged.AddListener((isOn) =>
             {
                 if (isOn)
@@ -30,6 +33,35 @@ public class ToggleController : MonoBehaviour
                     m_SelectedTogglesDic.Remove(key);
                 }
             });
+        }
+    }
+
+    //点击电影类型选项（场景中的Toggle）  key从1开始
+    public void ChangeSelect(int key)
+    {
+        Toggle toggle = toggles[key - 1];
+        if (toggle.interactable)
+        {
+            toggle.isOn = !toggle.isOn;
+        }
+    }
+
+    //新电影筹备时清空选择
+    public void ResetSelect()
+    {
+        foreach (Toggle toggle in toggles)
+        {
+            toggle.isOn = false;
+        }
+        SetInteractable(true);
+    }
+
+    //开拍后不能再改电影类型
+    public void SetInteractable(bool state)
+    {
+        foreach (Toggle toggle in toggles)
+        {
+            toggle.interactable = state;
         }
     }
 

@@ -85,6 +85,10 @@ public static class Scene
         Hide<BuyIndustryController>();
         Hide<SaleIndustryController>();
         Hide<ChallengeController>();
+        // 拍电影的确认框与提示由按钮弹出; 筹备面板是预制体, 场景中没有
+        BBC_FilmingDeal filmDeal = Hide<BBC_FilmingDeal>();
+        Hide<BBC_FilmingTip>();
+        Hide<BBC_FilmingOperating>();
         // 科研项目面板由按钮打开与关闭
         Payment_EasterEgg easterEgg = Hide<Payment_EasterEgg>();
         Add<Button>("Untagged", "btnResearch").onClick.AddListener(() => easterEgg.gameObject.SetActive(true));
@@ -158,6 +162,7 @@ public static class Scene
             Into(ui.payment_Donation.ObjBG, ui.payment_Donation.txItem, ui.payment_Donation.cost_UI, ui.payment_Donation.txProperty);
             Into(ui.payment_Treatment.ObjBG, ui.payment_Treatment.cost_UI);
             Into(knapsack.objKnapsackSale, knapsack.txItenName, knapsack.txItemCost);
+            Into(filmDeal.invest, filmDeal.cancelInvestBtn, filmDeal.tx_invest, filmDeal.InVestSlider);
             foreach (GameObject panel in new[] { ui.payment_Recreation.ObjBG, ui.payment_Recreation.objBg_Mask, ui.payment_Recreation.objNotEnough,
                 car.ObjBG, car.objBg_Mask, car.objNotEnough, house.ObjBG, house.objBg_Mask, house.objNotEnough,
                 ui.payment_Donation.ObjBG, ui.payment_Donation.objBg_Mask, ui.payment_Donation.objNotEnough, ui.payment_Treatment.ObjBG, ui.payment_Treatment.objBg_Mask, ui.payment_Treatment.objNotEnough, knapsack.objKnapsackSale })
