@@ -102,6 +102,10 @@ public static class Scene
         OnHookItem itemPre = Add<OnHookItem>();
         itemPre.transform.SetParent(prefabs.transform);
         onHook.objItemPre = itemPre.gameObject;
+        // 影片按钮的预制体: 删除按钮在拍摄中的背景上, 完成后随它隐藏
+        BBC_Filming filmPre = Add<BBC_Filming>("Untagged", "filmBtnPf");
+        filmPre.transform.SetParent(prefabs.transform);
+        Add<BBC_FilmingController>().filmBtnPf = filmPre.gameObject;
         // 仓库的扩容按钮打开扩容面板; 车房的商品格子是预制体, 支出的按钮列表在各自的滚动框里
         Add<Button>("Untagged", "btnBuyPackRoom").onClick.AddListener(() => packRoom.gameObject.SetActive(true));
         Payment_Car car = Add<Payment_Car>();
@@ -163,6 +167,7 @@ public static class Scene
             Into(ui.payment_Treatment.ObjBG, ui.payment_Treatment.cost_UI);
             Into(knapsack.objKnapsackSale, knapsack.txItenName, knapsack.txItemCost);
             Into(filmDeal.invest, filmDeal.cancelInvestBtn, filmDeal.tx_invest, filmDeal.InVestSlider);
+            Into(filmPre.filmingbg, filmPre.DestroyBtn);
             foreach (GameObject panel in new[] { ui.payment_Recreation.ObjBG, ui.payment_Recreation.objBg_Mask, ui.payment_Recreation.objNotEnough,
                 car.ObjBG, car.objBg_Mask, car.objNotEnough, house.ObjBG, house.objBg_Mask, house.objNotEnough,
                 ui.payment_Donation.ObjBG, ui.payment_Donation.objBg_Mask, ui.payment_Donation.objNotEnough, ui.payment_Treatment.ObjBG, ui.payment_Treatment.objBg_Mask, ui.payment_Treatment.objNotEnough, knapsack.objKnapsackSale })
