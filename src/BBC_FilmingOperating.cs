@@ -40,7 +40,7 @@ public class BBC_FilmingOperating : MonoBehaviour
         tx_Director.text = string.Empty;
         tx_Actors.text = string.Empty;
         SetBtnsInteractable(true);
-        //年满70岁时的确认框开拍后不再需要
+        //70岁时新建电影前弹出的确认框，确定后关闭
         m_FilmingDeal.gameObject.SetActive(false);
 
         btnInvest.onClick.RemoveAllListeners();

@@ -182,5 +182,6 @@ public class FilmTests
         item.btn.onClick.Invoke();
         Assert.Equal("7", challenge.m_ChallengeResult.txPlayerValue.text);
         BBC_FilmingController.m_FinishFilmDic.Clear();
+        UnityEngine.Object.Destroy(film.gameObject);
     }
 }
