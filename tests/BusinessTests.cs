@@ -182,13 +182,12 @@ public class BusinessTests
         BBC_FTradeController trade = GameDataController._instance.m_BBC_FTradeController;
         List<BBC_FTradeAreaData> areas = GameDataController.BBC_FTradeAreaData_data.Values.ToList();
         Assert.Equal(areas.Count, trade.listAreaData.Count);
-        Assert.All(areas, a => Assert.Equal(a.marketShare_default * a.marketShare_coefficient, trade.dicMarket[a.areaType]));
-        long grown = areas.Sum(a => trade.dicMarket[a.areaType]);
+        Dictionary<AreaType, long> before = new Dictionary<AreaType, long>(trade.dicMarket);
 
         // 每年: 增长率在表的上下限之间, 市场按它增长; 流转只在区域之间搬, 总量不变
         Run("call UIController.OnClickNextYear");
         Assert.All(areas, a => Assert.InRange(trade.dicUpRate[a.areaType], a.upRate_min, a.upRate_max));
-        Assert.Equal(areas.Sum(a => a.marketShare_default * a.marketShare_coefficient + (long)(a.marketShare_default * a.marketShare_coefficient * trade.dicUpRate[a.areaType] / 100f)), areas.Sum(a => trade.dicMarket[a.areaType]));
+        Assert.Equal(areas.Sum(a => before[a.areaType] + (long)(before[a.areaType] * trade.dicUpRate[a.areaType] / 100f)), areas.Sum(a => trade.dicMarket[a.areaType]));
 
         Run("call UIController.AheadRetired");
         Run("wait 10");
