@@ -94,8 +94,8 @@ public class DailyEventController : MonoBehaviour
         }
 
         txEventName.text = curItem.eventName;
-        txYes.text = curItem.listDailyEvent_Choice[0].txWords;
-        txNo.text = curItem.listDailyEvent_Choice[1].txWords;
+        txYes.text = curItem.yes_Content;
+        txNo.text = curItem.no_Content;
         objChooseTable.SetActive(true);
         objResultTable.SetActive(false);
 

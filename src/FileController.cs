@@ -2770,7 +2770,7 @@ public class FileController : MonoBehaviour
             item.propertySection = ReadeData_CSV.GetInstance().GetInt(i, 2);
             item.rollWeight = ReadeData_CSV.GetInstance().GetInt(i, 3);
             item.yes_Content = ReadeData_CSV.GetInstance().GetString(i, 4);
-            item.no_Content= ReadeData_CSV.GetInstance().GetString(i,22);
+            item.no_Content= ReadeData_CSV.GetInstance().GetString(i,25);
             //声明读取数据的缓冲数据
             DailyEvent_DefalutDataForChoiceAndResult cachaChoiceYes= new DailyEvent_DefalutDataForChoiceAndResult();
             DailyEvent_DefalutDataForChoiceAndResult cachaChoiceNo = new DailyEvent_DefalutDataForChoiceAndResult();

@@ -129,13 +129,34 @@ public static class Scene
         Hide<OnHookMulTime>();
         Hide<OnHookOfflineIncome>();
         ClassmatesReunionPointRun reunion = Add<ClassmatesReunionPointRun>();
-        reunion.transform.SetParent(Hide<ClassmatesReunionController>().transform);
+        ClassmatesReunionController reunionPanel = Hide<ClassmatesReunionController>();
+        reunion.transform.SetParent(reunionPanel.transform);
 
         EngineHost.LoadScene(() =>
         {
             // 同学会的背景与小红点的大小 (竖屏)
             reunion.rtBg.sizeDelta = new Vector2(720, 1280);
             reunion.rtRunPoint.sizeDelta = new Vector2(10, 10);
+            // 背景里是小红点与圈心, 圈 (带触发器) 在圈心上, 圈边上的一点量出半径; 小红点与圈共用碰撞器、圈的大小与关闭按钮
+            ClassmatesReunionTriggerEvent circle = reunion.m_ClassmatesReunionTriggerEvent;
+            reunion.rtBg.SetParent(reunionPanel.transform);
+            Into(reunion.rtBg.gameObject, reunion, reunion.tfCircleCenterPoint);
+            Into(reunion.tfCircleCenterPoint.gameObject, circle, reunion.radiusPos, reunion.cc);
+            reunion.radiusPos.localPosition = new Vector3(reunion.initRadius / 2, 0, 0);
+            circle.objGoal = reunion.tfCircleCenterPoint.gameObject;
+            circle.objRunPoint = reunion.gameObject;
+            circle.rtBg = reunion.rtBg;
+            circle.cc = reunion.cc;
+            circle.tfTarget = reunion.rfCircle;
+            circle.txContourLine = reunion.txContourLine;
+            circle.btnClose = reunion.btnClose;
+            reunion.btnClose.onClick.AddListener(reunionPanel.Close);
+            TriggerStay2D physics = circle.gameObject.AddComponent<TriggerStay2D>();
+            physics.area = reunion.cc;
+            physics.point = reunion.transform;
+            // 每日事件: 事件名与两个选项在选择框里, 结果在结果框里
+            Into(ui.dailyEventController.objChooseTable, ui.dailyEventController.txEventName, ui.dailyEventController.txYes, ui.dailyEventController.txNo);
+            Into(ui.dailyEventController.objResultTable, ui.dailyEventController.txResult);
             appointment.transform.SetParent(ui.ui_obj.transform);
             foreach (GameObject panel in new[] { menu.objSetName, menu.objSetNameFinish, menu.objRewriteName, menu.objRewriteNameFinish, menu.objConfirmUseScienceTree, menu.objHint, menu.objMenuTop })
                 panel.SetActive(false);
@@ -216,5 +237,18 @@ public static class Scene
         GameObject go = new GameObject(name ?? typeof(T).Name);
         go.tag = tag;
         return go.AddComponent<T>();
+    }
+}
+
+// 二维物理的替身 (只有同学会用它): 小红点在圈的碰撞器里时, 圈每个物理步收到 OnTriggerStay2D
+public class TriggerStay2D : MonoBehaviour
+{
+    public CircleCollider2D area;
+    public Transform point;
+
+    void FixedUpdate()
+    {
+        if (Vector3.Distance(point.position, area.transform.position) <= area.radius)
+            typeof(ClassmatesReunionTriggerEvent).GetMethod("OnTriggerStay2D", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(GetComponent<ClassmatesReunionTriggerEvent>(), new object[] { null });
     }
 }
