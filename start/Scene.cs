@@ -154,9 +154,14 @@ public static class Scene
             TriggerStay2D physics = circle.gameObject.AddComponent<TriggerStay2D>();
             physics.area = reunion.cc;
             physics.point = reunion.transform;
-            // 每日事件: 事件名与两个选项在选择框里, 结果在结果框里
-            Into(ui.dailyEventController.objChooseTable, ui.dailyEventController.txEventName, ui.dailyEventController.txYes, ui.dailyEventController.txNo);
-            Into(ui.dailyEventController.objResultTable, ui.dailyEventController.txResult);
+            // 每日事件: 事件名与是、否两个按钮在选择框里, 结果与它的关闭按钮在结果框里
+            DailyEventController dailyEvent = ui.dailyEventController;
+            Button yes = Add<Button>("Untagged", "btnYes"), no = Add<Button>("Untagged", "btnNo"), closeResult = Add<Button>("Untagged", "btnCloseResult");
+            yes.onClick.AddListener(dailyEvent.OnClickYes);
+            no.onClick.AddListener(dailyEvent.OnClickNo);
+            closeResult.onClick.AddListener(dailyEvent.CloseResult);
+            Into(dailyEvent.objChooseTable, dailyEvent.txEventName, dailyEvent.txYes, dailyEvent.txNo, yes, no);
+            Into(dailyEvent.objResultTable, dailyEvent.txResult, closeResult);
             appointment.transform.SetParent(ui.ui_obj.transform);
             foreach (GameObject panel in new[] { menu.objSetName, menu.objSetNameFinish, menu.objRewriteName, menu.objRewriteNameFinish, menu.objConfirmUseScienceTree, menu.objHint, menu.objMenuTop })
                 panel.SetActive(false);
