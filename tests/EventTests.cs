@@ -97,13 +97,14 @@ public class EventTests
         NewRun();
         ReputationReunion(() =>
         {
-            GameDataController.year = 28;
-            Run("call UIController.OnClickNextYear");
-            ThroughHints(true);
-            P.ChangeReputation(2000 - P.GetReputation());
-            Run("call UIController.OnClickNextYear");
+            for (int i = 0; i < 10 && !Reunion.gameObject.activeSelf; i++)
+            {
+                if (GameDataController.year == 29) P.ChangeReputation(2000 - P.GetReputation());
+                Run("call UIController.OnClickNextYear");
+                ThroughHints(true);
+            }
             Assert.Equal(30, GameDataController.year);
-            Assert.True(ThroughHints(true));
+            Assert.True(Reunion.gameObject.activeSelf);
         });
         // 声望在线D (1000) 与线E (3000) 之间: 第6-25名
         int rank = Reunion.curRanking;
@@ -182,7 +183,7 @@ public class EventTests
         GameDataController.year = 19;
         Run("call UIController.OnClickNextYear");
         Assert.False(ThroughHints(true));
-        GameDataController.year = 39;
+        GameDataController.year = 29;
         Run("call UIController.OnClickNextYear");
         Assert.True(ThroughHints(true));
         Run("call ClassmatesReunionController.Close");
