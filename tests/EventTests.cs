@@ -31,11 +31,13 @@ public class EventTests
         for (int i = 0; i < 50 && !GameDataController.isGameStart; i++)
             Run("wait 0.1");
         Run("wait 0.3");
+        // 上一局留下的提示 (也许还有每日事件与同学会) 先点掉
+        while (ThroughHints(true))
+            Reunion.gameObject.SetActive(false);
         P.money = 1000000;
         P.tag_idleAbout = false;
         P.ChangeHealth(50 - P.GetHealth());
         P.ChangeReputation(-P.GetReputation());
-        ThroughHints(false);
     }
 
     // 点掉提示框; answer: 每日事件选"否"并关掉结果. 同学会打开时返回 true
