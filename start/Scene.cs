@@ -145,23 +145,23 @@ public static class Scene
             // 同学会的背景与小红点的大小 (竖屏)
             reunion.rtBg.sizeDelta = new Vector2(720, 1280);
             reunion.rtRunPoint.sizeDelta = new Vector2(10, 10);
-            // 背景里是小红点与圈心, 圈 (带触发器) 在圈心上, 圈边上的一点量出半径; 小红点与圈共用碰撞器、圈的大小与关闭按钮
+            // 背景里是小红点与圈心, 圈 (带触发器) 在圈心上, 圈边上的一点量出半径; 圈与小红点各有碰撞器, 两者共用圈的碰撞器、圈的大小与关闭按钮
             ClassmatesReunionTriggerEvent circle = reunion.m_ClassmatesReunionTriggerEvent;
             reunion.rtBg.SetParent(reunionPanel.transform);
             Into(reunion.rtBg.gameObject, reunion, reunion.tfCircleCenterPoint);
-            Into(reunion.tfCircleCenterPoint.gameObject, circle, reunion.radiusPos, reunion.cc);
+            Into(reunion.tfCircleCenterPoint.gameObject, circle, reunion.radiusPos);
             reunion.radiusPos.localPosition = new Vector3(reunion.initRadius / 2, 0, 0);
             circle.objGoal = reunion.tfCircleCenterPoint.gameObject;
             circle.objRunPoint = reunion.gameObject;
             circle.rtBg = reunion.rtBg;
-            circle.cc = reunion.cc;
             circle.tfTarget = reunion.rfCircle;
             circle.txContourLine = reunion.txContourLine;
             circle.btnClose = reunion.btnClose;
             reunion.btnClose.onClick.AddListener(reunionPanel.Close);
-            TriggerStay2D physics = circle.gameObject.AddComponent<TriggerStay2D>();
-            physics.area = reunion.cc;
-            physics.point = reunion.transform;
+            UnityEngine.Object.Destroy(reunion.cc.gameObject);
+            UnityEngine.Object.Destroy(circle.cc.gameObject);
+            reunion.cc = circle.cc = circle.gameObject.AddComponent<CircleCollider2D>();
+            reunion.gameObject.AddComponent<Collider2D>();
             // 每日事件: 事件名与是、否两个按钮在选择框里, 结果与它的关闭按钮在结果框里
             DailyEventController dailyEvent = ui.dailyEventController;
             Button yes = Add<Button>("Untagged", "btnYes"), no = Add<Button>("Untagged", "btnNo"), closeResult = Add<Button>("Untagged", "btnCloseResult");
@@ -252,18 +252,5 @@ public static class Scene
         GameObject go = new GameObject(name ?? typeof(T).Name);
         go.tag = tag;
         return go.AddComponent<T>();
-    }
-}
-
-// 二维物理的替身 (只有同学会用它): 小红点在圈的碰撞器里时, 圈每个物理步收到 OnTriggerStay2D
-public class TriggerStay2D : MonoBehaviour
-{
-    public CircleCollider2D area;
-    public Transform point;
-
-    void FixedUpdate()
-    {
-        if (Vector3.Distance(point.position, area.transform.position) <= area.radius)
-            typeof(ClassmatesReunionTriggerEvent).GetMethod("OnTriggerStay2D", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(GetComponent<ClassmatesReunionTriggerEvent>(), new object[] { null });
     }
 }

@@ -403,6 +403,24 @@ namespace UnityEngine
             }
         }
 
+        // 2D triggers: a circle collider and another collider whose centre lies in it send each other's scripts OnTriggerStay2D
+        static void TriggerStay2D()
+        {
+            Collider2D.all.RemoveAll(c => c.destroyed);
+            List<Collider2D> on = Collider2D.all.FindAll(c => c.enabled && (object)c.gameObject != null && c.gameObject.activeInHierarchy);
+            foreach (Collider2D a in on)
+            {
+                CircleCollider2D circle = a as CircleCollider2D;
+                if (circle == null) continue;
+                foreach (Collider2D b in on)
+                {
+                    if (b.gameObject == a.gameObject || Vector3.Distance(a.transform.position, b.transform.position) > circle.radius) continue;
+                    foreach (MonoBehaviour mb in a.GetComponents<MonoBehaviour>()) Send(mb, "OnTriggerStay2D", b);
+                    foreach (MonoBehaviour mb in b.GetComponents<MonoBehaviour>()) Send(mb, "OnTriggerStay2D", a);
+                }
+            }
+        }
+
         internal static void StopCoroutines(MonoBehaviour mb)
         {
             foreach (Coroutine c in coroutines)
@@ -449,7 +467,7 @@ namespace UnityEngine
             }
             MonoBehaviour[] all = behaviours.ToArray();
             Time.m_DeltaTime = Time.fixedDeltaTime;
-            for (fixedTime += dt; fixedTime >= Time.fixedDeltaTime; fixedTime -= Time.fixedDeltaTime) SendFrame(all, 0);
+            for (fixedTime += dt; fixedTime >= Time.fixedDeltaTime; fixedTime -= Time.fixedDeltaTime) { SendFrame(all, 0); TriggerStay2D(); }
             Time.m_DeltaTime = dt;
             SendFrame(all, 1);
 
