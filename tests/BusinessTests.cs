@@ -143,6 +143,7 @@ public class BusinessTests
         Assert.Equal(rank.ToString("N0"), result.txPlayerValue.text);
         Assert.Equal(rank <= long.Parse(result.txRivalValue.text, System.Globalization.NumberStyles.AllowThousands), result.objWin.activeSelf);
     }
+
     [Fact]
     public void HoldingAnAddButtonRepeatsTheUpgradeEveryHalfSecondOnceNotAsked()
     {

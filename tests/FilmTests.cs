@@ -183,5 +183,6 @@ public class FilmTests
         Assert.Equal("7", challenge.m_ChallengeResult.txPlayerValue.text);
         BBC_FilmingController.m_FinishFilmDic.Clear();
         UnityEngine.Object.Destroy(film.gameObject);
+        challenge.gameObject.SetActive(false);
     }
 }
