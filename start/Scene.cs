@@ -180,6 +180,11 @@ public static class Scene
                 b.SetActive(false);
                 b.GetComponent<Button>().onClick.AddListener(() => { b.SetActive(false); hint.ShowHintText(); });
             }
+            // 子女的面板由提示队列打开; 出生时的面板上是孩子的名字, 点它关闭并显示子女标签页
+            hint.m_ChildRedPocket.m_ChildController.txChildName.transform.SetParent(hint.objSetChildName.transform);
+            foreach (GameObject panel in new[] { hint.studyOrWork.gameObject, hint.m_ChildRedPocket.gameObject, hint.m_HintForChildSchoolOrWork.gameObject, hint.objSetChildName, hint.objChildGuid })
+                panel.SetActive(false);
+            hint.objSetChildName.GetComponent<Button>().onClick.AddListener(() => { hint.objSetChildName.SetActive(false); hint.SetShowChildTab(); hint.ShowHintText(); });
         });
     }
 
