@@ -144,7 +144,7 @@ public class ChildController : MonoBehaviour
     /// <summary>
     /// 子女特质按表中一行的权重打分（0~100）
     /// </summary>
-    public int GetScore(Child child, int investigative, int artistic, int social, int enterprising, int conventional, int realistic)
+    int GetScore(Child child, int investigative, int artistic, int social, int enterprising, int conventional, int realistic)
     {
         float sum = child.investigative * investigative + child.artistic * artistic + child.social * social
             + child.enterprising * enterprising + child.conventional * conventional + child.realistic * realistic;
@@ -155,7 +155,7 @@ public class ChildController : MonoBehaviour
     /// <summary>
     /// 最高的特质
     /// </summary>
-    public CharactorSort GetMainSort(Child child)
+    CharactorSort GetMainSort(Child child)
     {
         CharactorSort sort = CharactorSort.Investigative;
         float max = child.investigative;
@@ -199,7 +199,7 @@ public class ChildController : MonoBehaviour
     /// <summary>
     /// 按最高特质的工作类别找工作：得分落在工作的最小最大之间，取收入最高的；都不合适取类别中最低的
     /// </summary>
-    public JobData ChooseJob(Child child)
+    JobData ChooseJob(Child child)
     {
         List<JobData> jobs = GetJobsBySort(GetMainSort(child));
         JobData choose = null;
