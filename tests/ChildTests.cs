@@ -3,7 +3,7 @@ using Xunit;
 
 // 子女: 亲密怀孕, 出生, 成长, 上学或工作, 创业, 红包, 游戏结束时最高的子女资产
 [Collection("Scene")]
-public class ChildTests
+public class ChildTests : System.IDisposable
 {
     static string Run(string command) { return EngineHost.Execute(command); }
 
@@ -29,6 +29,14 @@ public class ChildTests
         Run("wait 0.3");
         Children.ResetData();
         P.m_KnapsackShowFere.ResetData();
+    }
+
+    // 翻完测试排下的提示, 不留给别的测试
+    public void Dispose()
+    {
+        for (int i = 0; i < 100; i++)
+            Run("call GameHintController.ShowHintText");
+        Children.ResetData();
     }
 
     // 带着传家宝招财金蟾 (必定怀孕) 亲密一次
