@@ -185,6 +185,11 @@ public static class Scene
             foreach (GameObject panel in new[] { hint.studyOrWork.gameObject, hint.m_ChildRedPocket.gameObject, hint.m_HintForChildSchoolOrWork.gameObject, hint.objSetChildName, hint.objChildGuid })
                 panel.SetActive(false);
             hint.objSetChildName.GetComponent<Button>().onClick.AddListener(() => { hint.objSetChildName.SetActive(false); hint.SetShowChildTab(); hint.ShowHintText(); });
+            // 亲密的结果在伴侣面板的提示框里, 点框关闭它
+            KnapsackShowFere fere = hint.m_ChildRedPocket.m_ChildController.m_Player.m_KnapsackShowFere;
+            fere.txHint.transform.SetParent(fere.objHint.transform);
+            fere.objHint.SetActive(false);
+            fere.objHint.GetComponent<Button>().onClick.AddListener(() => fere.objHint.SetActive(false));
         });
     }
 

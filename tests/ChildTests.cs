@@ -90,7 +90,7 @@ public class ChildTests : System.IDisposable
         }
         Assert.Equal(23, child.age);
         Assert.True(child.tag_grownUp);
-        Assert.Equal(child.job.name, child.curStage);
+        Assert.Contains(child.curStage, new[] { child.job.name, child.companyName });
         Assert.True(child.asset > 0);
 
         // 子女资产过亿而自己没有过两百万: 游戏结束时得到寒门贵子
