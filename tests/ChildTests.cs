@@ -31,17 +31,24 @@ public class ChildTests : System.IDisposable
         P.m_KnapsackShowFere.ResetData();
     }
 
-    // 翻完测试排下的提示, 不留给别的测试
-    public void Dispose()
+    // 翻完排着的提示
+    static void ShowHints()
     {
         for (int i = 0; i < 100; i++)
             Run("call GameHintController.ShowHintText");
+    }
+
+    // 不把测试排下的提示留给别的测试
+    public void Dispose()
+    {
+        ShowHints();
         Children.ResetData();
     }
 
-    // 带着传家宝招财金蟾 (必定怀孕) 亲密一次
+    // 带着传家宝招财金蟾 (必定怀孕) 亲密一次, 它的提示是排在最前的一条
     static void MakeCloseWithGoldToad()
     {
+        ShowHints();
         GameDataController._instance.m_HeirloomCtrl.curTreasure = GameDataController.m_HeirloomTreasureData[1003];
         P.tag_mustpregnant = true;
         Run("call KnapsackShowFere.MakeClose");
