@@ -84,7 +84,7 @@ public static class Scene
         BuyPackRoom packRoom = Hide<BuyPackRoom>();
         Hide<BuyIndustryController>();
         Hide<SaleIndustryController>();
-        Hide<ChallengeController>();
+        ChallengeController challenge = Hide<ChallengeController>();
         // 拍电影的确认框与提示由按钮弹出; 筹备面板是预制体, 场景中没有
         BBC_FilmingDeal filmDeal = Hide<BBC_FilmingDeal>();
         Hide<BBC_FilmingTip>();
@@ -197,6 +197,17 @@ public static class Scene
             foreach (GameObject panel in new[] { ui.payment_Recreation.ObjBG, ui.payment_Recreation.objBg_Mask, ui.payment_Recreation.objNotEnough,
                 car.ObjBG, car.objBg_Mask, car.objNotEnough, house.ObjBG, house.objBg_Mask, house.objNotEnough,
                 ui.payment_Donation.ObjBG, ui.payment_Donation.objBg_Mask, ui.payment_Donation.objNotEnough, ui.payment_Treatment.ObjBG, ui.payment_Treatment.objBg_Mask, ui.payment_Treatment.objNotEnough, knapsack.objKnapsackSale })
+                panel.SetActive(false);
+            // 挑战: 挑战按钮由动画事件 (Challenge_AnimationEvent.ShowChallengeButton) 显示, 点它打开挑战面板; 结果动画结束 (ChallengeResult.ShowCloseBtn) 后才能关闭结果
+            ui.ChallengeAnimation.AddComponent<Animator>();
+            Challenge_AnimationEvent challengeAni = ui.ChallengeAnimation.AddComponent<Challenge_AnimationEvent>();
+            challengeAni.objTopButton = ui.objTopButton;
+            challengeAni.objChallengeButton = ui.objChallengeButton;
+            ui.objChallengeButton.AddComponent<Button>().onClick.AddListener(() => challenge.gameObject.SetActive(true));
+            challenge.btnOpenChallenge.onClick.AddListener(challenge.ShowOpenMsg);
+            challenge.btnClose.onClick.AddListener(challenge.Close);
+            challenge.m_ChallengeResult.objBtnClose.AddComponent<Button>().onClick.AddListener(challenge.m_ChallengeResult.Close);
+            foreach (GameObject panel in new[] { ui.ChallengeAnimation, ui.objChallengeButton, challenge.objHint, challenge.objAllWin, challenge.m_ChallengeResult.gameObject })
                 panel.SetActive(false);
             // 产业的解锁价格在锁上, 挂机引导的文字在引导框上
             itemPre.txUnlock.transform.SetParent(itemPre.objlock.transform);

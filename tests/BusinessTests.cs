@@ -144,6 +144,40 @@ public class BusinessTests
         Assert.Equal(rank <= long.Parse(result.txRivalValue.text, System.Globalization.NumberStyles.AllowThousands), result.objWin.activeSelf);
     }
 
+    // 挑战按钮 (动画事件显示) 打开挑战; 输一项后其余都不能再比, 下一年重开; 全胜写入记录
+    [Fact]
+    public void ALostItemBlocksTheRestAndWinningAllWritesTheRecord()
+    {
+        StartRichRun();
+        ChallengeController challenge = GameDataController._instance.m_UIController.m_ChallengeController;
+        Run("call Challenge_AnimationEvent.ShowChallengeButton");
+        Run("click objChallengeButton");
+        Run("click btnOpenChallenge");
+        P.ChangeReputation(-P.GetReputation());
+        Run("click ChallengeController/tfContent 6");
+        Run("call ChallengeResult.ShowCloseBtn");
+        Run("click objBtnClose");
+        Assert.True(challenge.tag_fail);
+        Run("click ChallengeController/tfContent 1");
+        Assert.False(challenge.m_ChallengeResult.gameObject.activeSelf);
+        Assert.Equal(LanguageController.GetText("tx_code_ChallengeFail"), challenge.txHint.text);
+
+        Run("call UIController.OnClickNextYear");
+        Run("call ChallengeController.MustWin");
+        Run("click btnOpenChallenge");
+        for (int i = 1; i <= GameDataController.Challenge_Item_Datas.Count; i++)
+        {
+            Run("click ChallengeController/tfContent " + i);
+            Run("call ChallengeResult.ShowCloseBtn");
+            Run("click objBtnClose");
+        }
+        Run("call ChallengeController.MustWin");
+        Assert.True(challenge.objAllWin.activeSelf);
+        Assert.Contains(string.Format(LanguageController.GetText("tx_code_ChallengeRecord"), GameDataController.year), P.GetPlayerRecord());
+        Run("click btnClose");
+        Assert.False(challenge.gameObject.activeSelf);
+    }
+
     [Fact]
     public void HoldingAnAddButtonRepeatsTheUpgradeEveryHalfSecondOnceNotAsked()
     {
