@@ -698,7 +698,9 @@ namespace UnityEngine
             int sp = rest.IndexOf(' ');
             string name = sp < 0 ? rest : rest.Substring(0, sp), text = sp < 0 ? "" : rest.Substring(sp + 1);
             InputField f = Named<InputField>(name).FirstOrDefault();
-            if (f == null) { sb.AppendLine("error: no active InputField " + name); return; }
+            Slider slider = Named<Slider>(name).FirstOrDefault();
+            if (f == null && slider != null) { slider.value = float.Parse(text, CultureInfo.InvariantCulture); return; }
+            if (f == null) { sb.AppendLine("error: no active InputField or Slider " + name); return; }
             f.text = text;
             f.onEndEdit.Invoke(text);
         }
