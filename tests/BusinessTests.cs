@@ -17,20 +17,7 @@ public class BusinessTests
     // 开一局, 钱够打开商业帝国 (1亿), 打开它
     static void StartRichRun()
     {
-        if (Data.name == string.Empty)
-        {
-            Run("type infSetName 商业");
-            Run("call GameStrartController.InputFieldEnterEvent");
-        }
-        Data.tag_FirstTimeIn = false;
-        PlayerPrefs.SetInt("IsFirst_Record", 1);
-        GameDataController.isGameStart = false;
-        GameDataController.isill = false;
-        GameProcessData.Instance.ResetAllData();
-        Run("call GameStrartController.StartNormalGame");
-        for (int i = 0; i < 50 && !GameDataController.isGameStart; i++)
-            Run("wait 0.1");
-        Assert.True(GameDataController.isGameStart);
+        Game.StartRun();
         Run("wait 2");
         Run("call UIController.TestAddMoney 2000000000");
         Run("click BBC_Button");

@@ -12,21 +12,7 @@ public class ChildTests : System.IDisposable
 
     static void StartRun()
     {
-        if (PlayerPrfsTools.PlayData.name == string.Empty)
-        {
-            Run("type infSetName 众人");
-            Run("call GameStrartController.InputFieldEnterEvent");
-        }
-        PlayerPrfsTools.PlayData.tag_FirstTimeIn = false;
-        PlayerPrefs.SetInt("IsFirst_Record", 1);
-        GameDataController.isGameStart = false;
-        GameDataController.isill = false;
-        GameProcessData.Instance.ResetAllData();
-        Run("call GameStrartController.StartNormalGame");
-        for (int i = 0; i < 50 && !GameDataController.isGameStart; i++)
-            Run("wait 0.1");
-        Assert.True(GameDataController.isGameStart);
-        Run("wait 0.3");
+        Game.StartRun();
         Children.ResetData();
         P.m_KnapsackShowFere.ResetData();
     }

@@ -18,19 +18,7 @@ public class EventTests
     // 开一局, 钱、健康与声望定好
     static void NewRun()
     {
-        if (PlayerPrfsTools.PlayData.name == string.Empty)
-        {
-            Run("type infSetName 事件");
-            Run("call GameStrartController.InputFieldEnterEvent");
-        }
-        PlayerPrfsTools.PlayData.tag_FirstTimeIn = false;
-        PlayerPrefs.SetInt("IsFirst_Record", 1);
-        GameDataController.isGameStart = false;
-        GameDataController.isill = false;
-        Run("call GameStrartController.StartNormalGame");
-        for (int i = 0; i < 50 && !GameDataController.isGameStart; i++)
-            Run("wait 0.1");
-        Run("wait 0.3");
+        Game.StartRun();
         // 上一局留下的提示 (也许还有每日事件与同学会) 先点掉
         while (ThroughHints(true))
             Reunion.gameObject.SetActive(false);
@@ -85,6 +73,7 @@ public class EventTests
 
         P.money = 1000000;
         P.ChangeHealth(50 - P.GetHealth());
+        GameDataController.isill = P.tag_idleAbout = false; // 住院或闲游时选择被拒 (见下面的测试)
         int reputation = P.GetReputation();
         Run("click btnNo");
         Assert.False(Daily.gameObject.activeSelf);

@@ -17,21 +17,7 @@ public class FilmTests
     // 开一局, 钱够打开商业帝国, 打开它
     static void StartRichRun()
     {
-        if (PlayerPrfsTools.PlayData.name == string.Empty)
-        {
-            Run("type infSetName 影视");
-            Run("call GameStrartController.InputFieldEnterEvent");
-        }
-        PlayerPrfsTools.PlayData.tag_FirstTimeIn = false;
-        PlayerPrefs.SetInt("IsFirst_Record", 1);
-        GameDataController.isGameStart = false;
-        GameDataController.isill = false;
-        GameProcessData.Instance.ResetAllData();
-        Run("call GameStrartController.StartNormalGame");
-        for (int i = 0; i < 50 && !GameDataController.isGameStart; i++)
-            Run("wait 0.1");
-        Assert.True(GameDataController.isGameStart);
-        Run("wait 0.3");
+        Game.StartRun();
         Run("call UIController.TestAddMoney 2000000000");
         Run("click BBC_Button");
     }

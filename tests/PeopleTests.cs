@@ -13,23 +13,9 @@ public class PeopleTests
 
     static void StartRun()
     {
-        if (Data.name == string.Empty)
-        {
-            Run("type infSetName 众人");
-            Run("call GameStrartController.InputFieldEnterEvent");
-        }
-        Data.tag_FirstTimeIn = false;
         Data.tag_unlockRollIdentity = false;
-        PlayerPrefs.SetInt("IsFirst_Record", 1);
-        GameDataController.isGameStart = false;
-        GameDataController.isill = false;
-        GameProcessData.Instance.ResetAllData();
         P.marriredTime = 0; // 游戏结束时清零
-        Run("call GameStrartController.StartNormalGame");
-        for (int i = 0; i < 50 && !GameDataController.isGameStart; i++)
-            Run("wait 0.1");
-        Assert.True(GameDataController.isGameStart);
-        Run("wait 0.3");
+        Game.StartRun();
     }
 
     [Fact]

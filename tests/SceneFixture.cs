@@ -32,3 +32,26 @@ public class SceneFixture
 
 [CollectionDefinition("Scene")]
 public class SceneCollection : ICollectionFixture<SceneFixture> { }
+
+// 开一局常规游戏 (还没有名字时先起名), 等它开始
+public static class Game
+{
+    public static void StartRun()
+    {
+        if (PlayerPrfsTools.PlayData.name == string.Empty)
+        {
+            EngineHost.Execute("type infSetName 众人");
+            EngineHost.Execute("call GameStrartController.InputFieldEnterEvent");
+        }
+        PlayerPrfsTools.PlayData.tag_FirstTimeIn = false;
+        PlayerPrefs.SetInt("IsFirst_Record", 1);
+        GameDataController.isGameStart = false;
+        GameDataController.isill = false;
+        GameProcessData.Instance.ResetAllData();
+        EngineHost.Execute("call GameStrartController.StartNormalGame");
+        for (int i = 0; i < 50 && !GameDataController.isGameStart; i++)
+            EngineHost.Execute("wait 0.1");
+        Assert.True(GameDataController.isGameStart);
+        EngineHost.Execute("wait 0.3");
+    }
+}
