@@ -60,6 +60,7 @@ public class BusinessTests
         Assert.All(cards, c => Assert.InRange(c.GetChampion_Num(), 1, c.GetData().teamCount));
         Assert.True(P.money > money);
 
+        GameDataController.isill = false; // 这一年随机住院时不能卖
         money = P.money;
         long value = team.GetData().buyMoney;
         team.sale_Button.onClick.Invoke();
@@ -99,6 +100,7 @@ public class BusinessTests
 
         if (data.m_state != CoalMineStats.close)
         {
+            GameDataController.isill = false; // 这一年随机住院时不能卖
             money = P.money;
             value = data.coalMine_value;
             mine.sale_Button.onClick.Invoke();

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -15,6 +16,7 @@ public class PeopleTests
     {
         Data.tag_unlockRollIdentity = false;
         P.marriredTime = 0; // 游戏结束时清零
+        Run("call AppointmentController.ResetData"); // 游戏结束时: 别的测试遇到的伴侣回到翻牌池
         Game.StartRun();
     }
 
@@ -130,6 +132,7 @@ public class PeopleTests
         (idol as Appointment_Ps_ThreeLineIdol).IndustryBrokeNum = 0;
         Payment_Recreation_RollFere roll = GameDataController._instance.m_UIController.payment_Recreation_RollFere;
         float weight = roll.allWeight;
+        List<Appointment_Person> pool = GameDataController.Appointment_FactRollPersons_Datas.ToList();
         for (int i = 1; i <= 3; i++)
         {
             Assert.False(idol.objBtn.activeSelf);
@@ -142,6 +145,7 @@ public class PeopleTests
         }
         Assert.True(idol.objBtn.activeSelf);
         Assert.DoesNotContain(idol, GameDataController.Appointment_FactRollPersons_Datas);
-        Assert.Equal(weight - idol.rollWeight, roll.allWeight);
+        // 这几年按条件出现的别的伴侣也带走它的权重
+        Assert.Equal(weight - pool.Except(GameDataController.Appointment_FactRollPersons_Datas).Sum(p => p.rollWeight), roll.allWeight);
     }
 }
