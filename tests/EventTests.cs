@@ -60,10 +60,18 @@ public class EventTests
     public void AYearlyEventOffersItsChoiceAndNoAppliesItsOwnValues()
     {
         NewRun();
-        for (int i = 0; i < 30 && !Daily.gameObject.activeSelf; i++)
+        // 每年必定触发 (表中的概率暂为 100)
+        int[] rates = GameDataController.DailyEvent_Reputation_TriggerRate_Datas.Select(r => r.rate).ToArray();
+        GameDataController.DailyEvent_Reputation_TriggerRate_Datas.ForEach(r => r.rate = 100);
+        try
         {
             Run("call UIController.OnClickNextYear");
             ThroughHints(false);
+        }
+        finally
+        {
+            for (int i = 0; i < rates.Length; i++)
+                GameDataController.DailyEvent_Reputation_TriggerRate_Datas[i].rate = rates[i];
         }
         Assert.True(Daily.gameObject.activeSelf);
         DailyEvent_Item item = GameDataController.DailyEvent_Reputation_Content_Datas.First(e => e.eventName == Daily.txEventName.text);
