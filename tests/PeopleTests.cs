@@ -16,7 +16,6 @@ public class PeopleTests
     {
         Data.tag_unlockRollIdentity = false;
         P.marriredTime = 0; // 游戏结束时清零
-        Run("call AppointmentController.ResetData"); // 游戏结束时: 别的测试遇到的伴侣回到翻牌池
         Game.StartRun();
     }
 
@@ -127,8 +126,11 @@ public class PeopleTests
     [Fact]
     public void TheIdolAppearsAtTheThirdCompanyClosingOfTheRunAndLeavesTheRollPool()
     {
-        StartRun();
+        // 别的测试翻牌遇到的明星没有回到翻牌池 (测试之间没有游戏结束)
         Appointment_Person idol = GameDataController.Appointment_Persons_Datas[2001];
+        if (!GameDataController.Appointment_FactRollPersons_Datas.Contains(idol))
+            GameDataController.Appointment_FactRollPersons_Datas.Add(idol);
+        StartRun();
         (idol as Appointment_Ps_ThreeLineIdol).IndustryBrokeNum = 0;
         Payment_Recreation_RollFere roll = GameDataController._instance.m_UIController.payment_Recreation_RollFere;
         float weight = roll.allWeight;
