@@ -47,16 +47,22 @@ public class PeopleTests
         Assert.Equal(money, P.money);
         Assert.Same(brother, P.fere);
 
-        // 每年健康+2
-        P.ChangeHealth(50 - P.GetHealth());
-        Run("call UIController.OnClickNextYear");
-        Assert.Equal(52, P.GetHealth());
+        // 每年健康+2 (别的测试留在仓库里的货值大起大落时随机掉的健康, 这里不掷)
+        int illP = P.ill_P;
+        P.ill_P = 0;
+        try
+        {
+            P.ChangeHealth(50 - P.GetHealth());
+            Run("call UIController.OnClickNextYear");
+            Assert.Equal(52, P.GetHealth());
 
-        Run("call KnapsackShowFere.Divorce");
-        Assert.Null(P.fere);
-        P.ChangeHealth(50 - P.GetHealth());
-        Run("call UIController.OnClickNextYear");
-        Assert.Equal(50, P.GetHealth());
+            Run("call KnapsackShowFere.Divorce");
+            Assert.Null(P.fere);
+            P.ChangeHealth(50 - P.GetHealth());
+            Run("call UIController.OnClickNextYear");
+            Assert.Equal(50, P.GetHealth());
+        }
+        finally { P.ill_P = illP; }
     }
 
     [Fact]
