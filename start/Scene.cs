@@ -46,6 +46,10 @@ public static class Scene
         storeTabs.btns[0].objRelationCont = Hide<StoreDiamond>().gameObject;
         storeTabs.btns[0].type = TabType_OutLine.Diamond;
         storeTabs.btns[1].objRelationCont = Hide<StoreTalent>().gameObject;
+        // 商店的传家宝页签 (家族等级 16 级起): 出售传家宝
+        storeTabs.btns.Add(Add<TabBase_OutLine_StoreHeirloom>("Untagged", "Tab_StoreHeirloom"));
+        storeTabs.btns[2].type = TabType_OutLine.HeirloomTreasure;
+        storeTabs.btns[2].objRelationCont = Hide<StoreHeirloom>().gameObject;
         Hide<StoreDiamondExchangeTalent>();
         // 排行榜的页签: 本地榜, 世界榜
         ScienceTreeTabBtnController topTabs = Add<ScienceTreeTabBtnController>();
@@ -175,6 +179,8 @@ public static class Scene
                 panel.SetActive(false);
             foreach (GameObject panel in new[] { tree.objCostTable, tree.objHint, tree.objAdTab, tree.objGuid, goods.objSelect, store.objLoading, store.m_StoreDiamond.objHintForBuyDiamond })
                 panel.SetActive(false);
+            // 传家宝列表的添加格打开商店的传家宝页签
+            treeTab.HeirloomTab.objRelationCont.GetComponent<HeirloomCtrl>().objAddTreasure.AddComponent<Button>().onClick.AddListener(store.ShowStoreHeirloom);
             // 家族势力引导的第一步指着家族势力页签
             tree.m_FamilyInfluenceGuid.btn_familyInfluence = treeTab.InfluenceTab.GetComponent<Button>();
             tree.m_FamilyInfluenceGuid.gameObject.SetActive(false);
