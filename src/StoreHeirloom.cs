@@ -58,7 +58,7 @@ public class StoreHeirloom : MonoBehaviour
     /// 新的传家宝：属性按权重不重复地抽取，品级按铜、银、金的权重，数值在该品级的范围内。
     /// 表里没有新宝物的属性条数，取代码允许的最多六条（六条全金时显示满级图标）
     /// </summary>
-    public HeirloomTreasureData RollTreasure(HeirloomTreasureData p_data)
+    public static HeirloomTreasureData RollTreasure(HeirloomTreasureData p_data)
     {
         HeirloomTreasureData newData = JsonUtility.FromJson<HeirloomTreasureData>(JsonUtility.ToJson(p_data));
         GameDataController gdc = GameDataController._instance;
@@ -82,7 +82,7 @@ public class StoreHeirloom : MonoBehaviour
     }
 
     //按权重抽取，返回抽中的下标
-    private int Roll(List<int> listWeight)
+    private static int Roll(List<int> listWeight)
     {
         int all = 0;
         foreach (int weight in listWeight)

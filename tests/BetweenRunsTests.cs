@@ -456,6 +456,101 @@ public class BetweenRunsTests
         }
     }
 
+    // 家族等级 16 时从传家宝列表的添加格打开商店的传家宝页签, 钻石只够买第一件与第四件, 买下它们
+    static void BuyTwoTreasures(HeirloomTreasureData first, HeirloomTreasureData fourth)
+    {
+        NoTreasure();
+        OpenAtFamilyLevel(0, 16);
+        Run("call ScienceTreeController.TestClearDiamond");
+        Run("call ScienceTreeController.TestAddDiamond " + (first.cost + fourth.cost));
+        Run("click Tab_Heirloom");
+        Run("click objAddTreasure");
+        Run("click StoreHeirloom/tfContent 1");
+        Run("click StoreHeirloom/tfContent 4");
+        Run("wait 0.1");
+    }
+
+    // 回到天赋树与商店的钻石页签
+    static void LeaveHeirloomStore()
+    {
+        NoTreasure();
+        Run("click Tab_ScienceTree");
+        FileController.SetFamilyLevel();
+        GameDataController._instance.m_StoreCtrl.m_TabCtrl_OutLine.ShowTargetTab(TabType_OutLine.Diamond);
+    }
+
+    [Fact]
+    public void TheStoreSellsTreasuresForDiamondsAndTooFewAreRefused()
+    {
+        HeirloomTreasureData first = GameDataController.m_HeirloomTreasureData[1001], fourth = GameDataController.m_HeirloomTreasureData[1004];
+        try
+        {
+            BuyTwoTreasures(first, fourth);
+            Assert.Equal(4, GameDataController._instance.m_StoreCtrl.m_TabCtrl_OutLine.curTab.objRelationCont.GetComponent<StoreHeirloom>().tfContent.childCount);
+            Assert.Equal(0, Saved().diamond);
+            Assert.Equal(new[] { 1001, 1004 }, Saved().heirloomState.listTreasureState.Select(t => t.ID));
+            Assert.All(Saved().heirloomState.listTreasureState, t => Assert.Equal(6, t.listProperty.Count));
+            string shown = Run("show HeirloomCtrl");
+            Assert.InRange(shown.IndexOf(fourth.name), 0, shown.IndexOf(first.name));
+
+            Run("click StoreHeirloom/tfContent 1");
+            Assert.Equal(LanguageController.GetText("tx_code_heirloomNotEnoughDiamond"), Tree.txHint.text);
+            Assert.Equal(2, Saved().heirloomState.listTreasureState.Count);
+        }
+        finally { LeaveHeirloomStore(); }
+    }
+
+    [Fact]
+    public void ABoughtTreasureChosenIsSavedAndAppliesAtRunStartAndEachYear()
+    {
+        try
+        {
+            BuyTwoTreasures(GameDataController.m_HeirloomTreasureData[1001], GameDataController.m_HeirloomTreasureData[1004]);
+            Run("click HeirloomCtrl/tfContent 2");
+            HeirloomTreasureData chosen = GameDataController.m_curHeirloomTreasureData[0];
+            Assert.Equal(new[] { true, false }, Saved().heirloomState.listTreasureState.Select(t => t.tag_chose));
+            Assert.Equal(JsonUtility.ToJson(chosen), JsonUtility.ToJson(Saved().heirloomState.listTreasureState[0]));
+            Run("click Tab_ScienceTree");
+
+            StartRun();
+            // 六条属性里总有仓库、现金或总资产中的一条
+            Func<HeirloomPropertyType, double> sum = type => chosen.listProperty.Where(p => p.type == type).Sum(p => p.value);
+            long room = P.item_MaxCount, money = P.money + Convert.ToInt64(P.GetTotalMoney() * sum(HeirloomPropertyType.TotalMoney) / 100);
+            Heirloom.ActEveryYearEvent();
+            Assert.Equal(room + (long)sum(HeirloomPropertyType.Room), P.item_MaxCount);
+            Assert.Equal(money + (long)sum(HeirloomPropertyType.Cash), P.money);
+        }
+        finally { LeaveHeirloomStore(); }
+    }
+
+    [Fact]
+    public void ARolledTreasureHasSixDifferentPropertiesInTheRangeOfTheirTier()
+    {
+        GameDataController data = GameDataController._instance;
+        int[] weights = { data.heirloom_rollCopper, data.heirloom_rollSilver, data.heirloom_rollGold };
+        try
+        {
+            foreach (HeirloomPropertyLevel level in new[] { HeirloomPropertyLevel.Copper, HeirloomPropertyLevel.Silver, HeirloomPropertyLevel.Gold })
+            {
+                data.heirloom_rollCopper = level == HeirloomPropertyLevel.Copper ? 1 : 0;
+                data.heirloom_rollSilver = level == HeirloomPropertyLevel.Silver ? 1 : 0;
+                data.heirloom_rollGold = level == HeirloomPropertyLevel.Gold ? 1 : 0;
+                HeirloomTreasureData treasure = StoreHeirloom.RollTreasure(GameDataController.m_HeirloomTreasureData[1001]);
+                Assert.Equal(6, treasure.listProperty.Select(p => p.type).Distinct().Count());
+                Assert.Empty(GameDataController.m_HeirloomTreasureData[1001].listProperty);
+                foreach (HeirloomCurProperty p in treasure.listProperty)
+                {
+                    HeirloomPropertyData row = GameDataController.m_HeirloomPropertyData.First(r => r.type == p.type);
+                    int[] range = { row.copperMin, row.copperMax, row.silverMin, row.silverMax, row.goldMin, row.goldMax };
+                    Assert.Equal(level, p.level);
+                    Assert.InRange(p.value, range[(int)level * 2], range[(int)level * 2 + 1]);
+                    Assert.Equal(row.prefix + row.suffix + row.coefficient, p.prefix + p.suffix + p.coefficient);
+                }
+            }
+        }
+        finally { data.heirloom_rollCopper = weights[0]; data.heirloom_rollSilver = weights[1]; data.heirloom_rollGold = weights[2]; }
+    }
+
     // 一条条翻过游戏中的提示, 直到 panel 打开
     static void ShowHintsUntil(GameObject panel)
     {
