@@ -56,7 +56,7 @@ public static class Scene
         GameHintController hint = Add<GameHintController>();
         Add<MainHintController>();
         Add<ADManager>();
-        Add<ShareController>(); // 分享按钮调用它
+        ShareController share = Add<ShareController>(); // 分享按钮调用它
         Add<LeDouManager>();
         Add<NetManager>().useLocalServer = true;
         Add<LocationByIP>();
@@ -69,6 +69,8 @@ public static class Scene
         // 游戏结束面板: UIController 以 GameObject 拿着它, 结束时才显示
         GameOverUIController gameOver = Hide<GameOverUIController>();
         ui.gameOver_UI = gameOver.gameObject;
+        // 全网血脉的结算面板在结束时才显示
+        QualifyingSettlementController settlement = Hide<QualifyingSettlementController>();
         ui.dailyEventController = Add<DailyEventController>();
         AppointmentController appointment = Add<AppointmentController>();
         appointment.name = "Appointment";
@@ -106,6 +108,19 @@ public static class Scene
         BBC_Filming filmPre = Add<BBC_Filming>("Untagged", "filmBtnPf");
         filmPre.transform.SetParent(prefabs.transform);
         Add<BBC_FilmingController>().filmBtnPf = filmPre.gameObject;
+        ToggleController genres = Add<ToggleController>();
+        // 球队卡片与球队详情面板的预制体: 详情面板第1到5行各是一项数值与它的加号, 第6行是身价
+        BBC_BallTeamController teams = Add<BBC_BallTeamController>();
+        BBC_BallTeam card = Add<BBC_BallTeam>("Untagged", "team_obj");
+        card.transform.SetParent(prefabs.transform);
+        teams.team_obj = card.gameObject;
+        teams.introduce_obj = Child(prefabs, "introduce_obj");
+        foreach (string row in new[] { "title", "coach", "attack", "midfield", "defense", "environment", "value" })
+        {
+            GameObject r = Child(teams.introduce_obj, row);
+            Child(r, row + "_Text");
+            Child(r, "add_" + row);
+        }
         // 仓库的扩容按钮打开扩容面板; 车房的商品格子是预制体, 支出的按钮列表在各自的滚动框里
         Add<Button>("Untagged", "btnBuyPackRoom").onClick.AddListener(() => packRoom.gameObject.SetActive(true));
         Payment_Car car = Add<Payment_Car>();
@@ -212,10 +227,25 @@ public static class Scene
             // 产业的解锁价格在锁上, 挂机引导的文字在引导框上
             itemPre.txUnlock.transform.SetParent(itemPre.objlock.transform);
             onHook.m_OnHookGuid.txStep.transform.SetParent(onHook.m_OnHookGuid.objStep.transform);
+            // 挂机界面的效率按钮打开挂机效率面板, 单项加成按钮打开与关闭单项加成商店
+            onHook.btn_mulTime.onClick.AddListener(() => onHook.m_OnHookMulTime.gameObject.SetActive(true));
+            GameObject solo = onHook.m_OnHookSoloAddition.gameObject;
+            Child(onHook.gameObject, "btnSoloAddition").AddComponent<Button>().onClick.AddListener(() => solo.SetActive(!solo.activeSelf));
             // 委托动画对象带着动画结束时的事件
             onHook.m_OnHookEntrustIn.objEntrustAni.AddComponent<OnHookAniEvent>().objEntrustAni = onHook.m_OnHookEntrustIn.objEntrustAni;
             // 游戏结束的确定按钮: 重置本局, 关闭结束面板, 回到开始菜单 (菜单重新 OnEnable)
             gameOver.Ok_Button.GetComponent<Button>().onClick.AddListener(() => { gameOver.ResetData(); gameOver.gameObject.SetActive(false); menu.gameObject.SetActive(false); menu.gameObject.SetActive(true); });
+            // 全网血脉的结算: 确定关闭结算、显示结束面板; 看广告或分享使天赋点翻倍; 结束面板的返回像确定一样重置本局, 再回到选择战区
+            settlement.objBtnOk.AddComponent<Button>().onClick.AddListener(() => { settlement.gameObject.SetActive(false); gameOver.gameObject.SetActive(true); });
+            settlement.objBtnDoubleAd.AddComponent<Button>().onClick.AddListener(() => ADManager._instance.ShowAdOnDoubleScienceTree_Qualifying());
+            settlement.objBtnDoubleShare.AddComponent<Button>().onClick.AddListener(() => { share.Share_Over(); settlement.ShareOrAdReward(); });
+            settlement.objBtnNormalShare.AddComponent<Button>().onClick.AddListener(share.Share_Over);
+            gameOver.objBackToQualifying.AddComponent<Button>().onClick.AddListener(() => { gameOver.Ok_Button.GetComponent<Button>().onClick.Invoke(); GameDataController._instance.m_QualifyingController.ShowSelectTab(); });
+            // 球队卡片: 名次与它的说明在自己的框里, 冠军文字在冠军徽章上; 电影类型的选项按类型命名
+            Into(Child(card.gameObject, "num_Obj"), card.numTip_Text, card.num_Text);
+            Into(card.champion_Obj, card.champion_Text);
+            foreach (FilmingType genre in Enum.GetValues(typeof(FilmingType)))
+                Child(genres.tfToggle.gameObject, genre.ToString()).AddComponent<Toggle>();
             // 游戏中的提示框: 文字在框上, 框隐藏到有提示时; 点框关闭它并显示下一条提示
             hint.hint_Text.transform.SetParent(hint.hint_UI.transform);
             hint.txGoodsMsg.transform.SetParent(hint.objGoodsMsg.transform);

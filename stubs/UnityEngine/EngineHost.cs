@@ -11,6 +11,7 @@ using System.Reflection;
 using System.Text;
 using System.Threading;
 using LitJson;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 namespace UnityEngine
@@ -564,6 +565,7 @@ namespace UnityEngine
                     case "": break;
                     case "call": Call(rest, sb); break;
                     case "click": Click(rest, sb); break;
+                    case "hold": Hold(rest, sb); break;
                     case "type": TypeText(rest, sb); break;
                     case "wait": Wait(float.Parse(rest, CultureInfo.InvariantCulture)); break;
                     case "pause": Pause(float.Parse(rest, CultureInfo.InvariantCulture)); break;
@@ -668,15 +670,30 @@ namespace UnityEngine
                         if (c is T && ((Behaviour)(Component)c).enabled) yield return (T)c;
         }
 
-        // click NAME, or click LIST N: the N-th active, interactable Button inside LIST (a name or the end of a path, as show prints it)
+        // click NAME, or click LIST N: the N-th active, interactable Button inside LIST (a name or the end of a path, as show prints it);
+        // with no such Button, click NAME flips the active, interactable Toggle of that name, as a tap does
         static void Click(string rest, StringBuilder sb)
         {
             string[] w = rest.Split(' ');
             Button b = w.Length == 2 ? objects.ToArray().Where(go => go.activeInHierarchy && ("/" + PathOf(go)).EndsWith("/" + w[0]))
                 .SelectMany(go => Inside(go.transform)).Where(x => x.interactable).Skip(int.Parse(w[1]) - 1).FirstOrDefault()
                 : Named<Button>(rest).FirstOrDefault(x => x.interactable);
-            if (b == null) sb.AppendLine("error: no active, interactable Button " + rest);
+            Toggle t = b == null ? Named<Toggle>(rest).FirstOrDefault(x => x.interactable) : null;
+            if (t != null) t.isOn = !t.isOn;
+            else if (b == null) sb.AppendLine("error: no active, interactable Button or Toggle " + rest);
             else b.onClick.Invoke();
+        }
+
+        // hold NAME SECONDS: a finger goes down on the active object of that name (its pointer-down handlers), stays that long, and is lifted
+        static void Hold(string rest, StringBuilder sb)
+        {
+            int sp = rest.LastIndexOf(' ');
+            string name = rest.Substring(0, sp);
+            GameObject go = objects.ToArray().FirstOrDefault(o => o.name == name && o.activeInHierarchy && o.components.OfType<IPointerDownHandler>().Any());
+            if (go == null) { sb.AppendLine("error: no active object to press " + name); return; }
+            foreach (IPointerDownHandler h in go.components.OfType<IPointerDownHandler>().ToArray()) h.OnPointerDown(new PointerEventData());
+            Wait(float.Parse(rest.Substring(sp + 1), CultureInfo.InvariantCulture));
+            foreach (IPointerUpHandler h in go.components.OfType<IPointerUpHandler>().ToArray()) h.OnPointerUp(new PointerEventData());
         }
 
         static IEnumerable<Button> Inside(Transform t)
