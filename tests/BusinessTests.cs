@@ -175,28 +175,43 @@ public class BusinessTests
         BBC_BallTeam team = kids.First(t => t.name == "team_obj(Clone)").GetComponent<BBC_BallTeam>();
         team.buy_Button.onClick.Invoke();
         Run("click BBC_BallTeamController/deal_Obj 1");
-        Transform add = kids[kids.IndexOf(team.transform) + 1].GetChild(1).GetChild(1);
-        LongPressEventTrigger press = add.GetComponent<LongPressEventTrigger>();
         long upMoney = team.GetData().upMoney, money = P.money;
 
         // 还要确认时, 长按不升级
-        press.OnPointerDown(null);
-        Run("wait 1.7");
-        press.OnPointerUp(null);
+        Run("hold add_coach 1.7");
         Assert.Equal(money, P.money);
 
         // 勾选"不再提示"升级一次后, 按住1.7秒升级3次, 松开即停
-        add.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
-        BBC_BallTeamDeal deal = Teams.deal_Obj.GetComponent<BBC_BallTeamDeal>();
-        deal.needTipToggle.isOn = true;
-        deal.upButton.onClick.Invoke();
+        Run("click add_coach");
+        Run("click needTipToggle");
+        Run("click upButton");
         Assert.False(Teams.ifNeedTip_UP);
         money = P.money;
-        press.OnPointerDown(null);
-        Run("wait 1.7");
-        press.OnPointerUp(null);
+        Run("hold add_coach 1.7");
         Run("wait 1");
         Assert.Equal(money - 3 * upMoney, P.money);
+    }
+
+    // 拥有的球队夺得联赛冠军: 卡片还在, 冠军文字在徽章上, 仍可卖出; 卖出后详情面板显示进攻值
+    [Fact]
+    public void AChampionsCardStaysWithItsBadgeAndIsSold()
+    {
+        StartRichRun();
+        BBC_BallTeam team = Teams.parent_Transform.Cast<Transform>().Last(t => t.name == "team_obj(Clone)").GetComponent<BBC_BallTeam>();
+        team.buy_Button.onClick.Invoke();
+        Run("click BBC_BallTeamController/deal_Obj 1");
+        BallTeamData data = team.GetData();
+        data.coach_data_01 = data.attack_data_02 = data.midfield_data_03 = data.defense_data_04 = data.environment_data_05 = 10;
+        for (int i = 0; i < 20 && team.GetChampion_Num() != 1; i++)
+            Run("call UIController.OnClickNextYear");
+        Assert.True(team.gameObject.activeInHierarchy);
+        Assert.Contains("champion_Obj/champion_Text: " + string.Format(LanguageController.GetText("tx_code_champion_Buy"), data.league_Name), Run("show team_obj(Clone)"));
+
+        GameDataController.isill = false; // 这一年随机住院时不能卖
+        Run("click sale_Button");
+        Run("click BBC_BallTeamController/deal_Obj 1");
+        Assert.Equal(0, Teams.GetBoughtTeamCount());
+        Assert.Contains("/attack/attack_Text: ", Run("show introduce_obj(Clone)"));
     }
 
     [Fact]

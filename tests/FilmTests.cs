@@ -27,7 +27,7 @@ public class FilmTests
     {
         Run("click investBtnPf(Clone)");
         foreach (int genre in genres)
-            Run("call ToggleController.ChangeSelect " + genre);
+            Run("click " + (FilmingType)(genre - 1));
         Run("click btnInvest");
         Films.m_FilmingDeal.InVestSlider.value = tier;
         Run("click InvestBtn");

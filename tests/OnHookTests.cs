@@ -101,6 +101,10 @@ public class OnHookTests
         Run("call OnHookMulTime.Close");
         Assert.True(Data.tag_onHookGuid);
         Assert.False(OnHook.m_OnHookGuid.gameObject.activeSelf);
+        // 引导之后, 效率按钮重新打开挂机效率面板
+        Run("click btn_mulTime");
+        Assert.True(OnHook.m_OnHookMulTime.gameObject.activeSelf);
+        Run("call OnHookMulTime.Close");
     }
 
     [Fact]
@@ -244,7 +248,9 @@ public class OnHookTests
         Open();
         OnHookSoloAddition shop = OnHook.m_OnHookSoloAddition;
         Income = 1e5;
-        Run("call OnHookSoloAddition.UpdateUI");
+        // 单项加成按钮打开商店, 打开时每0.5秒刷新能否购买
+        Run("click btnSoloAddition");
+        Run("wait 0.6");
         shop.listSoloItems[1].Upgrade();
         Assert.Equal(1e5 - 4e4, Income);
         Assert.Equal(3, Item(1).saveData.soloAdditionMul);
@@ -257,9 +263,11 @@ public class OnHookTests
         // 空出的位置换上奶茶店的下一个 x3
         Assert.Equal(1, slot.m_OnHookSoloAdditionItemData.num);
         Assert.Equal(MoneyFormat.Default(1e4 * System.Math.Pow(4, 11)), slot.txCost.text);
-        Run("call OnHookSoloAddition.UpdateUI");
+        Run("wait 0.6");
         slot.Upgrade();
         Assert.Equal(1e5 - 5e4, Income);
+        Run("click btnSoloAddition");
+        Assert.False(shop.gameObject.activeSelf);
     }
 
     [Fact]

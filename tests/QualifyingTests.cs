@@ -90,8 +90,27 @@ public class QualifyingTests
         Run("click Tab_WorldTop");
         Real(2);
         Assert.Contains("999,000,", Run("show TopController"));
+
+        // 看广告翻倍一次; 结算的确定显示结束面板, 返回重置本局、回到选择战区, 再开一局; 提前退休结束它
+        Run("click objBtnDoubleAd");
+        Run("wait 0.1");
+        Run("click objBtnDoubleAd");
+        Run("wait 0.1");
+        Assert.Equal(points + 2 * reward, Data.sciencePoint);
         GameDataController._instance.m_UIController.beforeGameOver_UI.SetActive(false);
-        Q.m_QualifyingSettlementController.gameObject.SetActive(false);
+        Q.objSelectTab.SetActive(false);
+        Run("click objBtnOk");
+        Run("click objBackToQualifying");
+        Assert.False(GameDataController._instance.m_GameOverUIController.gameObject.activeSelf);
+        Assert.True(Q.objSelectTab.activeSelf);
+        Run("call GameStrartController.StartQualifying");
+        Run("wait 4");
+        Assert.True(GameDataController.isGameStart);
+        Run("call QualifyingMsgController.HideMsg");
+        Run("call UIController.AheadRetired");
+        Run("click objBtnOk");
+        Run("click objBackToQualifying");
+        Q.objSelectTab.SetActive(false);
         SetIntegral(integral);
     }
 
