@@ -23,6 +23,16 @@ public class BusinessTests
         Run("click BBC_Button");
     }
 
+    // 开一局, 买下第一支球队
+    static BBC_BallTeam StartWithATeam()
+    {
+        StartRichRun();
+        BBC_BallTeam team = Teams.parent_Transform.Cast<Transform>().First(t => t.name == "team_obj(Clone)").GetComponent<BBC_BallTeam>();
+        team.buy_Button.onClick.Invoke();
+        Run("click BBC_BallTeamController/deal_Obj 1");
+        return team;
+    }
+
     [Fact]
     public void ATeamIsBoughtOnlyOnceUpgradedPlaysItsSeasonAndIsSold()
     {
@@ -113,10 +123,7 @@ public class BusinessTests
     [Fact]
     public void TheChallengeRanksTheOwnedTeamAndALowerRankWins()
     {
-        StartRichRun();
-        BBC_BallTeam team = Teams.parent_Transform.Cast<Transform>().First(t => t.name == "team_obj(Clone)").GetComponent<BBC_BallTeam>();
-        team.buy_Button.onClick.Invoke();
-        Run("click BBC_BallTeamController/deal_Obj 1");
+        BBC_BallTeam team = StartWithATeam();
         Run("call UIController.OnClickNextYear");
         int rank = team.GetChampion_Num();
 
@@ -170,11 +177,7 @@ public class BusinessTests
     [Fact]
     public void HoldingAnAddButtonRepeatsTheUpgradeEveryHalfSecondOnceNotAsked()
     {
-        StartRichRun();
-        List<Transform> kids = Teams.parent_Transform.Cast<Transform>().ToList();
-        BBC_BallTeam team = kids.First(t => t.name == "team_obj(Clone)").GetComponent<BBC_BallTeam>();
-        team.buy_Button.onClick.Invoke();
-        Run("click BBC_BallTeamController/deal_Obj 1");
+        BBC_BallTeam team = StartWithATeam();
         long upMoney = team.GetData().upMoney, money = P.money;
 
         // 还要确认时, 长按不升级
@@ -196,10 +199,7 @@ public class BusinessTests
     [Fact]
     public void AChampionsCardStaysWithItsBadgeAndIsSold()
     {
-        StartRichRun();
-        BBC_BallTeam team = Teams.parent_Transform.Cast<Transform>().Last(t => t.name == "team_obj(Clone)").GetComponent<BBC_BallTeam>();
-        team.buy_Button.onClick.Invoke();
-        Run("click BBC_BallTeamController/deal_Obj 1");
+        BBC_BallTeam team = StartWithATeam();
         BallTeamData data = team.GetData();
         data.coach_data_01 = data.attack_data_02 = data.midfield_data_03 = data.defense_data_04 = data.environment_data_05 = 10;
         for (int i = 0; i < 20 && team.GetChampion_Num() != 1; i++)
