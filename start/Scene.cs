@@ -108,8 +108,8 @@ public static class Scene
         BBC_Filming filmPre = Add<BBC_Filming>("Untagged", "filmBtnPf");
         filmPre.transform.SetParent(prefabs.transform);
         Add<BBC_FilmingController>().filmBtnPf = filmPre.gameObject;
-        ToggleController genres = Add<ToggleController>();
-        // 球队卡片与球队详情面板的预制体: 详情面板第1到5行各是一项数值与它的加号, 第6行是身价
+        ToggleController genres = Add<ToggleController>(); // 电影类型的选项在它的 tfToggle 下
+        // 球队卡片与球队详情面板的预制体: 详情面板第1到5行各是一项数值与它的加号, 第6行是身价, 模式切换是另一个对象
         BBC_BallTeamController teams = Add<BBC_BallTeamController>();
         BBC_BallTeam card = Add<BBC_BallTeam>("Untagged", "team_obj");
         card.transform.SetParent(prefabs.transform);
@@ -235,7 +235,7 @@ public static class Scene
             onHook.m_OnHookEntrustIn.objEntrustAni.AddComponent<OnHookAniEvent>().objEntrustAni = onHook.m_OnHookEntrustIn.objEntrustAni;
             // 游戏结束的确定按钮: 重置本局, 关闭结束面板, 回到开始菜单 (菜单重新 OnEnable)
             gameOver.Ok_Button.GetComponent<Button>().onClick.AddListener(() => { gameOver.ResetData(); gameOver.gameObject.SetActive(false); menu.gameObject.SetActive(false); menu.gameObject.SetActive(true); });
-            // 全网血脉的结算: 确定关闭结算、显示结束面板; 看广告或分享使天赋点翻倍; 结束面板的返回像确定一样重置本局, 再回到选择战区
+            // 全网血脉的结算: 确定关闭结算、显示结束面板; 看广告或分享使天赋点翻倍, 两个分享都记下分享; 结束面板的返回像确定一样重置本局, 再回到选择战区
             settlement.objBtnOk.AddComponent<Button>().onClick.AddListener(() => { settlement.gameObject.SetActive(false); gameOver.gameObject.SetActive(true); });
             settlement.objBtnDoubleAd.AddComponent<Button>().onClick.AddListener(() => ADManager._instance.ShowAdOnDoubleScienceTree_Qualifying());
             settlement.objBtnDoubleShare.AddComponent<Button>().onClick.AddListener(() => { share.Share_Over(); settlement.ShareOrAdReward(); });
