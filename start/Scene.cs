@@ -19,6 +19,7 @@ public static class Scene
         // 开始菜单在载入完成前缩为 0; 它的面板由按钮打开
         GameStrartController menu = Add<GameStrartController>();
         menu.transform.localScale = Vector3.zero;
+        menu.transform.SetParent(new GameObject("StartScreen").transform); // 开始画面: 介绍播完后 StartGame 隐藏它
         menu.objSummary = Hide<SelfSummaryController>().gameObject;
         menu.objAchievement = Hide<AchievementShow>().gameObject;
         ScienceTreeController tree = Hide<ScienceTreeController>();
@@ -136,6 +137,7 @@ public static class Scene
         Hide<OnHookTargetTimeIncome>();
         Hide<OnHookMulTime>();
         Hide<OnHookOfflineIncome>();
+        QualifyingController qualifying = Add<QualifyingController>();
         ClassmatesReunionPointRun reunion = Add<ClassmatesReunionPointRun>();
         ClassmatesReunionController reunionPanel = Hide<ClassmatesReunionController>();
         reunion.transform.SetParent(reunionPanel.transform);
@@ -198,8 +200,8 @@ public static class Scene
                 car.ObjBG, car.objBg_Mask, car.objNotEnough, house.ObjBG, house.objBg_Mask, house.objNotEnough,
                 ui.payment_Donation.ObjBG, ui.payment_Donation.objBg_Mask, ui.payment_Donation.objNotEnough, ui.payment_Treatment.ObjBG, ui.payment_Treatment.objBg_Mask, ui.payment_Treatment.objNotEnough, knapsack.objKnapsackSale })
                 panel.SetActive(false);
-            // 挑战: 挑战按钮由动画事件 (Challenge_AnimationEvent.ShowChallengeButton) 显示, 点它打开挑战面板; 结果动画结束 (ChallengeResult.ShowCloseBtn) 后才能关闭结果
-            ui.ChallengeAnimation.AddComponent<Animator>();
+            // 挑战: 挑战按钮由动画事件 (Challenge_AnimationEvent.ShowChallengeButton) 显示, 点它打开挑战面板; 结果显示时播放的动画结束 (ChallengeAniEvent.ShowCloseBtn) 后才能关闭结果
+            Clip(ui.ChallengeAnimation, "Challenge_Button", false, "ShowChallengeButton");
             Challenge_AnimationEvent challengeAni = ui.ChallengeAnimation.AddComponent<Challenge_AnimationEvent>();
             challengeAni.objTopButton = ui.objTopButton;
             challengeAni.objChallengeButton = ui.objChallengeButton;
@@ -207,15 +209,28 @@ public static class Scene
             challenge.btnOpenChallenge.onClick.AddListener(challenge.ShowOpenMsg);
             challenge.btnClose.onClick.AddListener(challenge.Close);
             challenge.m_ChallengeResult.objBtnClose.AddComponent<Button>().onClick.AddListener(challenge.m_ChallengeResult.Close);
+            GameObject resultAni = Child(challenge.m_ChallengeResult.gameObject, "objResultAni");
+            resultAni.AddComponent<ChallengeAniEvent>().m_ChallengeResult = challenge.m_ChallengeResult;
+            Clip(resultAni, "ChallengeResult", true, "ShowCloseBtn");
             foreach (GameObject panel in new[] { ui.ChallengeAnimation, ui.objChallengeButton, challenge.objHint, challenge.objAllWin, challenge.m_ChallengeResult.gameObject })
                 panel.SetActive(false);
             // 产业的解锁价格在锁上, 挂机引导的文字在引导框上
             itemPre.txUnlock.transform.SetParent(itemPre.objlock.transform);
             onHook.m_OnHookGuid.txStep.transform.SetParent(onHook.m_OnHookGuid.objStep.transform);
-            // 委托动画对象带着动画结束时的事件
+            // 委托动画对象带着动画结束时的事件; 它在委托面板之外 (委托时面板隐藏, 它显示), 显示时播放
             onHook.m_OnHookEntrustIn.objEntrustAni.AddComponent<OnHookAniEvent>().objEntrustAni = onHook.m_OnHookEntrustIn.objEntrustAni;
-            // 游戏结束的确定按钮: 重置本局, 关闭结束面板, 回到开始菜单 (菜单重新 OnEnable)
-            gameOver.Ok_Button.GetComponent<Button>().onClick.AddListener(() => { gameOver.ResetData(); gameOver.gameObject.SetActive(false); menu.gameObject.SetActive(false); menu.gameObject.SetActive(true); });
+            onHook.m_OnHookEntrustIn.objEntrustAni.transform.SetParent(onHook.transform);
+            onHook.m_OnHookEntrustIn.objEntrustAni.SetActive(false);
+            Clip(onHook.m_OnHookEntrustIn.objEntrustAni, "EntrustAni", true, "AfterEntrust");
+            // 开始菜单的 cover 动画 (启动动画的三个方法); 全网血脉结算的段位动画中途换新段位, 播完标记结束; 对手面板关闭的动画播完隐藏它
+            menu.ani = Clip(menu.gameObject, "cover", false, "HideCover", "test", "HideImage");
+            qualifying.m_QualifyingSettlementController.m_QualifyingSettlementLevelMsg.ani.gameObject.AddComponent<QualifyingAniOver>();
+            foreach (string lvClip in new[] { "QualifyingSettlement_BigLvUp", "QualifyingSettlement_SmallLvUp", "QualifyingSettlement_LvDown" })
+                Clip(qualifying.m_QualifyingSettlementController.m_QualifyingSettlementLevelMsg.ani.gameObject, lvClip, false, "SetLvIcon", "PlayAniOver");
+            qualifying.m_QualifyingMsgController.ani.gameObject.AddComponent<QualifyingAniOver>();
+            Clip(qualifying.m_QualifyingMsgController.ani.gameObject, "QualifyingMsg_Close", false, "HideGameMsg");
+            // 游戏结束的确定按钮: 重置本局, 关闭结束面板, 回到开始画面 (菜单重新 OnEnable)
+            gameOver.Ok_Button.GetComponent<Button>().onClick.AddListener(() => { gameOver.ResetData(); gameOver.gameObject.SetActive(false); menu.transform.parent.gameObject.SetActive(false); menu.transform.parent.gameObject.SetActive(true); });
             // 游戏中的提示框: 文字在框上, 框隐藏到有提示时; 点框关闭它并显示下一条提示
             hint.hint_Text.transform.SetParent(hint.hint_UI.transform);
             hint.txGoodsMsg.transform.SetParent(hint.objGoodsMsg.transform);
@@ -246,6 +261,15 @@ public static class Scene
         for (int i = 0; i < count; i++)
             prefabs[i] = new GameObject(name + i);
         return prefabs;
+    }
+
+    // 动画状态的片段带着的事件 (依次调用动画对象上脚本的方法); onShow: 对象显示时播放的默认状态
+    static Animator Clip(GameObject go, string state, bool onShow, params string[] events)
+    {
+        Animator ani = go.GetComponent<Animator>() ?? go.AddComponent<Animator>();
+        ani.events[state] = events;
+        if (onShow) ani.defaultState = state;
+        return ani;
     }
 
     static GameObject Child(GameObject parent, string name)

@@ -133,18 +133,20 @@ public class BusinessTests
         Assert.Equal(rank <= long.Parse(result.txRivalValue.text, System.Globalization.NumberStyles.AllowThousands), result.objWin.activeSelf);
     }
 
-    // 挑战按钮 (动画事件显示) 打开挑战; 输一项后其余都不能再比, 下一年重开; 全胜写入记录
+    // 总资产两亿后的一年挑战按钮 (动画事件显示) 出现, 打开挑战; 输一项后 (结果动画之后关闭) 其余都不能再比, 下一年重开; 全胜写入记录
     [Fact]
     public void ALostItemBlocksTheRestAndWinningAllWritesTheRecord()
     {
         StartRichRun();
         ChallengeController challenge = GameDataController._instance.m_UIController.m_ChallengeController;
-        Run("call Challenge_AnimationEvent.ShowChallengeButton");
+        Run("call UIController.OnClickNextYear");
+        for (int i = 0; i < 20 && !GameDataController._instance.m_UIController.objChallengeButton.activeSelf; i++)
+            Run("call GameHintController.ShowHintText");
+        Assert.True(GameDataController._instance.m_UIController.objChallengeButton.activeSelf);
         Run("click objChallengeButton");
         Run("click btnOpenChallenge");
         P.ChangeReputation(-P.GetReputation());
         Run("click ChallengeController/tfContent 6");
-        Run("call ChallengeResult.ShowCloseBtn");
         Run("click objBtnClose");
         Assert.True(challenge.tag_fail);
         Run("click ChallengeController/tfContent 1");
@@ -157,7 +159,6 @@ public class BusinessTests
         for (int i = 1; i <= GameDataController.Challenge_Item_Datas.Count; i++)
         {
             Run("click ChallengeController/tfContent " + i);
-            Run("call ChallengeResult.ShowCloseBtn");
             Run("click objBtnClose");
         }
         Run("call ChallengeController.MustWin");

@@ -56,6 +56,7 @@ public class NormalRunTests
     [Fact]
     public void AnUnnamedPlayerIsSentToTheNameAndTheFirstRunStartsSimple()
     {
+        Game.ToMenu();
         Run("call GameStrartController.ClearAllLocalData");
         GameDataController.tag_LocalSelfDataInit = false;
         GameDataController.isGameStart = false;

@@ -408,7 +408,7 @@ public class OnHookTests
         Assert.Equal(1, item.saveData.curLv);
         Assert.True(item.saveData.tag_unlock);
         Assert.Equal(7 * OnHook.qualifyingAddition * OnHook.achievementAddition, OnHook.allExAddition, 6);
-        Run("call OnHookAniEvent.AfterEntrust");
+        Assert.False(OnHook.m_OnHookEntrustIn.objEntrustAni.activeSelf);
         Assert.Contains(string.Format(LanguageController.GetText("tx_code_OnHookCheckEntrustSuccessful"), MoneyFormat.Default(7.0)), Hints());
 
         item.saveData.curLv = 5;

@@ -46,18 +46,19 @@ public class QualifyingTests
 
         // 黄金Ⅲ: 开局先按最后一名扣 20 分
         int integral = Q.curIntegral;
-        SetIntegral(650);
+        SetIntegral(690);
         Real(3);
         int points = Data.sciencePoint;
         GameDataController.isGameStart = false;
         GameProcessData.Instance.ResetAllData();
         Run("call GameStrartController.StartQualifying");
-        Assert.Equal(630, Data.m_CurQualifyingMsg.curIntegral);
+        Assert.Equal(670, Data.m_CurQualifyingMsg.curIntegral);
         Run("wait 4");
         QualifyingMsgController msg = Q.m_QualifyingMsgController;
         Assert.Equal(7, msg.GetMsgPersons().Count(p => !p.tag_isPlayer));
         Assert.True(msg.objBtnOk.activeSelf);
         Run("call QualifyingMsgController.HideMsg");
+        Assert.False(msg.gameObject.activeSelf);
 
         // 到了最大年龄仍有对手未退休时继续, 全部退休后结束
         Player player = GameDataController._instance.m_Player;
@@ -77,9 +78,12 @@ public class QualifyingTests
         QualifyingMsgPerson own = msg.GetPlayerPerson();
         QualifyingRankingData rank = GameDataController.dicQualifyingRankingData[own.rankNum];
         Assert.Equal(1, own.rankNum);
-        Assert.Equal(650 + rank.changePoint, Data.m_CurQualifyingMsg.curIntegral);
+        Assert.Equal(690 + rank.changePoint, Data.m_CurQualifyingMsg.curIntegral);
         Assert.Equal(Qualifying_BigLevel.Huangjin, Data.m_CurQualifyingMsg.bigLv);
-        Assert.Equal(Qualifying_SmallLevel.Level3, Data.m_CurQualifyingMsg.smallLv);
+        Assert.Equal(Qualifying_SmallLevel.Level2, Data.m_CurQualifyingMsg.smallLv);
+        // 段位动画中途换成新段位, 播完
+        Assert.Equal("黄金Ⅱ", Q.m_QualifyingSettlementController.m_QualifyingSettlementLevelMsg.txLv.text);
+        Assert.True(Q.m_QualifyingSettlementController.m_QualifyingSettlementLevelMsg.tag_aniOver);
         Assert.Equal(rank.comment, Q.m_QualifyingSettlementController.txRank.text);
         int reward = int.Parse(Q.m_QualifyingSettlementController.txTalentPoint.text);
         Assert.True(reward > 0);

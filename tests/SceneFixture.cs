@@ -54,4 +54,10 @@ public static class Game
         Assert.True(GameDataController.isGameStart);
         EngineHost.Execute("wait 0.3");
     }
+
+    // 回到开始画面: 一局的介绍播完后它隐藏, 游戏结束的确定按钮才再显示它
+    public static void ToMenu()
+    {
+        GameDataController._instance.m_GameStrartController.transform.parent.gameObject.SetActive(true);
+    }
 }

@@ -10,6 +10,26 @@ public class StartTests
 
     static GameStrartController Menu { get { return GameDataController._instance.m_GameStrartController; } }
 
+    public StartTests() { Game.ToMenu(); }
+
+    // 启动程序 (存档在 save), 输入命令, 返回它打印的
+    static string Start(string save, string commands)
+    {
+        ProcessStartInfo info = new ProcessStartInfo("mono", Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Start.exe"))
+        {
+            RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false
+        };
+        info.EnvironmentVariables["PERSISTENT_DATA_PATH"] = save;
+        using (Process p = Process.Start(info))
+        {
+            p.StandardInput.Write(commands);
+            p.StandardInput.Close();
+            string output = p.StandardOutput.ReadToEnd();
+            p.WaitForExit();
+            return output;
+        }
+    }
+
     static LocalSelfJsonData Saved()
     {
         PlayerPrfsTools.Instance.GetUserData();
@@ -31,19 +51,20 @@ public class StartTests
         Assert.Equal(GameDataController.itemDatas.Count, GameDataController.itemSelectDatas.Count);
 
         Name("第二次");
-        ProcessStartInfo info = new ProcessStartInfo("mono", Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Start.exe"))
-        {
-            RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false
-        };
-        info.EnvironmentVariables["PERSISTENT_DATA_PATH"] = SceneFixture.SaveDir;
-        using (Process p = Process.Start(info))
-        {
-            p.StandardInput.Write("wait 10\ncall GameStrartController.ShowSummary\nshow SelfSummaryController\nquit\n");
-            p.StandardInput.Close();
-            string output = p.StandardOutput.ReadToEnd();
-            p.WaitForExit();
-            Assert.Contains("SelfSummaryController/txName: 第二次", output);
-        }
+        Assert.Contains("SelfSummaryController/txName: 第二次", Start(SceneFixture.SaveDir, "wait 10\ncall GameStrartController.ShowSummary\nshow SelfSummaryController\nquit\n"));
+    }
+
+    // 新存档的第一局: cover 动画播放介绍, 开始画面随后隐藏; 结束的确定按钮显示它, 天赋树引导之后菜单按钮都可用, 第二局开始
+    [Fact]
+    public void TheFirstRunPlaysTheIntroHidesTheStartScreenAndOkBringsBackAnEnabledMenu()
+    {
+        string output = Start(Path.Combine(SceneFixture.SaveDir, "new"), "wait 8\ntype infSetName 新人\ncall GameStrartController.InputFieldEnterEvent\n" +
+            "call GameStrartController.StartNormalGame\nwait 6\nshow introduce_UI\nwait 6\nshow StartScreen\ncall UIController.AheadRetired\nwait 4\nclick Ok_Button\nshow StartScreen\n" +
+            "call GameStrartController.ShowScienceTree\nclick btnGuid\nclick btnSummary\nclick btnTop\ncall GameStrartController.StartNormalGame\nwait 1\nget GameDataController.isGameStart\nquit\n");
+        Assert.Contains("StartScreen/GameStrartController/introduce_UI/text_Obj: " + LanguagePackage.introduce_text, output);
+        Assert.Single(output.Split('\n'), l => l.StartsWith("StartScreen/GameStrartController/txPoint:"));
+        Assert.DoesNotContain("error:", output);
+        Assert.Contains("GameDataController.isGameStart = True", output);
     }
 
     [Fact]

@@ -67,9 +67,10 @@ namespace UnityEngine
             foreach (Component c in list) Refresh(c);
         }
 
-        // Awake on first activation; OnEnable/OnDisable as active-and-enabled changes; Start queued for the next frame
+        // Awake on first activation; OnEnable/OnDisable as active-and-enabled changes; Start queued for the next frame; an Animator plays its default state
         internal static void Refresh(Component c)
         {
+            if (loaded && c is Animator) ((Animator)c).Refresh();
             MonoBehaviour mb = c as MonoBehaviour;
             if (!loaded || mb == null || mb.destroyed) return;
             bool active = mb.gameObject.activeInHierarchy;
@@ -366,7 +367,7 @@ namespace UnityEngine
         }
 
         // exceptions are logged and the game goes on
-        static void Send(MonoBehaviour mb, string name, object arg = null)
+        internal static void Send(MonoBehaviour mb, string name, object arg = null)
         {
             MethodInfo m = Method(mb.GetType(), name, arg == null ? null : arg.GetType());
             if (m == null) return;
