@@ -131,6 +131,7 @@ public class BusinessTests
         ChallengeResult result = challenge.m_ChallengeResult;
         Assert.Equal(rank.ToString("N0"), result.txPlayerValue.text);
         Assert.Equal(rank <= long.Parse(result.txRivalValue.text, System.Globalization.NumberStyles.AllowThousands), result.objWin.activeSelf);
+        result.gameObject.SetActive(false);
     }
 
     // 总资产两亿后的一年挑战按钮 (动画事件显示) 出现, 打开挑战; 输一项后 (结果动画之后关闭) 其余都不能再比, 下一年重开; 全胜写入记录

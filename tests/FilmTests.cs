@@ -169,6 +169,7 @@ public class FilmTests
         Assert.Equal("7", challenge.m_ChallengeResult.txPlayerValue.text);
         BBC_FilmingController.m_FinishFilmDic.Clear();
         UnityEngine.Object.Destroy(film.gameObject);
+        challenge.m_ChallengeResult.gameObject.SetActive(false);
         challenge.gameObject.SetActive(false);
     }
 }
