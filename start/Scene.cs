@@ -137,7 +137,7 @@ public static class Scene
         Hide<OnHookTargetTimeIncome>();
         Hide<OnHookMulTime>();
         Hide<OnHookOfflineIncome>();
-        QualifyingController qualifying = Add<QualifyingController>();
+        QualifyingController qualifying = Add<QualifyingController>(); // 全网血脉: 结算与对手面板的动画带着事件
         ClassmatesReunionPointRun reunion = Add<ClassmatesReunionPointRun>();
         ClassmatesReunionController reunionPanel = Hide<ClassmatesReunionController>();
         reunion.transform.SetParent(reunionPanel.transform);
