@@ -257,15 +257,13 @@ public class GameStrartController : MonoBehaviour
         yield return new WaitForSeconds(1f);
         TextController textController = introduce_UI.GetComponent<TextController>();
 
-        // The intro text animates only on first entry, but the wait below runs either way. IsEnd
-        // must eventually return true, or the screen is never dismissed.
         if (isFirst == 0)
         {
             textController.StartTextShow();
         }
 
-        //等待
-        while (!textController.IsEnd())
+        //等待 (介绍文字只在第一次进入时播放)
+        while (isFirst == 0 && !textController.IsEnd())
         {
             yield return new WaitForSeconds(0.5f);
         }

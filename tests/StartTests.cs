@@ -65,6 +65,9 @@ public class StartTests
         Assert.Single(output.Split('\n'), l => l.StartsWith("StartScreen/GameStrartController/txPoint:"));
         Assert.DoesNotContain("error:", output);
         Assert.Contains("GameDataController.isGameStart = True", output);
+        // 引导走完之后的下一次启动: 不再播放介绍, 开始画面照样隐藏
+        Start(Path.Combine(SceneFixture.SaveDir, "new"), "wait 8\n" + string.Concat(System.Linq.Enumerable.Repeat("call GuidController.GuidNextEvent\n", 5)) + "quit\n");
+        Assert.DoesNotContain("StartScreen/", Start(Path.Combine(SceneFixture.SaveDir, "new"), "wait 8\ncall GameStrartController.StartNormalGame\nwait 4\nshow StartScreen\nquit\n"));
     }
 
     [Fact]
