@@ -163,12 +163,13 @@ public class AnnouncementManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Only sets the flag and plays a sound; it does not activate this GameObject.
+    /// Sets the flag, plays a sound and shows the panel.
     /// </summary>
     public void ShowAnnouncement()
     {
         GameDataController.tag_hasAnounce = true;
         GameSoundController._instance.PlayOnClickButtonSound();
+        gameObject.SetActive(true);
     }
 
     public void OnClickIOSUpdate()

@@ -21,6 +21,7 @@ public static class Scene
         menu.transform.localScale = Vector3.zero;
         menu.objSummary = Hide<SelfSummaryController>().gameObject;
         menu.objAchievement = Hide<AchievementShow>().gameObject;
+        Closes(menu.objAchievement, Child(menu.objAchievement, "btnCloseAchievement").AddComponent<Button>());
         ScienceTreeController tree = Hide<ScienceTreeController>();
         menu.objScienceTree = tree.gameObject;
         menu.objSetting = Hide<GameSettingManager>().gameObject;
@@ -60,7 +61,7 @@ public static class Scene
         Add<LeDouManager>();
         Add<NetManager>().useLocalServer = true;
         Add<LocationByIP>();
-        Add<AnnouncementManager>();
+        Hide<AnnouncementManager>(); // 公告由 ShowAnnouncement 打开
         Add<MTool>();
         // 买入面板: 玩家与商店都拿着它; 商店与仓库的物品格子是预制体
         GameObject buy = Hide<BuyController>().gameObject;
@@ -80,10 +81,10 @@ public static class Scene
         Add<GuidController>("guidController");
 
         // 场景中隐藏的面板, 按钮打开时才 OnEnable
-        Hide<SealController>();
+        SealController seal = Hide<SealController>();
         BuyPackRoom packRoom = Hide<BuyPackRoom>();
-        Hide<BuyIndustryController>();
-        Hide<SaleIndustryController>();
+        BuyIndustryController buyIndustry = Hide<BuyIndustryController>();
+        SaleIndustryController saleIndustry = Hide<SaleIndustryController>();
         ChallengeController challenge = Hide<ChallengeController>();
         // 拍电影的确认框与提示由按钮弹出; 筹备面板是预制体, 场景中没有
         BBC_FilmingDeal filmDeal = Hide<BBC_FilmingDeal>();
@@ -115,7 +116,7 @@ public static class Scene
         foreach (MonoBehaviour pay in new MonoBehaviour[] { Add<Payment_Recreation>(), car, house })
             Child(pay.gameObject, "Scroll View");
         // 背包的房产、座驾页签, 各显示一种车房
-        KnapsackController knapsack = Add<KnapsackController>();
+        KnapsackController knapsack = Hide<KnapsackController>();
         knapsack.listKnapsackShow = new System.Collections.Generic.List<KnapsackShow>();
         foreach (Knapsack_Payment kp in new[] { Knapsack_Payment.DwellingHouse, Knapsack_Payment.Car })
         {
@@ -126,9 +127,13 @@ public static class Scene
             tab.GetComponent<Button>().onClick.AddListener(tab.ItemButtonEvent);
             knapsack.listKnapsackShow.Add(show);
             knapsack.listObj.Add(show.gameObject);
+            Into(knapsack.gameObject, show, tab);
             if (knapsack.theFirstBtn == null) knapsack.theFirstBtn = tab;
             else show.gameObject.SetActive(false);
         }
+        // 背包由按钮打开与关闭, 每次打开时重新列出车房
+        Add<Button>("Untagged", "btnKnapsack").onClick.AddListener(() => knapsack.gameObject.SetActive(true));
+        Closes(knapsack.gameObject, Child(knapsack.gameObject, "btnCloseKnapsack").AddComponent<Button>());
         Hide<OnHookMap>();
         Hide<OnHookSoloAddition>();
         Hide<OnHookManagerSelect>();
@@ -158,6 +163,7 @@ public static class Scene
             circle.txContourLine = reunion.txContourLine;
             circle.btnClose = reunion.btnClose;
             reunion.btnClose.onClick.AddListener(reunionPanel.Close);
+            Into(reunion.objTxMidContent, reunion.txMidContent);
             UnityEngine.Object.Destroy(reunion.cc.gameObject);
             UnityEngine.Object.Destroy(circle.cc.gameObject);
             reunion.cc = circle.cc = circle.gameObject.AddComponent<CircleCollider2D>();
@@ -178,6 +184,10 @@ public static class Scene
             // 家族势力引导的第一步指着家族势力页签
             tree.m_FamilyInfluenceGuid.btn_familyInfluence = treeTab.InfluenceTab.GetComponent<Button>();
             tree.m_FamilyInfluenceGuid.gameObject.SetActive(false);
+            // 家族势力未解锁时锁盖在它的页签上: 点击落在锁上, 到不了页签
+            Button influenceTab = treeTab.InfluenceTab.GetComponent<Button>();
+            influenceTab.onClick.RemoveAllListeners();
+            influenceTab.onClick.AddListener(() => { if (!tree.objFamilyiInfluenceLock.activeSelf) treeTabs.ShowCurTab(treeTab.InfluenceTab); });
             tree.m_FamilyInfluenceGuid.txStep_RD.transform.SetParent(tree.m_FamilyInfluenceGuid.objStep_RD.transform);
             tree.m_FamilyInfluenceGuid.txStep_LU.transform.SetParent(tree.m_FamilyInfluenceGuid.objStep_LU.transform);
             // 传家宝技能的面板: 提示队列打开它们, 传家宝的技能关上它们
@@ -198,6 +208,19 @@ public static class Scene
                 car.ObjBG, car.objBg_Mask, car.objNotEnough, house.ObjBG, house.objBg_Mask, house.objNotEnough,
                 ui.payment_Donation.ObjBG, ui.payment_Donation.objBg_Mask, ui.payment_Donation.objNotEnough, ui.payment_Treatment.ObjBG, ui.payment_Treatment.objBg_Mask, ui.payment_Treatment.objNotEnough, knapsack.objKnapsackSale })
                 panel.SetActive(false);
+            // 买卖面板: 输入框结束编辑与滑条改变时核对数量; 关闭按钮关上面板 (出售面板的背景也是), 扩容面板还有广告次数时, 看广告加格子的按钮代替取消
+            BuyController buyPanel = buy.GetComponent<BuyController>();
+            Inputs(seal.input_UI, seal.slider_UI, seal.OnEndEdit, seal.sliderValueChangeEvent);
+            Inputs(buyPanel.input_UI, buyPanel.slider_UI, buyPanel.OnEndEdit, buyPanel.sliderValueChangeEvent);
+            Inputs(packRoom.m_Input_UI, packRoom.slider_UI, packRoom.OnEndEdit, packRoom.sliderValueChangeEvent);
+            Inputs(buyIndustry.input_UI, buyIndustry.m_slider_UI, buyIndustry.OnEndEdit, buyIndustry.sliderValueChangeEvent);
+            Inputs(saleIndustry.input_UI, saleIndustry.m_slider_UI, saleIndustry.OnEndEdit, saleIndustry.sliderValueChangeEvent);
+            Closes(seal.gameObject, seal.close_Btn, seal.bg_closeBtn);
+            Closes(packRoom.gameObject, packRoom.cancel_Button.GetComponent<Button>(), packRoom.ad_Button.GetComponent<Button>());
+            packRoom.ad_Button.GetComponent<Button>().onClick.AddListener(() => ADManager._instance.ShowADOnGetPackRoom());
+            Closes(buy, Child(buy, "btnCloseBuy").AddComponent<Button>());
+            Closes(buyIndustry.gameObject, Child(buyIndustry.gameObject, "btnCloseBuyIndustry").AddComponent<Button>());
+            Closes(saleIndustry.gameObject, Child(saleIndustry.gameObject, "btnCloseSaleIndustry").AddComponent<Button>());
             // 挑战: 挑战按钮由动画事件 (Challenge_AnimationEvent.ShowChallengeButton) 显示, 点它打开挑战面板; 结果动画结束 (ChallengeResult.ShowCloseBtn) 后才能关闭结果
             ui.ChallengeAnimation.AddComponent<Animator>();
             Challenge_AnimationEvent challengeAni = ui.ChallengeAnimation.AddComponent<Challenge_AnimationEvent>();
@@ -253,6 +276,20 @@ public static class Scene
         GameObject go = new GameObject(name);
         go.transform.SetParent(parent.transform);
         return go;
+    }
+
+    // 按钮关上面板
+    static void Closes(GameObject panel, params Button[] buttons)
+    {
+        foreach (Button button in buttons)
+            button.onClick.AddListener(() => panel.SetActive(false));
+    }
+
+    // 输入框的结束编辑与滑条的改变由面板处理
+    static void Inputs(InputField input, Slider slider, UnityEngine.Events.UnityAction endEdit, UnityEngine.Events.UnityAction changed)
+    {
+        input.onEndEdit.AddListener(text => endEdit());
+        slider.onValueChanged.AddListener(value => changed());
     }
 
     static void Into(GameObject panel, params Component[] parts)
