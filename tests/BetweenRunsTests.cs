@@ -230,11 +230,13 @@ public class BetweenRunsTests
         Assert.Equal(70 + LeafValue(retire), P.year_Max);
     }
 
-    // 家族等级 level 时打开天赋树, 回到天赋树页签
+    // 家族等级 level 时打开天赋树, 回到天赋树页签; 家族势力的锁随等级 (到了等级的, 解锁记为已有, 不再引导)
     static void OpenAtFamilyLevel(int points, int level)
     {
         OpenTree(points, 1001);
         GameDataController.familyLevel = level;
+        PlayerPrfsTools.PlayData.tag_unlockFamilyInfluence = level >= Tree.unlockInfluenceLv;
+        Tree.CheckUnlockFamilyInfluence();
         Run("click Tab_ScienceTree");
     }
 
@@ -243,12 +245,15 @@ public class BetweenRunsTests
     [Fact]
     public void InfluenceOpensFromFamilyLevel12AndHeirloomsFrom16()
     {
+        // 锁盖着家族势力页签, 从哪个页签都到不了它
         OpenAtFamilyLevel(0, 11);
-        PlayerPrfsTools.PlayData.tag_unlockFamilyInfluence = PlayerPrfsTools.PlayData.tag_unlockHeirloom = false;
+        PlayerPrfsTools.PlayData.tag_unlockHeirloom = false;
         Run("click Tab_Influence");
         Assert.Equal("Tab_ScienceTree", CurTab);
-        Assert.Equal(LanguageController.GetText("tx_code_unlockScienceInfluence"), Tree.txHint.text);
-        GameDataController.familyLevel = 12;
+        Run("click Tab_GoodsSelect");
+        Run("click Tab_Influence");
+        Assert.Equal("Tab_GoodsSelect", CurTab);
+        OpenAtFamilyLevel(0, 12);
         Run("click Tab_Influence");
         Assert.Equal("Tab_Influence", CurTab);
 

@@ -207,6 +207,7 @@ public class EventTests
             P.ChangeReputation(10 - P.GetReputation());
             Reunion.gameObject.SetActive(true);
             Assert.True(Reunion.curRanking > 85);
+            Assert.DoesNotContain("txMidContent", Run("show ClassmatesReunionController")); // 上一次的奖励不再显示
             Run("wait 10");
             Assert.Equal(10, P.GetReputation());
             Run("click btnClose");

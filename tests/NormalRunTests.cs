@@ -270,6 +270,9 @@ public class NormalRunTests
     {
         Data.heartBoom = 0;
         StartRun();
+        Run("call GameStrartController.ShowAchievement");
+        Assert.NotNull(GameDataController.Achievement_Item_Datas[1003].imgIcon.material);
+        Run("click btnCloseAchievement");
         P.ChangeHealth(-150);
         NextYear();
         Assert.Equal(1, Data.heartBoom);
@@ -277,10 +280,9 @@ public class NormalRunTests
         Run("wait 10");
         Run("click Ok_Button");
 
-        GameDataController._instance.m_GameStrartController.objAchievement.SetActive(false);
         Run("call GameStrartController.ShowAchievement");
         Assert.Null(GameDataController.Achievement_Item_Datas[1003].imgIcon.material);
         Assert.NotNull(GameDataController.Achievement_Item_Datas[1018].imgIcon.material);
-        GameDataController._instance.m_GameStrartController.objAchievement.SetActive(false);
+        Run("click btnCloseAchievement");
     }
 }

@@ -139,6 +139,58 @@ public class TradeTests
     }
 
     [Fact]
+    public void AClosedSellPanelOpensForTheNextGoodAndATypedRoomIsClampedNotPaidOut()
+    {
+        StartRun(10000000);
+        PlayerPrefs.SetInt("IsFirst_Record", 1);
+        ShopOffers(2);
+        Buy(1, 5);
+        Buy(2, 5);
+        SealController seal = P.m_Pack.m_SealController;
+        Run("click PackControl 1");
+        Run("click close_Btn");
+        Run("click PackControl 2");
+        long price = Shop.GetMShopItems().First(i => i.GetData().name == seal.item_name.text).price, money = P.money;
+        Run("type input_UI 3");
+        Run("call SealController.OnClickSealItem");
+        Assert.Equal(money + 3 * price, P.money);
+
+        // 负数与超出本档的数量在结束编辑时被纠正
+        money = P.money;
+        Run("click btnBuyPackRoom");
+        Run("type m_Input_UI -5");
+        Run("call BuyPackRoom.OnClickBuy");
+        Assert.Equal(100, P.item_MaxCount);
+        Assert.Equal(money, P.money);
+        Run("click btnBuyPackRoom");
+        Run("type m_Input_UI 1000");
+        Run("call BuyPackRoom.OnClickBuy");
+        Assert.Equal(200, P.item_MaxCount);
+        Assert.Equal(money - 1000000, P.money);
+    }
+
+    [Fact]
+    public void AHouseIsInTheKnapsackAtOnceAndTheNextRunStartsWithNone()
+    {
+        StartRun(100000000);
+        Payment_DwellingHouse_Data house = GameDataController.Payment_DwellingHouse_Datas.First(h => h.tag_show);
+        Run("click Payment_DwellingHouse 1");
+        Run("call Payment_DwellingHouse.Pay");
+        Run("click btnKnapsack");
+        Assert.Contains("txName: " + house.name, Run("show KnapsackShow_DwellingHouse"));
+        Run("click btnCloseKnapsack");
+
+        Run("call UIController.AheadRetired");
+        Run("wait 10");
+        Run("click Ok_Button");
+        StartRun(100000000);
+        Run("click btnKnapsack");
+        Run("wait 0.1");
+        Assert.DoesNotContain("txName", Run("show KnapsackShow_DwellingHouse"));
+        Run("click btnCloseKnapsack");
+    }
+
+    [Fact]
     public void CompanyIsFoundedThenSharesAreBoughtAndSold()
     {
         StartRun(10000000);
@@ -240,6 +292,7 @@ public class TradeTests
         Run("call Payment_Car.Pay");
         Assert.Equal(money - car.money, P.money);
         Assert.Equal(reputation + car.reputarion, P.GetReputation());
+        Run("click btnKnapsack");
         Run("click Tab_Car");
         Assert.Contains("txName: " + car.name, Run("show KnapsackShow_Car"));
         money = P.money;
@@ -266,6 +319,7 @@ public class TradeTests
         Run("call KnapsackController.SaleSure");
         Assert.Equal(money + house.money / 2, P.money);
         Assert.Contains("txNum: x1", Run("show KnapsackShow_DwellingHouse"));
+        Run("click btnCloseKnapsack");
 
         // 有了三套房, 包租婆出现
         Appointment_Person landlord = GameDataController.Appointment_Persons_Datas[2003];
