@@ -282,12 +282,11 @@ public class OnHookTests
         Assert.Contains(MoneyFormat.Default(offer), Hints());
     }
 
-    [Fact]
-    public void RestartOffersTheIncomeAwayCappedAtADay()
+    // 离开 30 小时后, 存档记着版本 version, 重新启动并执行 commands; 返回它显示的
+    static string Restart(string version, string commands)
     {
-        OnHookItem item = Managed(0);
         Data.onHookFormerTime = System.DateTime.Now.AddHours(-30).ToString();
-        Data.gameVersion = AnnouncementManager.Net_version;
+        Data.gameVersion = version;
         Data.onHookMulTimeSurplus = 0;
         PlayerPrfsTools.Instance.WriteOnHookCheckPointData(null);
         ProcessStartInfo info = new ProcessStartInfo("mono", Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Start.exe"))
@@ -297,13 +296,32 @@ public class OnHookTests
         info.EnvironmentVariables["PERSISTENT_DATA_PATH"] = SceneFixture.SaveDir;
         using (Process p = Process.Start(info))
         {
-            p.StandardInput.Write("wait 10\nshow OnHookOfflineIncome\ncall OnHookOfflineIncome.OK_GetDafalutOfflineIncome\nshow MainHintController\nquit\n");
+            p.StandardInput.Write(commands);
             p.StandardInput.Close();
             string output = p.StandardOutput.ReadToEnd();
             p.WaitForExit();
-            Assert.Contains("txOfflineTime: " + string.Format(LanguageController.GetText("tx_code_OnHookOfflineTime"), TimeTool.TranslateTimeFormat(24 * 3600)), output);
-            Assert.Contains(string.Format(LanguageController.GetText("tx_code_OnHookDoubleOfflineIncome"), MoneyFormat.Default(24 * 3600 * Pay(item))), output);
+            return output;
         }
+    }
+
+    [Fact]
+    public void RestartOffersTheIncomeAwayCappedAtADay()
+    {
+        OnHookItem item = Managed(0);
+        string output = Restart(AnnouncementManager.Net_version, "wait 10\nshow OnHookOfflineIncome\ncall OnHookOfflineIncome.OK_GetDafalutOfflineIncome\nshow MainHintController\nquit\n");
+        Assert.Contains("txOfflineTime: " + string.Format(LanguageController.GetText("tx_code_OnHookOfflineTime"), TimeTool.TranslateTimeFormat(24 * 3600)), output);
+        Assert.Contains(string.Format(LanguageController.GetText("tx_code_OnHookDoubleOfflineIncome"), MoneyFormat.Default(24 * 3600 * Pay(item))), output);
+    }
+
+    [Fact]
+    public void ANewVersionsNoticeShowsFirstAndClosingItOffersTheIncomeAway()
+    {
+        Managed(0);
+        string output = Restart("", "wait 10\nshow OnHookOfflineIncome\nshow AnnouncementManager\ncall AnnouncementManager.CloseAnnouncement\nshow OnHookOfflineIncome\nquit\n");
+        Data.gameVersion = AnnouncementManager.Net_version;
+        int notice = output.IndexOf("AnnouncementManager/txNoticeContent: 欢迎来到本地服务器。");
+        Assert.True(notice >= 0);
+        Assert.True(output.IndexOf("txOfflineTime") > notice);
     }
 
     [Fact]

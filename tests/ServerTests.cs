@@ -131,7 +131,17 @@ public class ServerTests
         Assert.Contains("strAbout = 本地服务器", first);
         Assert.Contains("AnnouncementManager/txNoticeContent: 欢迎来到本地服务器。", first);
 
-        Assert.Contains("tag_hasAnounce = False", Start(save, proxy, host));
+        string second = Start(save, proxy, host);
+        Assert.Contains("tag_hasAnounce = False", second);
+        Assert.DoesNotContain("txNoticeContent", second);
+
+        // 关上的公告由设置里的公告按钮再次显示
+        Run("call AnnouncementManager.CloseAnnouncement");
+        Run("call GameSettingManager.ShowAnnouncement");
+        Real(1);
+        Assert.Contains("AnnouncementManager/txNoticeContent: 欢迎来到本地服务器。", Run("show AnnouncementManager"));
+        Run("call AnnouncementManager.CloseAnnouncement");
+        GameDataController.tag_hasAnounce = false;
     }
 
     // 游戏服务器的一帧: [长度 (含 5 字节的头)][类型][["project_rsp", "回复 (' 写作 ")"]]

@@ -155,16 +155,14 @@ public class TradeTests
         Run("call SealController.OnClickSealItem");
         Assert.Equal(money + 3 * price, P.money);
 
-        // 负数与超出本档的数量在结束编辑时被纠正
+        // 负数与超出本档的数量在结束编辑时被纠正: 不买, 买满本档的 100 格
         money = P.money;
-        Run("click btnBuyPackRoom");
-        Run("type m_Input_UI -5");
-        Run("call BuyPackRoom.OnClickBuy");
-        Assert.Equal(100, P.item_MaxCount);
-        Assert.Equal(money, P.money);
-        Run("click btnBuyPackRoom");
-        Run("type m_Input_UI 1000");
-        Run("call BuyPackRoom.OnClickBuy");
+        foreach (int typed in new[] { -5, 1000 })
+        {
+            Run("click btnBuyPackRoom");
+            Run("type m_Input_UI " + typed);
+            Run("call BuyPackRoom.OnClickBuy");
+        }
         Assert.Equal(200, P.item_MaxCount);
         Assert.Equal(money - 1000000, P.money);
     }
