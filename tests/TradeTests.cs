@@ -142,7 +142,8 @@ public class TradeTests
     public void AClosedSellPanelOpensForTheNextGoodAndATypedRoomIsClampedNotPaidOut()
     {
         StartRun(10000000);
-        PlayerPrefs.SetInt("IsFirst_Record", 1);
+        int guide = PlayerPrefs.GetInt("IsFirst_Record", 0);
+        PlayerPrefs.SetInt("IsFirst_Record", 1); // 新手引导时出售面板锁着关闭按钮
         ShopOffers(2);
         Buy(1, 5);
         Buy(2, 5);
@@ -153,6 +154,7 @@ public class TradeTests
         long price = Shop.GetMShopItems().First(i => i.GetData().name == seal.item_name.text).price, money = P.money;
         Run("type input_UI 3");
         Run("call SealController.OnClickSealItem");
+        PlayerPrefs.SetInt("IsFirst_Record", guide);
         Assert.Equal(money + 3 * price, P.money);
 
         // 负数与超出本档的数量在结束编辑时被纠正: 不买, 买满本档的 100 格
@@ -178,8 +180,11 @@ public class TradeTests
         Assert.Contains("txName: " + house.name, Run("show KnapsackShow_DwellingHouse"));
         Run("click btnCloseKnapsack");
 
+        int points = PlayerPrfsTools.PlayData.sciencePoint;
         Run("call UIController.AheadRetired");
         Run("wait 10");
+        PlayerPrfsTools.PlayData.sciencePoint = points; // 结束时得的天赋点拿回 (别的测试从原有的点数算起)
+        PlayerPrfsTools.Instance.SaveUserData(PlayerPrfsTools.PlayData);
         Run("click Ok_Button");
         StartRun(100000000);
         Run("click btnKnapsack");
