@@ -2528,6 +2528,7 @@ public class FileController : MonoBehaviour
     {
         ReadeData_CSV.GetInstance().LoadFile("Achievement_data");
         GameDataController.Achievement_Item_Datas.Clear();
+        GameDataController.Achievement_Item_Td_Datas.Clear();
         //使用数据
         for (int i = 1; i < ReadeData_CSV.GetInstance().m_ArrayData.Count; i++)
         {
@@ -2548,6 +2549,7 @@ public class FileController : MonoBehaviour
             item.strHighlightSpritePath = ReadeData_CSV.GetInstance().GetString(i, 5);
 
             GameDataController.Achievement_Item_Datas.Add(item.ID, item);
+            GameDataController.Achievement_Item_Td_Datas.Add(item.ID, item);
         }
     }
 

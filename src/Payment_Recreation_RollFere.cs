@@ -21,6 +21,7 @@ public class Payment_Recreation_RollFere : MonoBehaviour
         allWeight = GameDataController._instance.nullFereWeight;
         foreach (Appointment_Person item in GameDataController.Appointment_FactRollPersons_Datas)
         {
+            if (item.tag_BelongFamilyInfluence || item.tag_BelongOnHook) continue;//家族势力、挂机专属且未解锁的不翻
             allWeight += item.rollWeight;
         }
     }
@@ -68,6 +69,7 @@ public class Payment_Recreation_RollFere : MonoBehaviour
         Appointment_Person target = null;
         foreach (Appointment_Person item in GameDataController.Appointment_FactRollPersons_Datas)
         {
+            if (item.tag_BelongFamilyInfluence || item.tag_BelongOnHook) continue;
             if (rand < item.rollWeight)
             {
                 target = item;

@@ -79,10 +79,10 @@ public class QualifyingSettlementController : MonoBehaviour
             switch (GameDataController._instance.m_QualifyingController.curLv.fatherLevel.bigLevel)
             {
                 case Qualifying_BigLevel.Qingtong:
-                    changePoint = data.qingtongProtect;
+                    changePoint = data.qingtongProtect == 1 ? 0 : changePoint;
                     break;
                 case Qualifying_BigLevel.Baiyin:
-                    changePoint = data.baiyinProtect;
+                    changePoint = data.baiyinProtect == 1 ? 0 : changePoint;
                     break;
             }
         }
@@ -90,7 +90,7 @@ public class QualifyingSettlementController : MonoBehaviour
     }
 
     /// <summary>
-    /// 开始全网血脉时先按最后一名扣分(逃跑惩罚)
+    /// 开始全网血脉时先按最后一名扣分(逃跑惩罚)；本局的段位(对手)仍是开局时的段位
     /// </summary>
     public void SubIntegralOnStarting()
     {
@@ -102,7 +102,9 @@ public class QualifyingSettlementController : MonoBehaviour
             subIntegral = -changePoint;
         }
         GameDataController._instance.m_QualifyingController.curIntegral -= subIntegral;
-        UpdateLocalQualifyingMsg();
+        LocalSelfJsonData data = PlayerPrfsTools.PlayData;
+        data.m_CurQualifyingMsg.curIntegral = GameDataController._instance.m_QualifyingController.curIntegral;
+        PlayerPrfsTools.Instance.SaveUserData(data);
     }
 
     /// <summary>

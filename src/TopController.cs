@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// 游戏中的排行榜：本地榜（存档RanklistData加上当前玩家），世界榜（服务器的排行），总资产过两亿后显示挑战入口
+/// 游戏中的排行榜：本地榜（存档RanklistData，游戏中加上当前玩家），世界榜（服务器的排行），总资产过两亿后显示挑战入口
 /// </summary>
 public class TopController : MonoBehaviour, IRecieveFromServer
 {
@@ -37,7 +37,8 @@ public class TopController : MonoBehaviour, IRecieveFromServer
         RanklistPlayer self = new RanklistPlayer();
         self.name = PlayerPrfsTools.PlayData.name;
         self.money = m_Player.GetTotalMoney();
-        listPlayer.Add(self);
+        if (GameDataController.isGameStart)
+            listPlayer.Add(self);
         //按资产从高到低
         listPlayer.Sort(delegate (RanklistPlayer a, RanklistPlayer b) { return b.money.CompareTo(a.money); });
         ShowList(listPlayer);

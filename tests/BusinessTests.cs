@@ -219,4 +219,20 @@ public class BusinessTests
         Assert.All(areas, a => Assert.Equal(a.upRate_default, trade.dicUpRate[a.areaType]));
         Assert.All(areas, a => Assert.Equal(a.marketShare_default * a.marketShare_coefficient, trade.dicMarket[a.areaType]));
     }
+
+    [Fact]
+    public void AMineClosedForGoodIsRecordedAsClosed()
+    {
+        StartRichRun();
+        BBC_CoalMine mine = Mines.parent_Transform.Cast<Transform>().First(t => t.name == "coalMine_obj(Clone)").GetComponent<BBC_CoalMine>();
+        mine.buy_Button.onClick.Invoke();
+        Run("click BBC_CoalMineController/deal_Obj 1");
+        // 风险必定发生, 且是永久关闭的矿难 (事件表的最后一行)
+        CoalMineData data = mine.GetData();
+        data.risk = 100;
+        typeof(CoalMineData).GetField("riskEvent_Rate_List", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(data, new List<int> { 0, 0, 0, 0, 100 });
+        Run("call UIController.OnClickNextYear");
+        Assert.Equal(CoalMineStats.close, data.m_state);
+        Assert.Contains(P.GetPlayerRecord(), r => r.Contains(data.name + "被永久关闭"));
+    }
 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -98,6 +99,7 @@ public class NormalRunTests
             long money = P.GetIdentity() == Identity.Difficult ? 5000 : P.GetIdentity() == Identity.Normal ? 10000 : 100000;
             Assert.Equal(money, P.money);
             Assert.Contains(money.ToString("N0"), P.GetPlayerRecord()[1]);
+            Assert.Contains(money == 5000 ? "白手起家" : money == 10000 ? "普通人" : "富二代", Hint.hint_Text.text);
         }
         Assert.Contains(Identity.Normal, seen);
     }
@@ -282,5 +284,62 @@ public class NormalRunTests
         Assert.Null(GameDataController.Achievement_Item_Datas[1003].imgIcon.material);
         Assert.NotNull(GameDataController.Achievement_Item_Datas[1018].imgIcon.material);
         GameDataController._instance.m_GameStrartController.objAchievement.SetActive(false);
+    }
+
+    [Fact]
+    public void AnUnmarriedRunPastAHundredMillionLightsTheCellsNamedForWhatItReached()
+    {
+        // 别的测试的局也计了成就: 存档里的成就计数先清零, 测完放回
+        FieldInfo[] counters = typeof(LocalSelfJsonData).GetFields().SkipWhile(f => f.Name != "entrepreneur").TakeWhile(f => f.Name != "heirloomState").Append(typeof(LocalSelfJsonData).GetField("oneHundredMillion")).ToArray();
+        object[] kept = counters.Select(f => f.GetValue(Data)).ToArray();
+        foreach (FieldInfo f in counters) f.SetValue(Data, System.Convert.ChangeType(0, f.FieldType));
+        StartRun(firstRun: true);
+        P.marriredTime = 0; // 游戏结束时清零 (别的测试没有结束)
+        P.money = 150000000;
+        Run("call UIController.AheadRetired");
+        Run("wait 10");
+        Run("click Ok_Button");
+
+        GameDataController._instance.m_GameStrartController.objAchievement.SetActive(false);
+        Run("call GameStrartController.ShowAchievement");
+        Assert.Equal(new[] { "亿万富翁", "孤独终老", "单身贵族" }, GameDataController.Achievement_Item_Datas.Values.Where(a => a.imgIcon.material == null).Select(a => a.name));
+        GameDataController._instance.m_GameStrartController.objAchievement.SetActive(false);
+        for (int i = 0; i < counters.Length; i++) counters[i].SetValue(Data, kept[i]);
+    }
+
+    [Fact]
+    public void InTheOtherLanguageTheWallShowsEveryCell()
+    {
+        StartRun();
+        string language = Data.language;
+        Data.language = "ch_sp";
+        Run("call GameStrartController.SetLanguage");
+        AchievementShow wall = GameDataController._instance.m_AchievementShow;
+        wall.gameObject.SetActive(false);
+        wall.blFirstIn = true;
+        Run("call GameStrartController.ShowAchievement");
+        Run("wait 0.1");
+        Assert.Equal(GameDataController.Achievement_Item_Datas.Values.Select(a => a.name), wall.tfContent.Cast<Transform>().Select(t => t.GetChild(2).GetComponent<UnityEngine.UI.Text>().text));
+        wall.gameObject.SetActive(false);
+        Data.language = language;
+    }
+
+    [Fact]
+    public void AfterTwoRunsTheMenusLocalListHoldsEachOnce()
+    {
+        string saved = PlayerPrefs.GetString("RanklistData");
+        PlayerPrefs.SetString("RanklistData", JsonUtility.ToJson(new RanklistJsonData { listRanklistPlayer = new List<RanklistPlayer>() }));
+        foreach (long money in new[] { 3000000L, 5000000L })
+        {
+            StartRun();
+            P.money = money;
+            Run("call UIController.AheadRetired");
+            Run("wait 10");
+            Run("click Ok_Button");
+        }
+        Run("click Tab_LocalTop");
+        Run("wait 0.1");
+        Assert.Equal(2, Run("show TopController").Split('\n').Count(l => l.Contains("Child1: " + Data.name)));
+        PlayerPrefs.SetString("RanklistData", saved);
     }
 }

@@ -156,4 +156,20 @@ public class PeopleTests
         // 这几年按条件出现的别的伴侣也带走它的权重
         Assert.Equal(weight - pool.Except(GameDataController.Appointment_FactRollPersons_Datas).Sum(p => p.rollWeight), roll.allWeight);
     }
+
+    [Fact]
+    public void TheDatingRollMeetsOnlyPartnersOutsideFamilyInfluenceAndTheIdleMode()
+    {
+        StartRun();
+        P.money = 100000000000;
+        Payment_Recreation_RollFere roll = GameDataController._instance.m_UIController.payment_Recreation_RollFere;
+        roll.allWeight -= GameDataController._instance.nullFereWeight; // 不翻空牌
+        List<Appointment_Person> locked = GameDataController.Appointment_FactRollPersons_Datas.Where(p => p.tag_BelongFamilyInfluence || p.tag_BelongOnHook).ToList();
+        int open = GameDataController.Appointment_FactRollPersons_Datas.Count - locked.Count;
+        Assert.True(locked.Count > 0 && open > 0);
+        for (int i = 0; i < open; i++)
+            Run("call Payment_Recreation_RollFere.RollFere");
+        Assert.Equal(locked, GameDataController.Appointment_FactRollPersons_Datas);
+        Assert.All(locked, p => Assert.False(p.objBtn.activeSelf));
+    }
 }

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -133,5 +134,63 @@ public class QualifyingTests
         Run("call QualifyingController.InitMsg");
         Assert.Equal("广东", Q.m_QualifyingMsgController.GetPlayerPerson().txProvince.text);
         Run("call QualifyingMsgController.HideMsg");
+    }
+
+    [Fact]
+    public void APlaceChangesThePointsByTheTableUnlessTheTierProtectsIt()
+    {
+        MethodInfo change = typeof(QualifyingSettlementController).GetMethod("GetChangePoint", BindingFlags.NonPublic | BindingFlags.Instance);
+        int integral = Q.curIntegral;
+        // 青铜、白银、黄金: 第1到第8名
+        foreach (var tier in new[] { new { integral = 0, points = new[] { 30, 20, 10, 5, 0, 0, 0, 0 } }, new { integral = 300, points = new[] { 30, 20, 10, 5, 0, 0, -10, -20 } }, new { integral = 600, points = new[] { 30, 20, 10, 5, 0, -5, -10, -20 } } })
+        {
+            SetIntegral(tier.integral);
+            Assert.Equal(tier.points, Enumerable.Range(1, 8).Select(rank => (int)change.Invoke(Q.m_QualifyingSettlementController, new object[] { GameDataController.dicQualifyingRankingData[rank] })));
+        }
+        SetIntegral(integral);
+    }
+
+    // 从这个积分开一局全网血脉, 返回原来的积分
+    static int StartRanked(int integral)
+    {
+        int kept = Q.curIntegral;
+        SetIntegral(integral);
+        GameDataController.isGameStart = false;
+        GameProcessData.Instance.ResetAllData();
+        Run("call GameStrartController.StartQualifying");
+        Run("wait 4");
+        Run("call QualifyingMsgController.HideMsg");
+        return kept;
+    }
+
+    // 关掉结算, 积分放回
+    static void CloseRanked(int integral)
+    {
+        GameDataController._instance.m_UIController.beforeGameOver_UI.SetActive(false);
+        Q.m_QualifyingSettlementController.gameObject.SetActive(false);
+        SetIntegral(integral);
+    }
+
+    [Fact]
+    public void ALastPlaceAtBronzeKeepsItsPoints()
+    {
+        int integral = StartRanked(0);
+        // 提前退休: 没跑完全局, 排在最后
+        Run("call UIController.AheadRetired");
+        Assert.Equal(8, Q.m_QualifyingMsgController.GetPlayerPerson().rankNum);
+        Assert.Equal(0, Data.m_CurQualifyingMsg.curIntegral);
+        Assert.Equal("+0", Q.m_QualifyingSettlementController.m_QualifyingSettlementLevelMsg.txChangePoint.text);
+        CloseRanked(integral);
+    }
+
+    [Fact]
+    public void ARunStartedJustAboveGoldsFloorMeetsGoldRivals()
+    {
+        int integral = StartRanked(605);
+        Assert.Equal(585, Data.m_CurQualifyingMsg.curIntegral);
+        // 黄金Ⅲ的对手: 10 到 100 乘 3000, 加黄金的 10000
+        Assert.All(Q.m_QualifyingMsgController.GetMsgPersons().Where(p => !p.tag_isPlayer), p => Assert.True(p.asset % 3000 == 10000 % 3000 && p.asset >= 40000 && p.asset <= 310000, p.asset.ToString()));
+        Run("call UIController.AheadRetired");
+        CloseRanked(integral);
     }
 }

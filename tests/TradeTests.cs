@@ -294,7 +294,7 @@ public class TradeTests
 
         // 空牌权重拿掉时必定翻到伴侣, 翻到的伴侣出现并移出翻牌池
         Payment_Recreation_RollFere roll = data.m_UIController.payment_Recreation_RollFere;
-        roll.allWeight = GameDataController.Appointment_FactRollPersons_Datas.Sum(p => p.rollWeight);
+        roll.allWeight -= data.nullFereWeight;
         System.Collections.Generic.List<Appointment_Person> pool = GameDataController.Appointment_FactRollPersons_Datas.ToList();
         long before = P.money;
         Run("call Payment_Recreation_RollFere.RollFere");
