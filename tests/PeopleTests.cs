@@ -164,12 +164,15 @@ public class PeopleTests
         P.money = 100000000000;
         Payment_Recreation_RollFere roll = GameDataController._instance.m_UIController.payment_Recreation_RollFere;
         roll.allWeight -= GameDataController._instance.nullFereWeight; // 不翻空牌
-        List<Appointment_Person> locked = GameDataController.Appointment_FactRollPersons_Datas.Where(p => p.tag_BelongFamilyInfluence || p.tag_BelongOnHook).ToList();
-        int open = GameDataController.Appointment_FactRollPersons_Datas.Count - locked.Count;
+        List<Appointment_Person> pool = GameDataController.Appointment_FactRollPersons_Datas.ToList();
+        List<Appointment_Person> locked = pool.Where(p => p.tag_BelongFamilyInfluence || p.tag_BelongOnHook).ToList();
+        int open = pool.Count - locked.Count;
         Assert.True(locked.Count > 0 && open > 0);
         for (int i = 0; i < open; i++)
             Run("call Payment_Recreation_RollFere.RollFere");
         Assert.Equal(locked, GameDataController.Appointment_FactRollPersons_Datas);
         Assert.All(locked, p => Assert.False(p.objBtn.activeSelf));
+        // 游戏结束时翻到的伴侣回到翻牌池 (测试没有结束)
+        GameDataController.Appointment_FactRollPersons_Datas.AddRange(pool.Except(locked));
     }
 }

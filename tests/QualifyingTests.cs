@@ -163,9 +163,10 @@ public class QualifyingTests
         return kept;
     }
 
-    // 关掉结算, 积分放回
+    // 关掉结算, 重置这一局 (结算后回到全网血脉时那样), 积分放回
     static void CloseRanked(int integral)
     {
+        Run("call GameOverUIController.ResetData");
         GameDataController._instance.m_UIController.beforeGameOver_UI.SetActive(false);
         Q.m_QualifyingSettlementController.gameObject.SetActive(false);
         SetIntegral(integral);
