@@ -64,6 +64,9 @@ public class BBC_CoalMineController : MonoBehaviour
             Destroy(child.gameObject);
         }
         m_CoalMineList.Clear();
+        //旧的矿已销毁，它们的名字可以再用（否则几十局后名字用尽，取名一直循环）
+        CoalMineData.nameList.Clear();
+        CoalMineData.petroleumNameList.Clear();
         StartCoroutine(IEInit());
     }
     /// <summary>
