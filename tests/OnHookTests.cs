@@ -1,5 +1,3 @@
-using System.Diagnostics;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -297,19 +295,7 @@ public class OnHookTests
         Data.gameVersion = version;
         Data.onHookMulTimeSurplus = 0;
         PlayerPrfsTools.Instance.WriteOnHookCheckPointData(null);
-        ProcessStartInfo info = new ProcessStartInfo("mono", Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Start.exe"))
-        {
-            RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false
-        };
-        info.EnvironmentVariables["PERSISTENT_DATA_PATH"] = SceneFixture.SaveDir;
-        using (Process p = Process.Start(info))
-        {
-            p.StandardInput.Write(commands);
-            p.StandardInput.Close();
-            string output = p.StandardOutput.ReadToEnd();
-            p.WaitForExit();
-            return output;
-        }
+        return Game.Launch(SceneFixture.SaveDir, commands);
     }
 
     [Fact]

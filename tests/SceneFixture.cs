@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Net;
 using Servers;
@@ -59,5 +60,23 @@ public static class Game
     public static void ToMenu()
     {
         GameDataController._instance.m_GameStrartController.transform.parent.gameObject.SetActive(true);
+    }
+
+    // 启动程序 (存档在 save), 输入命令, 返回它打印的
+    public static string Launch(string save, string commands)
+    {
+        ProcessStartInfo info = new ProcessStartInfo("mono", Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Start.exe"))
+        {
+            RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false
+        };
+        info.EnvironmentVariables["PERSISTENT_DATA_PATH"] = save;
+        using (Process p = Process.Start(info))
+        {
+            p.StandardInput.Write(commands);
+            p.StandardInput.Close();
+            string output = p.StandardOutput.ReadToEnd();
+            p.WaitForExit();
+            return output;
+        }
     }
 }

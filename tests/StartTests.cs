@@ -1,4 +1,3 @@
-using System.Diagnostics;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -11,24 +10,6 @@ public class StartTests
     static GameStrartController Menu { get { return GameDataController._instance.m_GameStrartController; } }
 
     public StartTests() { Game.ToMenu(); }
-
-    // 启动程序 (存档在 save), 输入命令, 返回它打印的
-    static string Start(string save, string commands)
-    {
-        ProcessStartInfo info = new ProcessStartInfo("mono", Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Start.exe"))
-        {
-            RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false
-        };
-        info.EnvironmentVariables["PERSISTENT_DATA_PATH"] = save;
-        using (Process p = Process.Start(info))
-        {
-            p.StandardInput.Write(commands);
-            p.StandardInput.Close();
-            string output = p.StandardOutput.ReadToEnd();
-            p.WaitForExit();
-            return output;
-        }
-    }
 
     static LocalSelfJsonData Saved()
     {
@@ -51,14 +32,14 @@ public class StartTests
         Assert.Equal(GameDataController.itemDatas.Count, GameDataController.itemSelectDatas.Count);
 
         Name("第二次");
-        Assert.Contains("SelfSummaryController/txName: 第二次", Start(SceneFixture.SaveDir, "wait 10\ncall GameStrartController.ShowSummary\nshow SelfSummaryController\nquit\n"));
+        Assert.Contains("SelfSummaryController/txName: 第二次", Game.Launch(SceneFixture.SaveDir, "wait 10\ncall GameStrartController.ShowSummary\nshow SelfSummaryController\nquit\n"));
     }
 
     // 新存档的第一局: cover 动画播放介绍, 开始画面随后隐藏; 结束的确定按钮显示它, 天赋树引导之后菜单按钮都可用, 第二局开始
     [Fact]
     public void TheFirstRunPlaysTheIntroHidesTheStartScreenAndOkBringsBackAnEnabledMenu()
     {
-        string output = Start(Path.Combine(SceneFixture.SaveDir, "new"), "wait 8\ntype infSetName 新人\ncall GameStrartController.InputFieldEnterEvent\n" +
+        string output = Game.Launch(Path.Combine(SceneFixture.SaveDir, "new"), "wait 8\ntype infSetName 新人\ncall GameStrartController.InputFieldEnterEvent\n" +
             "call GameStrartController.StartNormalGame\nwait 6\nshow introduce_UI\nwait 6\nshow StartScreen\ncall UIController.AheadRetired\nwait 4\nclick Ok_Button\nshow StartScreen\n" +
             "call GameStrartController.ShowScienceTree\nclick btnGuid\nclick btnSummary\nclick btnTop\ncall GameStrartController.StartNormalGame\nwait 1\nget GameDataController.isGameStart\nquit\n");
         Assert.Contains("StartScreen/GameStrartController/introduce_UI/text_Obj: " + LanguagePackage.introduce_text, output);
@@ -66,8 +47,8 @@ public class StartTests
         Assert.DoesNotContain("error:", output);
         Assert.Contains("GameDataController.isGameStart = True", output);
         // 引导走完之后的下一次启动: 不再播放介绍, 开始画面照样隐藏
-        Start(Path.Combine(SceneFixture.SaveDir, "new"), "wait 8\n" + string.Concat(System.Linq.Enumerable.Repeat("call GuidController.GuidNextEvent\n", 5)) + "quit\n");
-        Assert.DoesNotContain("StartScreen/", Start(Path.Combine(SceneFixture.SaveDir, "new"), "wait 8\ncall GameStrartController.StartNormalGame\nwait 4\nshow StartScreen\nquit\n"));
+        Game.Launch(Path.Combine(SceneFixture.SaveDir, "new"), "wait 8\n" + string.Concat(System.Linq.Enumerable.Repeat("call GuidController.GuidNextEvent\n", 5)) + "quit\n");
+        Assert.DoesNotContain("StartScreen/", Game.Launch(Path.Combine(SceneFixture.SaveDir, "new"), "wait 8\ncall GameStrartController.StartNormalGame\nwait 4\nshow StartScreen\nquit\n"));
     }
 
     [Fact]
