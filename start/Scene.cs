@@ -60,7 +60,7 @@ public static class Scene
         foreach (ScienceTreeTabButtonBase tab in topTabs.btns) { tab.m_TabBtnAndContentController = topTabs; tab.GetComponent<Button>().onClick.AddListener(() => topTabs.ShowCurTab(tab)); }
         Hide<StoreCardRoll>();
         GameHintController hint = Add<GameHintController>();
-        Add<MainHintController>();
+        MainHintController mainHint = Add<MainHintController>();
         Add<ADManager>();
         ShareController share = Add<ShareController>(); // 分享按钮调用它
         Add<LeDouManager>();
@@ -198,6 +198,22 @@ public static class Scene
             Into(dailyEvent.objChooseTable, dailyEvent.txEventName, dailyEvent.txYes, dailyEvent.txNo, yes, no);
             Into(dailyEvent.objResultTable, dailyEvent.txResult, closeResult);
             appointment.transform.SetParent(ui.ui_obj.transform);
+            // 提示框的文字在框上, 框关闭时随它隐藏; 点框关闭它 (天赋树与主提示先显示下一条提示)
+            Into(menu.objHint, menu.txHint);
+            Into(tree.objHint, tree.txHint);
+            Into(challenge.objHint, challenge.txHint);
+            Into(mainHint.objHint, mainHint.txHint);
+            Closes(menu.objHint, menu.objHint.GetComponent<Button>());
+            tree.objHint.GetComponent<Button>().onClick.AddListener(tree.ShowHit);
+            mainHint.objHint.GetComponent<Button>().onClick.AddListener(mainHint.ShowHintText);
+            // 提前退休的确认框在游戏界面上, 由按钮打开: 确定按 AheadRetired 结束本局, 取消关上它
+            GameObject aheadRetired = Child(ui.ui_obj, "objAheadRetired");
+            Into(aheadRetired, menu.txAheadRetired);
+            Child(ui.ui_obj, "btnAheadRetired").AddComponent<Button>().onClick.AddListener(() => aheadRetired.SetActive(true));
+            Button retireOk = Child(aheadRetired, "btnOkAheadRetired").AddComponent<Button>();
+            Closes(aheadRetired, Child(aheadRetired, "btnCancelAheadRetired").AddComponent<Button>(), retireOk);
+            retireOk.onClick.AddListener(ui.AheadRetired);
+            aheadRetired.SetActive(false);
             foreach (GameObject panel in new[] { menu.objSetName, menu.objSetNameFinish, menu.objRewriteName, menu.objRewriteNameFinish, menu.objConfirmUseScienceTree, menu.objHint, menu.objMenuTop })
                 panel.SetActive(false);
             foreach (GameObject panel in new[] { tree.objCostTable, tree.objHint, tree.objAdTab, tree.objGuid, goods.objSelect, store.objLoading, store.m_StoreDiamond.objHintForBuyDiamond })

@@ -248,6 +248,25 @@ public class NormalRunTests
         Assert.Equal(2, P.GetPlayerRecord().Count);
     }
 
+    // 提前退休的按钮先问一声: 取消接着玩, 确定结束本局; 回到开始画面后不再显示那句问话
+    [Fact]
+    public void TheEarlyRetireButtonAsksFirstAndOkEndsTheRun()
+    {
+        StartRun();
+        string ask = LanguageController.GetText("tx_ui_earlyOver");
+        Run("click btnAheadRetired");
+        Assert.Contains("objAheadRetired/txAheadRetired: " + ask, Run("show objAheadRetired"));
+        Run("click btnCancelAheadRetired");
+        Assert.True(GameDataController.isGameStart);
+        Run("click btnAheadRetired");
+        Run("click btnOkAheadRetired");
+        Assert.False(GameDataController.isGameStart);
+        Assert.True(Over.gameObject.activeSelf);
+        Run("wait 10");
+        Run("click Ok_Button");
+        Assert.DoesNotContain(ask, Run("show StartScreen"));
+    }
+
     [Fact]
     public void TheLocalRankListKeepsTheBestSeven()
     {

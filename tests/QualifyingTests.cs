@@ -39,7 +39,7 @@ public class QualifyingTests
         GameDataController.familyLevel = 19;
         Run("call QualifyingController.ShowSelectTab");
         Assert.False(Q.objSelectTab.activeSelf);
-        Assert.Contains("MainHintController/txHint: " + LanguageController.GetText("tx_code_unlockQualifyingLimit"), Run("show MainHintController"));
+        Assert.Contains("MainHintController/objHint/txHint: " + LanguageController.GetText("tx_code_unlockQualifyingLimit"), Run("show MainHintController"));
 
         GameDataController.familyLevel = 20;
         Run("call QualifyingController.ShowSelectTab");
@@ -199,8 +199,10 @@ public class QualifyingTests
     public void ALastPlaceAtBronzeKeepsItsPoints()
     {
         int integral = StartRanked(0);
-        // 提前退休: 没跑完全局, 排在最后
-        Run("call UIController.AheadRetired");
+        // 提前退休: 按钮先警告没跑完全局, 确定后排在最后
+        Run("click btnAheadRetired");
+        Assert.Contains(LanguageController.GetText("tx_code_QualifyingAheadOfScheduleWarning"), Run("show objAheadRetired"));
+        Run("click btnOkAheadRetired");
         Assert.Equal(8, Q.m_QualifyingMsgController.GetPlayerPerson().rankNum);
         Assert.Equal(0, Data.m_CurQualifyingMsg.curIntegral);
         Assert.Equal("+0", Q.m_QualifyingSettlementController.m_QualifyingSettlementLevelMsg.txChangePoint.text);
