@@ -214,7 +214,7 @@ public static class Scene
             Closes(aheadRetired, Child(aheadRetired, "btnCancelAheadRetired").AddComponent<Button>(), retireOk);
             retireOk.onClick.AddListener(ui.AheadRetired);
             aheadRetired.SetActive(false);
-            foreach (GameObject panel in new[] { menu.objSetName, menu.objSetNameFinish, menu.objRewriteName, menu.objRewriteNameFinish, menu.objConfirmUseScienceTree, menu.objHint, menu.objMenuTop })
+            foreach (GameObject panel in new[] { menu.objSetName, menu.objSetNameFinish, menu.objRewriteName, menu.objRewriteNameFinish, menu.objConfirmUseScienceTree, menu.objHint, menu.objMenuTop, mainHint.objHint })
                 panel.SetActive(false);
             foreach (GameObject panel in new[] { tree.objCostTable, tree.objHint, tree.objAdTab, tree.objGuid, goods.objSelect, store.objLoading, store.m_StoreDiamond.objHintForBuyDiamond })
                 panel.SetActive(false);
