@@ -198,12 +198,13 @@ public static class Scene
             Into(dailyEvent.objChooseTable, dailyEvent.txEventName, dailyEvent.txYes, dailyEvent.txNo, yes, no);
             Into(dailyEvent.objResultTable, dailyEvent.txResult, closeResult);
             appointment.transform.SetParent(ui.ui_obj.transform);
-            // 提示框的文字在框上, 框关闭时随它隐藏; 点框关闭它 (天赋树与主提示先显示下一条提示)
+            // 提示框的文字在框上, 框关闭时随它隐藏; 点框关闭它 (天赋树与主提示先显示下一条提示), 挑战的提示由框上的 btnHint 关闭
             Into(menu.objHint, menu.txHint);
             Into(tree.objHint, tree.txHint);
-            Into(challenge.objHint, challenge.txHint);
+            Into(challenge.objHint, challenge.txHint, challenge.btnHint);
             Into(mainHint.objHint, mainHint.txHint);
             Closes(menu.objHint, menu.objHint.GetComponent<Button>());
+            Closes(challenge.objHint, challenge.btnHint);
             tree.objHint.GetComponent<Button>().onClick.AddListener(tree.ShowHit);
             mainHint.objHint.GetComponent<Button>().onClick.AddListener(mainHint.ShowHintText);
             // 提前退休的确认框在游戏界面上, 由按钮打开: 确定按 AheadRetired 结束本局, 取消关上它
