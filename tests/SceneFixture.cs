@@ -28,6 +28,12 @@ public class SceneFixture
         Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + web.Port);
         Scene.Make();
         EngineHost.Wait(5);
+        // 版本号从网页读来 (开始菜单的协程): 等它读到, 开一局隐藏菜单会停下这个协程
+        for (int i = 0; i < 100 && AnnouncementManager.Net_version == "0.0.0"; i++)
+        {
+            System.Threading.Thread.Sleep(50);
+            EngineHost.Wait(0.1f);
+        }
     }
 }
 
