@@ -483,19 +483,19 @@ public class GameOverUIController : MonoBehaviour, IPointerClickHandler
 
         if (reputation >= 1000)
         {
-            ls.unknownTime++;//无名之辈
+            ls.LegendsTime++;//显赫之名
         }
         else if (reputation >= 500)
         {
-            ls.littleFameTime++;//小有声望
+            ls.wellKnownTime++;//声名鹊起
         }
         else if (reputation >= 60)
         {
-            ls.wellKnownTime++;//声名鹊起
+            ls.littleFameTime++;//小有声望
         }
         else if (reputation >= 1)
         {
-            ls.LegendsTime++;//显赫之名
+            ls.unknownTime++;//无名之辈
         }
 
         return ls;

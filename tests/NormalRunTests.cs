@@ -248,6 +248,23 @@ public class NormalRunTests
         Assert.Equal(2, P.GetPlayerRecord().Count);
     }
 
+    // 家族统计按最后的声望记: 一千以上是显赫之名, 一到五十九是无名之辈
+    [Fact]
+    public void TheFamilyCountsAHighReputationAsIllustriousAndALowOneAsNobody()
+    {
+        foreach (int reputation in new[] { 1200, 30 })
+        {
+            int legends = Data.LegendsTime, unknown = Data.unknownTime;
+            StartRun();
+            P.ChangeReputation(reputation);
+            Run("call UIController.AheadRetired");
+            Run("wait 10");
+            Run("click Ok_Button");
+            Assert.Equal(legends + (reputation >= 1000 ? 1 : 0), Data.LegendsTime);
+            Assert.Equal(unknown + (reputation >= 1000 ? 0 : 1), Data.unknownTime);
+        }
+    }
+
     // 提前退休的按钮先问一声: 取消接着玩, 确定结束本局; 回到开始画面后不再显示那句问话
     [Fact]
     public void TheEarlyRetireButtonAsksFirstAndOkEndsTheRun()
