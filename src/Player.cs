@@ -859,7 +859,7 @@ public class Player : MonoBehaviour {
         //检查是否住院                
 
         //step 1.  读取概率表
-        for (int i = GameDataController.InHospitalRate_Datas.Count - 1; i > 0; i--) {
+        for (int i = GameDataController.InHospitalRate_Datas.Count - 1; i >= 0; i--) {
             //step 2.  检查是否有等于或小于当前和
             if (GetHealth() >= GameDataController.InHospitalRate_Datas[i].hp) {
                 //step 3.  比较对应的概率出现的概率

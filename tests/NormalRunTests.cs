@@ -156,6 +156,22 @@ public class NormalRunTests
         Assert.Equal(1, GameProcessData.Instance.goToHospitalTimes);
     }
 
+    // 住院概率表的第一行也掷骰: 表从健康0那行起时, 健康10按那行的概率住院
+    [Fact]
+    public void TheFirstRowOfTheHospitalTableAlsoRolls()
+    {
+        StartRun();
+        List<InHospitalRate> table = GameDataController.InHospitalRate_Datas;
+        GameDataController.InHospitalRate_Datas = new List<InHospitalRate> { new InHospitalRate { hp = 0, rate = 100 }, new InHospitalRate { hp = 20, rate = 0 } };
+        P.ChangeHealth(10 - P.GetHealth());
+        P.UpdateillTime();
+        GameDataController.InHospitalRate_Datas = table;
+        Assert.True(GameDataController.isill);
+        Assert.Equal(1, GameProcessData.Instance.goToHospitalTimes);
+        Hints();
+        GameDataController.isill = false;
+    }
+
     [Fact]
     public void TheMaterialGirlAppearsOnceTheTotalReachesTenMillion()
     {
