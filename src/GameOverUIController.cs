@@ -110,8 +110,10 @@ public class GameOverUIController : MonoBehaviour, IPointerClickHandler
         // Started by name so ShowAllRecord can stop it by name.
         StartCoroutine("TypeTextLine");
         // Needs the Android player with this Java class available.
-        AndroidJavaClass linkAndroid = new AndroidJavaClass("com.crazy.craft.Ads");
-        linkAndroid.CallStatic("showInterstitial", "intervalgameover");
+        using (AndroidJavaClass linkAndroid = new AndroidJavaClass("com.crazy.craft.Ads"))
+        {
+            linkAndroid.CallStatic("showInterstitial", "intervalgameover");
+        }
     }
 
     private void QualifyingGameover()
@@ -956,6 +958,8 @@ public class GameProcessData
         blyoungAndPromising = true;
         blbeFamousLateInLife = true;
         blcoalBoss = true;
+        bldisloyal = true;
+        blstarWithNothing = true;
         blriskDanger = true;
         blgoodManage = true;
         blChinaChampion = true;

@@ -3,7 +3,7 @@ using System;
 
 namespace UnityEngine
 {
-    public class AndroidJavaClass
+    public class AndroidJavaClass : IDisposable
     {
         private readonly string className;
 
@@ -15,6 +15,11 @@ namespace UnityEngine
         public void CallStatic(string methodName, params object[] args)
         {
             Console.WriteLine("[AndroidJavaClass] " + className + "." + methodName + "(" + string.Join(", ", args) + ")");
+        }
+
+        // Unity releases the Java reference here; there is none to release.
+        public void Dispose()
+        {
         }
     }
 }
