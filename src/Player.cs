@@ -211,10 +211,11 @@ public class Player : MonoBehaviour {
                 i_in = 1;
                 m_Identity = Identity.Normal;
             }
-            // Without the unlock the roll is discarded and the start is simple.
-            // tag_starWithNothing stays set if the roll was difficult.
+            // Without the unlock the roll is discarded and the start is simple, so it is no
+            // difficult start either.
             if (!t_data.tag_unlockRollIdentity && !t_data.tag_FirstTimeIn) {
                 i_in = 2; m_Identity = Identity.simple;
+                tag_starWithNothing = false;
             }
 
         }
@@ -695,7 +696,6 @@ public class Player : MonoBehaviour {
         for (int i = 0; i < m_IndustryBuyData.Count; i++) {
             if (m_IndustryBuyData[i].total_Count > 0) {
                 m_IndustryBuyData[i].m_Data.Refresh_Fvalue(priceVix);
-                break;
             }
         }
     }
