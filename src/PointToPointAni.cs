@@ -78,6 +78,7 @@ public class PointToPointAni : MonoBehaviour
     {
         SetRandom();
         transform.position = startPoint;
+        lifetimer1 = 0;
         AnimTrigger1 = true;
         AnimTrigger2 = false;
         AnimTrigger3 = false;
@@ -112,6 +113,8 @@ public class PointToPointAni : MonoBehaviour
 
             if (lifetimer2 >= 1)
             {
+                // The last phase sets out from where the jitter left the coin.
+                randomPoint = transform.position;
                 AnimTrigger1 = false;
                 AnimTrigger2 = false;
                 AnimTrigger3 = true;
