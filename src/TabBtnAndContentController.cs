@@ -51,7 +51,7 @@ public class TabBtnAndContentController : MonoBehaviour
     public virtual void ShowCurTab(TabButtonBase tab)
     {
         // The current tab is hidden before the target is asked. If the target refuses, the old tab
-        // stays hidden and curTab still names it.
+        // is shown again and stays current.
         bool hide= curTab.HideContent();
         if (!hide) return;
         bool show = tab.ShowContent();
@@ -66,6 +66,10 @@ public class TabBtnAndContentController : MonoBehaviour
                 }
                 btns[i].HideContent();
             }
+        }
+        else
+        {
+            curTab.ShowContent();
         }
 
 
