@@ -30,7 +30,11 @@ public class TabCtrl_OutLine : MonoBehaviour
             // Throws on a repeated type, so two buttons cannot share a type.
             dicTab.Add(temp, item);
         }
-        curTab = btns[0];
+        // Leaves curTab null when the list is empty.
+        if (btns.Count != 0)
+        {
+            curTab = btns[0];
+        }
     }
     /// <summary>
     /// Guards Init so listeners and dictionary entries are added once. Calling Init directly as

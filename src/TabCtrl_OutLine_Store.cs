@@ -5,7 +5,7 @@ public class TabCtrl_OutLine_Store : TabCtrl_OutLine
 {
     /// <summary>
     /// Same registration as the base Init: one click listener and one dictionary entry per button,
-    /// with btns[0] as current.
+    /// with btns[0] as current (none when the list is empty).
     /// </summary>
     public override void Init()
     {
@@ -19,6 +19,9 @@ public class TabCtrl_OutLine_Store : TabCtrl_OutLine
             });
             dicTab.Add(temp, item);
         }
-        curTab = btns[0];
+        if (btns.Count != 0)
+        {
+            curTab = btns[0];
+        }
     }
 }
