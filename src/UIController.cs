@@ -305,7 +305,7 @@ public class UIController : MonoBehaviour
             if (ap_ArtisticYoungPeople.blYoung)
             {
                 // While blYoung holds, both year labels read "18" whatever the real year is.
-                if (yera_UI.text != "18" && maxYera_UI.text != "18")
+                if (yera_UI.text != "18" || maxYera_UI.text != "18")
                 {
                     yera_UI.text = "18";
                     maxYera_UI.text = "18";
