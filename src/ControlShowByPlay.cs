@@ -7,6 +7,10 @@ public class ControlShowByPlay : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
+#if UNITY_IOS
+        gameObject.SetActive(ios_Show);
+#else
         gameObject.SetActive(android_Show);
+#endif
     }
 }
