@@ -121,7 +121,12 @@ public class SaleIndustryController : MonoBehaviour
             input_UI.text = 0 + string.Empty;
         }
 
-        long tem = long.Parse(input_UI.text);
+        long tem;
+        if (!long.TryParse(input_UI.text, out tem))
+        {
+            // A lone minus sign, or a number too long for long, is clamped like the others.
+            tem = input_UI.text.StartsWith("-") ? long.MinValue : long.MaxValue;
+        }
 
         // Clamps the typed lots to 0..count. An empty field counts as 0.
         if (tem >= count)
