@@ -3256,9 +3256,9 @@ public class FileController : MonoBehaviour
             item.league_Name = ReadeData_CSV.GetInstance().GetString(i, 10);
             item.ID= ReadeData_CSV.GetInstance().GetInt(i, 31);
             item.league_Type = GetLeagueType(item.ID);
-            // The result list takes every cell from column 11 to the end of the row, so its length
-            // follows the row's cell count.
-            for (int j = 11; j< ReadeData_CSV.GetInstance().m_ArrayData[i].Length; j++)
+            // The result list takes the cells from column 11 up to the ID column 31: the valuations
+            // of ranks 1 to 20.
+            for (int j = 11; j< 31; j++)
             {
                 item.result_valuation_list.Add(ReadeData_CSV.GetInstance().GetFloat(i, j) );
             }

@@ -79,6 +79,16 @@ public class BusinessTests
         Assert.Equal(money + value, P.money);
     }
 
+    // 球队表: 第11到30列是第1到20名的估值, 第31列是 ID
+    [Fact]
+    public void ATeamsValuationsAreItsTwentyRanksWithoutItsID()
+    {
+        BallTeamData team = GameDataController.Ball_Team_Data[0];
+        Assert.Equal(1001, team.ID);
+        Assert.Equal(20, team.result_valuation_list.Count);
+        Assert.Equal(-0.1f, team.result_valuation_list.Last());
+    }
+
     [Fact]
     public void AMineIsBoughtSetToALevelPaysItsOutputOrMeetsARiskAndIsSold()
     {
