@@ -19,6 +19,6 @@ public class BBC_Explain : MonoBehaviour
 
     private void WriteContent()
     {
-        txContent.text = strContent_Android;
+        txContent.text = GameDataController.platform == PlatForm.iOS ? strContent_IOS : strContent_Android;
     }
 }

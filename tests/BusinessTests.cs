@@ -89,6 +89,26 @@ public class BusinessTests
         Assert.Equal(-0.1f, team.result_valuation_list.Last());
     }
 
+    // 商业帝国的说明: 苹果设备上显示苹果的说明
+    [Fact]
+    public void TheExplainShowsTheIOSTextOnAnIOSDevice()
+    {
+        PlatForm platform = GameDataController.platform;
+        GameDataController.platform = PlatForm.iOS;
+        BBC_Explain explain = new GameObject("explain").AddComponent<BBC_Explain>();
+        explain.txContent = new GameObject("txContent").AddComponent<UnityEngine.UI.Text>();
+        try
+        {
+            Run("wait 0.1");
+            Assert.Equal(LanguagePackage.BBC_strContent_IOS, explain.txContent.text);
+        }
+        finally
+        {
+            GameDataController.platform = platform;
+            Object.Destroy(explain.gameObject);
+        }
+    }
+
     [Fact]
     public void AMineIsBoughtSetToALevelPaysItsOutputOrMeetsARiskAndIsSold()
     {
