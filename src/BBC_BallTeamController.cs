@@ -61,8 +61,9 @@ public class BBC_BallTeamController : MonoBehaviour
         m_BallTeam.Clear();
         m_BallTeamList.Clear();
         // Cards are built over several frames, so the counts and lists stay partial until the
-        // coroutine finishes.
-        StartCoroutine( IEInit() );
+        // coroutine finishes. A build still running from an earlier Init stops first.
+        StopCoroutine( "IEInit" );
+        StartCoroutine( "IEInit" );
     }
 
     IEnumerator IEInit()

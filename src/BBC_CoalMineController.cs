@@ -67,7 +67,8 @@ public class BBC_CoalMineController : MonoBehaviour
         //旧的矿已销毁，它们的名字可以再用（否则几十局后名字用尽，取名一直循环）
         CoalMineData.nameList.Clear();
         CoalMineData.petroleumNameList.Clear();
-        StartCoroutine(IEInit());
+        StopCoroutine("IEInit");
+        StartCoroutine("IEInit");
     }
     /// <summary>
     /// Builds one card plus one popup as siblings per data entry, 0.1 s apart. The list grows
