@@ -38,7 +38,7 @@ public class BBC_BallTeamDeal : MonoBehaviour
                 if ( t_BallTeam.GetIfHadBuy() ) {
                     // The "0,0" format adds group separators and always prints at least two
                     // digits: 1500000 shows as "1,500,000" and 5 shows as "05".
-                    tmp_Price = string.Format( "{0:0,0}", t_BallTeam.GetData().buyMoney * 1.5f );
+                    tmp_Price = string.Format( "{0:0,0}", System.Convert.ToInt64( t_BallTeam.GetData().buyMoney * 1.5 ) );
                     hint_Str = string.Format( LanguageController.GetText( "tx_code_hasbuyTeam" ), tmp_TeamName, tmp_Price );
                 }
                 else {

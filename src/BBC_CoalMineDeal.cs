@@ -34,11 +34,12 @@ public class BBC_CoalMineDeal : MonoBehaviour
                 {
                     // An owned mine is quoted at 1.5 times its value, e.g. 2,000,000 shows as
                     // "3,000,000". The {0:0,0} format adds thousands separators.
-                    Coal_MoneyStr = string.Format("{0:0,0}", t_CoalMine.GetData().coalMine_value * 1.5f);
+                    Coal_MoneyStr = string.Format("{0:0,0}", System.Convert.ToInt64(t_CoalMine.GetData().coalMine_value * 1.5));
                     string text_str = "tx_code_hasbuyMine";
                     if (GameDataController._instance.m_Player.tag_turnCoalToPetroleum)
                     {
                         text_str = "tx_code_hasbuyPetroleum";
+                        name_Str = t_CoalMine.GetData().petroleumName;
                     }
 
                     hint_Str = string.Format(LanguageController.GetText(text_str), name_Str, Coal_MoneyStr);
