@@ -520,7 +520,7 @@ public class BBC_CoalMine : MonoBehaviour
                 else
                 {
                     ifHightRiskExploit = true;
-                    hightRiskExploitYear = 0;
+                    hightRiskExploitYear = 1;
                 }
             }
             else
