@@ -382,6 +382,10 @@ public class BBC_Filming : MonoBehaviour
             strMoney = (int)(money / 10000) + string.Empty;
             letter = LanguageController.GetText("tx_code_unitW");
         }
+        else
+        {
+            strMoney = money + string.Empty;
+        }
         return strMoney + letter;
     }
 
