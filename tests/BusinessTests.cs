@@ -79,6 +79,36 @@ public class BusinessTests
         Assert.Equal(money + value, P.money);
     }
 
+    // 球队表: 第11到30列是第1到20名的估值, 第31列是 ID
+    [Fact]
+    public void ATeamsValuationsAreItsTwentyRanksWithoutItsID()
+    {
+        BallTeamData team = GameDataController.Ball_Team_Data[0];
+        Assert.Equal(1001, team.ID);
+        Assert.Equal(20, team.result_valuation_list.Count);
+        Assert.Equal(-0.1f, team.result_valuation_list.Last());
+    }
+
+    // 商业帝国的说明: 苹果设备上显示苹果的说明
+    [Fact]
+    public void TheExplainShowsTheIOSTextOnAnIOSDevice()
+    {
+        PlatForm platform = GameDataController.platform;
+        GameDataController.platform = PlatForm.iOS;
+        BBC_Explain explain = new GameObject("explain").AddComponent<BBC_Explain>();
+        explain.txContent = new GameObject("txContent").AddComponent<UnityEngine.UI.Text>();
+        try
+        {
+            Run("wait 0.1");
+            Assert.Equal(LanguagePackage.BBC_strContent_IOS, explain.txContent.text);
+        }
+        finally
+        {
+            GameDataController.platform = platform;
+            Object.Destroy(explain.gameObject);
+        }
+    }
+
     [Fact]
     public void AMineIsBoughtSetToALevelPaysItsOutputOrMeetsARiskAndIsSold()
     {
