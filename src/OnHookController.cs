@@ -560,8 +560,9 @@ public class OnHookController : MonoBehaviour
     /// </summary>
     public void StartCalculating()
     {
-        // tag_startCalculating is set only here and never cleared, so this runs once for this
-        // component. m_OnHookOfflineCalculator must already exist from SetItemCalculator.
+        // tag_startCalculating is set here and cleared when SetItemCalculator builds new
+        // calculators, so this runs once for each set. m_OnHookOfflineCalculator must already
+        // exist from SetItemCalculator.
         if (!tag_startCalculating)
         {
             tag_startCalculating = true;
@@ -580,6 +581,8 @@ public class OnHookController : MonoBehaviour
         {
             Destroy(child.gameObject);
         }
+        listCalculator.Clear();
+        tag_startCalculating = false;
         // Creates one calculator per item save entry, in the same order as SetItems, so
         // RelateItemAndCalculator can pair them by index.
         for (int k = 0, count = curCheckPoint.saveData.listItemSaveData.Count; k < count; k++)
@@ -607,6 +610,8 @@ public class OnHookController : MonoBehaviour
         {
             Destroy(child.gameObject);
         }
+        listItems.Clear();
+        curCheckPoint.listItems.Clear();
         foreach (OnHookItemSaveData itemSaveData in curCheckPoint.saveData.listItemSaveData)
         {
             GameObject obj = Instantiate(objItemPre, tfItemContent);

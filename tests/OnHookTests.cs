@@ -132,6 +132,23 @@ public class OnHookTests
     }
 
     [Fact]
+    public void SecondSetUpRebuildsTheItemsAndCalculatorsThatKeepEarning()
+    {
+        Managed(0);
+        Run("call OnHookController.Init_Part2 true");
+        Run("wait 0.1");
+        // 旧的产业与计算器已销毁, 列表里只剩新建的, 一一对应
+        int count = OnHook.curCheckPoint.saveData.listItemSaveData.Count;
+        Assert.Equal(count, OnHook.curCheckPoint.listItems.Count);
+        Assert.Equal(count, OnHook.listCalculator.Count);
+        Assert.True(Item(0).calculator != null && Item(0).calculator.item == Item(0));
+        // 新的计算器开始计算收益
+        double income = Income;
+        Run("wait 1.5");
+        Assert.True(Income > income);
+    }
+
+    [Fact]
     public void UpgradeByOneTenHundredAndMaxSpeedsTheCycleByTier()
     {
         Open();
