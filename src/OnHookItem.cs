@@ -351,7 +351,8 @@ public class OnHookItem : MonoBehaviour
             {
                 // Sum of the geometric series for the next n levels: unlockMoney * Qn^curLv * (1 -
                 // Qn^n) / (1 - Qn). Example: 100, Qn 2, level 1, n 10 gives 200 * 1023 = 204600.
-                // Requires Qn other than 1.
+                // Requires Qn other than 1. n stops at the levels left below the maximum.
+                lvSteppingCal = System.Math.Min(lvSteppingCal, maxLv - saveData.curLv);
                 double temp_v = System.Math.Pow((double)oriData.Qn, (double)saveData.curLv);
                 double temp_v1 = 1 - System.Math.Pow((double)oriData.Qn, (double)lvSteppingCal);
                 double temp_v2 = 1 - (double)oriData.Qn;
@@ -359,6 +360,7 @@ public class OnHookItem : MonoBehaviour
             }
             else if (lvSteppingCal == 100)
             {
+                lvSteppingCal = System.Math.Min(lvSteppingCal, maxLv - saveData.curLv);
                 double temp_v = System.Math.Pow((double)oriData.Qn, (double)saveData.curLv);
                 double temp_v1 = 1 - System.Math.Pow((double)oriData.Qn, (double)lvSteppingCal);
                 double temp_v2 = 1 - (double)oriData.Qn;
@@ -369,7 +371,7 @@ public class OnHookItem : MonoBehaviour
                 // Any other stepping buys as many levels as the cash allows, by solving the same
                 // series for n: curLv + n <= log_Qn(Qn^curLv - cash * (1 - Qn) / unlockMoney).
                 // Example: 100, Qn 2, level 1, cash 1000 gives log2(12) = 3.58, so n = 2 at a cost
-                // of 600. Three levels would cost 1400.
+                // of 600. Three levels would cost 1400. n also stops at the maximum.
                 double temp_v = System.Math.Pow((double)oriData.Qn, (double)saveData.curLv);
                 double temp_v1 = (double)(temp_curMoney * (1 - (double)oriData.Qn) / (double)oriData.unlockMoney);
                 double temp_v2 = temp_v - temp_v1;
@@ -381,6 +383,7 @@ public class OnHookItem : MonoBehaviour
                 {
                     lvSteppingCal = 1;
                 }
+                lvSteppingCal = System.Math.Min(lvSteppingCal, maxLv - saveData.curLv);
                 temp_v1 = 1 - System.Math.Pow((double)oriData.Qn, (double)lvSteppingCal);
                 temp_v2 = 1 - (double)oriData.Qn;
                 upgradeMoney = System.Math.Floor((double)(oriData.unlockMoney * temp_v * temp_v1 / temp_v2));
@@ -483,8 +486,7 @@ public class OnHookItem : MonoBehaviour
             //检验是不是超过最大等级
             int count = GameDataController.listOnHookItemLvData.Count;
             int maxLv = GameDataController.listOnHookItemLvData[count - 1].cumulativeLv;
-            // Steps of 10, 100 or the test 500 can overshoot, so the level is clamped to the table
-            // maximum.
+            // The test step of 500 can overshoot, so the level is clamped to the table maximum.
             if (saveData.curLv >= maxLv)
             {
                 saveData.curLv = maxLv;

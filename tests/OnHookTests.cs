@@ -170,6 +170,18 @@ public class OnHookTests
         Assert.True(item.saveData.curLv > 113);
         Assert.True(Income < item.oriData.unlockMoney * System.Math.Pow(item.oriData.Qn, item.saveData.curLv));
         Run("call OnHookController.ChangeUpgradeStepping");
+
+        // 离最高级只差 5 级时, x10 只升 5 级, 也只付 5 级的钱
+        item.saveData.curLv = 995;
+        Income = 1e40;
+        Run("call OnHookController.ChangeUpgradeStepping");
+        Assert.Equal(string.Format(LanguageController.GetText("tx_code_OnHookUpgradeWord"), 5), item.txUpGrade.text);
+        double qn = (double)item.oriData.Qn;
+        double cost = System.Math.Floor(item.oriData.unlockMoney * System.Math.Pow(qn, 995) * (1 - System.Math.Pow(qn, 5)) / (1 - qn));
+        Run("call OnHookItem.Upgrade");
+        Assert.Equal(1000, item.saveData.curLv);
+        Assert.Equal(1e40 - cost, Income);
+        while (OnHook.curUpgradeStepping != 1) Run("call OnHookController.ChangeUpgradeStepping");
     }
 
     [Fact]
