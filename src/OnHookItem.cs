@@ -154,7 +154,7 @@ public class OnHookItem : MonoBehaviour
         sdExp.value = System.Convert.ToSingle(saveData.curLv - curlvData.cumulativeLv);
         txExp.text = saveData.curLv.ToString();
         sdProgress.maxValue = GetCountDown();
-        sdProgress.value = GetCountDown() - surplusSec;
+        sdProgress.value = GetCountDown() - saveData.surplusSec;
         UpdateIncomeText();
         UpdateManagerIcon();
         surplusSec = saveData.surplusSec;
