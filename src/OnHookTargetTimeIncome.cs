@@ -164,7 +164,7 @@ public class OnHookTargetTimeIncome : MonoBehaviour
         double res = 0;
         // Whole cycles in pTime, with no regard to the current cycle's progress. For example, 1800
         // s with a 7 s countdown gives 257.
-        int times = System.Convert.ToInt32(pTime / pItem.GetCountDown());
+        int times = System.Convert.ToInt32(System.Math.Floor(pTime / pItem.GetCountDown()));
         double income_item = pItem.saveData.income * System.Convert.ToDouble(pItem.saveData.curLv);
         double mul = GameDataController._instance.m_OnHookController.allExAddition * pItem.allFamilyAddition * pItem.saveData.soloAdditionMul * pItem.timeAddition;
         if (mul != 0)

@@ -267,6 +267,8 @@ public class OnHookTests
         Run("call OnHookTargetTimeIncome.ShowTab");
         Assert.False(target.btnSpeedUp.gameObject.activeSelf);
         Assert.Equal(LanguageController.GetText("tx_code_onHookNoSpeedUp"), target.txTitle.text);
+        // 驾校的周期 96 秒: 半小时只完成 18 个周期 (18.75 不进位)
+        Assert.Equal(18, target.CalItemIncome(Item(5), 1800) / Pay(Item(5)), 6);
     }
 
     [Fact]
