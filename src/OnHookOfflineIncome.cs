@@ -296,13 +296,13 @@ public class OnHookOfflineIncome : MonoBehaviour
             if (!item.saveData.tag_hasManager)
             {
                 item.saveData.surplusSec = 0;
-                item.sdProgress.value = item.GetCountDown() - item.surplusSec;
+                item.sdProgress.value = item.GetCountDown() - item.saveData.surplusSec;
             }
         }
         //判定剩余时间
-        item.txTime.text = TimeTool.TranslateTimeFormat(item.surplusSec);
+        item.txTime.text = TimeTool.TranslateTimeFormat(item.saveData.surplusSec);
         //理论--有多少个T，取向上最靠近的整数值，times+1
-        int times = System.Convert.ToInt32(different / item.GetCountDown());
+        int times = System.Convert.ToInt32(System.Math.Floor(different / item.GetCountDown()));
         if (tag_outTime)
         {
             times++;

@@ -354,8 +354,10 @@ public class OnHookTests
     {
         OnHookItem item = Managed(0);
         double pay = Pay(item), day = 24 * 3600 * pay;
+        // 当前周期还剩 0.25 秒: 一天里完成 86400 个周期, 最后不足一个周期的 0.75 秒不算
+        item.surplusSec = item.saveData.surplusSec = 0.25f;
         Away(30 * 3600);
-        Assert.InRange(Offline.offlineIncome, day - pay, day + 2 * pay);
+        Assert.Equal(1, Offline.offlineIncome / day, 9);
         double income = Income, offer = Offline.offlineIncome;
         Run("call ADManager.GetDoubleOfflineIncome");
         Run("wait 0.05");
