@@ -132,6 +132,23 @@ public class OnHookTests
     }
 
     [Fact]
+    public void SecondSetUpRebuildsTheItemsAndCalculatorsThatKeepEarning()
+    {
+        Managed(0);
+        Run("call OnHookController.Init_Part2 true");
+        Run("wait 0.1");
+        // 旧的产业与计算器已销毁, 列表里只剩新建的, 一一对应
+        int count = OnHook.curCheckPoint.saveData.listItemSaveData.Count;
+        Assert.Equal(count, OnHook.curCheckPoint.listItems.Count);
+        Assert.Equal(count, OnHook.listCalculator.Count);
+        Assert.True(Item(0).calculator != null && Item(0).calculator.item == Item(0));
+        // 新的计算器开始计算收益
+        double income = Income;
+        Run("wait 1.5");
+        Assert.True(Income > income);
+    }
+
+    [Fact]
     public void UpgradeByOneTenHundredAndMaxSpeedsTheCycleByTier()
     {
         Open();
@@ -153,6 +170,18 @@ public class OnHookTests
         Assert.True(item.saveData.curLv > 113);
         Assert.True(Income < item.oriData.unlockMoney * System.Math.Pow(item.oriData.Qn, item.saveData.curLv));
         Run("call OnHookController.ChangeUpgradeStepping");
+
+        // 离最高级只差 5 级时, x10 只升 5 级, 也只付 5 级的钱
+        item.saveData.curLv = 995;
+        Income = 1e40;
+        Run("call OnHookController.ChangeUpgradeStepping");
+        Assert.Equal(string.Format(LanguageController.GetText("tx_code_OnHookUpgradeWord"), 5), item.txUpGrade.text);
+        double qn = (double)item.oriData.Qn;
+        double cost = System.Math.Floor(item.oriData.unlockMoney * System.Math.Pow(qn, 995) * (1 - System.Math.Pow(qn, 5)) / (1 - qn));
+        Run("call OnHookItem.Upgrade");
+        Assert.Equal(1000, item.saveData.curLv);
+        Assert.Equal(1e40 - cost, Income);
+        while (OnHook.curUpgradeStepping != 1) Run("call OnHookController.ChangeUpgradeStepping");
     }
 
     [Fact]
@@ -238,6 +267,8 @@ public class OnHookTests
         Run("call OnHookTargetTimeIncome.ShowTab");
         Assert.False(target.btnSpeedUp.gameObject.activeSelf);
         Assert.Equal(LanguageController.GetText("tx_code_onHookNoSpeedUp"), target.txTitle.text);
+        // 驾校的周期 96 秒: 半小时只完成 18 个周期 (18.75 不进位)
+        Assert.Equal(18, target.CalItemIncome(Item(5), 1800) / Pay(Item(5)), 6);
     }
 
     [Fact]
@@ -323,8 +354,10 @@ public class OnHookTests
     {
         OnHookItem item = Managed(0);
         double pay = Pay(item), day = 24 * 3600 * pay;
+        // 当前周期还剩 0.25 秒: 一天里完成 86400 个周期, 最后不足一个周期的 0.75 秒不算
+        item.surplusSec = item.saveData.surplusSec = 0.25f;
         Away(30 * 3600);
-        Assert.InRange(Offline.offlineIncome, day - pay, day + 2 * pay);
+        Assert.Equal(1, Offline.offlineIncome / day, 9);
         double income = Income, offer = Offline.offlineIncome;
         Run("call ADManager.GetDoubleOfflineIncome");
         Run("wait 0.05");
