@@ -268,7 +268,7 @@ public class ScienceTreeController : MonoBehaviour
     {
         LocalSelfJsonData localSelfJsonData = PlayerPrfsTools.PlayData;
         // Runs only when the saved tree version differs from the current data. Every spent point
-        // is refunded and the levels are reset.
+        // is refunded, the levels are reset and the current version is saved, so it runs once.
         if (localSelfJsonData.scienceTreeVersion != GameDataController.scienceTreeVersion)
         {
             ScienceTree_LeafRoot root = JsonUtility.FromJson<ScienceTree_LeafRoot>(localSelfJsonData.scienceTreeCurLevel);
@@ -308,6 +308,7 @@ public class ScienceTreeController : MonoBehaviour
 
             }
             localSelfJsonData.scienceTreeCurLevel = JsonUtility.ToJson(root);
+            localSelfJsonData.scienceTreeVersion = GameDataController.scienceTreeVersion;
             PlayerPrfsTools.Instance.SaveUserData(localSelfJsonData);
 
             GameDataController._instance.m_GameStrartController.RefreshScienceButton();

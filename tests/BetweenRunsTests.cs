@@ -87,6 +87,26 @@ public class BetweenRunsTests
         Tree.objAdTab.SetActive(false);
     }
 
+    // 旧版本天赋树的存档: 重置一次, 退还天赋点并记下新版本; 之后再买的等级不再被重置
+    [Fact]
+    public void AnOldTreeVersionIsResetOnceAndLaterLevelsStay()
+    {
+        ScienceTreeSonData leaf = OpenTree(5, 1005);
+        leaf.btn.onClick.Invoke();
+        Run("call ScienceTreeController.Pay");
+        PlayerPrfsTools.PlayData.scienceTreeVersion = "V1.0.0";
+        Run("call ScienceTreeController.ReturnPoint");
+        Assert.Equal(0, SavedLevel(1005));
+        Assert.Equal(GameDataController.scienceTreeVersion, Saved().scienceTreeVersion);
+
+        leaf.btn.onClick.Invoke();
+        Run("call ScienceTreeController.Pay");
+        int points = Saved().sciencePoint;
+        Run("call ScienceTreeController.ReturnPoint");
+        Assert.Equal(1, SavedLevel(1005));
+        Assert.Equal(points, Saved().sciencePoint);
+    }
+
     static void OpenGoods()
     {
         OpenTree(0, 1001);
