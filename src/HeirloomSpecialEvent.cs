@@ -267,8 +267,8 @@ public class HeirloomSpecialEvent : MonoBehaviour
             return;
         }
         // Candidates are heirloom-flagged persons still in the roll list. The chosen one moves to
-        // listDefaultIsShow, so it cannot be drawn again. At least one candidate must remain, or
-        // the indexing below throws.
+        // listDefaultIsShow, so it cannot be drawn again. With no candidate left the skill gives
+        // nobody.
         List<Appointment_Person> list = new List<Appointment_Person>();
         foreach (var item in GameDataController.Appointment_FactRollPersons_Datas)
         {
@@ -276,6 +276,10 @@ public class HeirloomSpecialEvent : MonoBehaviour
             {
                 list.Add(item);
             }
+        }
+        if (list.Count == 0)
+        {
+            return;
         }
         // The int overload excludes the max, so rand is always a valid index.
         int rand = UnityEngine.Random.Range(0, list.Count);
@@ -371,7 +375,7 @@ public class HeirloomSpecialEvent : MonoBehaviour
         // Only shown industries the player does not hold yet (lock_t) are candidates: the reward
         // makes him a minor shareholder without founding them. Each one needs an entry in
         // dicHeirloomIdleAboutData_company, whose relationID must be the industry ID, because
-        // dic[ID] looks it up.
+        // dic[ID] looks it up. With no candidate nothing is given and the offer stays open.
         List<Industry_Type> allType = GameDataController._instance.m_IndustryController.GetIndustryTypesList();
         List<Industry_Type> listMinor = new List<Industry_Type>();
         Dictionary<int, Industry_Type> dic = new Dictionary<int, Industry_Type>();
@@ -382,6 +386,10 @@ public class HeirloomSpecialEvent : MonoBehaviour
                 listMinor.Add(item);
                 dic.Add(item.GetData().ID, item);
             }
+        }
+        if (listMinor.Count == 0)
+        {
+            return;
         }
         List<HeirloomIdleAboutItemWeightData> list = new List<HeirloomIdleAboutItemWeightData>();
         foreach (Industry_Type item in listMinor)

@@ -610,6 +610,39 @@ public class BetweenRunsTests
         }
     }
 
+    // 技能没有可给的: 传家宝伴侣都已翻出时照常开局; 产业都已持有时公司奖励什么也不给, 还可以选车
+    [Fact]
+    public void TreasureSkillsWithNothingLeftToGiveLetTheRunGoOn()
+    {
+        System.Collections.Generic.List<Appointment_Person> fere = GameDataController.Appointment_FactRollPersons_Datas.Where(p => p.tag_belongHeirloom).ToList();
+        try
+        {
+            Treasures(1002);
+            GameDataController.Appointment_FactRollPersons_Datas.RemoveAll(p => p.tag_belongHeirloom);
+            GameDataController.isGameStart = false;
+            StartRun();
+            Assert.True(GameDataController.isGameStart);
+
+            Treasures(1004);
+            StartRun();
+            ShowHintsUntil(GameHintController._instance.objIdleAboutTab);
+            foreach (Industry_Type industry in GameDataController._instance.m_IndustryController.GetIndustryTypesList())
+            {
+                P.BuyIndustry(industry.GetIndustryNo(), 1, industry.GetPrice(), industry.GetCurrentState(), true);
+                industry.UpdateIndustryCountUI();
+            }
+            Assert.DoesNotContain("error", Run("call HeirloomSpecialEvent.IdleAbout_GetCompany"));
+            Assert.True(GameHintController._instance.objIdleAboutTab.activeSelf);
+            Run("call HeirloomSpecialEvent.IdleAbout_GetCar");
+            Assert.False(GameHintController._instance.objIdleAboutTab.activeSelf);
+        }
+        finally
+        {
+            GameDataController.Appointment_FactRollPersons_Datas.AddRange(fere.Except(GameDataController.Appointment_FactRollPersons_Datas).ToList());
+            NoTreasure();
+        }
+    }
+
     [Fact]
     public void EachAdPaysItsOwnRewardOnce()
     {
