@@ -315,8 +315,12 @@ public class GameStrartController : MonoBehaviour
         qualifyingMsgTip.gameObject.SetActive(false);
 
         // This hides the menu only when a name is set. Otherwise CheckName opens the name panel
-        // instead.
+        // instead and the run does not begin.
         BtnStartGame();     //逻辑关闭 等待结束逻辑直接到ui界面
+        if (data.name == string.Empty)
+        {
+            return;
+        }
         GameDataController._instance.m_UIController.OnClickBeginGame(true);
 
 
@@ -344,6 +348,12 @@ public class GameStrartController : MonoBehaviour
         qualifyingMsgTip.gameObject.SetActive(true);
 
         BtnStartGame();     //逻辑关闭 等待结束逻辑直接到ui界面
+        // Without a name CheckName opens the name panel: no points are taken and the run does not
+        // begin.
+        if (PlayerPrfsTools.PlayData.name == string.Empty)
+        {
+            return;
+        }
 
         //开始资格赛时直接扣除积分
         GameDataController._instance.m_QualifyingController.m_QualifyingSettlementController.SubIntegralOnStarting();

@@ -119,6 +119,26 @@ public class QualifyingTests
         SetIntegral(integral);
     }
 
+    // 没有名字时开全网血脉: 先起名, 不扣分也不开局
+    [Fact]
+    public void ARankedStartWithoutANameAsksForItAndTakesNoPoints()
+    {
+        string name = Data.name;
+        int integral = Q.curIntegral;
+        SetIntegral(690);
+        Data.name = string.Empty;
+        GameDataController.isGameStart = false;
+        try { Run("call GameStrartController.StartQualifying"); Run("wait 1"); }
+        finally { Data.name = name; }
+        Assert.Equal(690, Q.curIntegral);
+        Assert.False(GameDataController.isGameStart);
+        GameStrartController menu = GameDataController._instance.m_GameStrartController;
+        Assert.True(menu.objSetName.activeSelf);
+        menu.objSetName.SetActive(false);
+        Run("call QualifyingMsgController.HideMsg");
+        SetIntegral(integral);
+    }
+
     [Fact]
     public void ANewSeasonShowsTheRewardForTheLastSeasonsTier()
     {

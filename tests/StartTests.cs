@@ -77,6 +77,27 @@ public class StartTests
         Assert.Equal("李四", Saved().name);
     }
 
+    // 清空存档后没有名字: 按开始先起名, 这一局不开始; 起名后再按开始才开局
+    [Fact]
+    public void AStartWithoutANameAsksForItAndBeginsOnlyAfterNaming()
+    {
+        Name("张三");
+        Run("call GameStrartController.ShowSummary");
+        Menu.objSummary.SetActive(false);
+        Run("call GameStrartController.ClearAllLocalData");
+        GameDataController.isGameStart = false;
+        Run("call GameStrartController.StartNormalGame");
+        Run("wait 1");
+        Assert.True(Menu.objSetName.activeSelf);
+        Assert.False(GameDataController.isGameStart);
+
+        Name("李四");
+        Run("call GameStrartController.StartNormalGame");
+        Run("wait 1");
+        Assert.True(GameDataController.isGameStart);
+        Assert.Equal("李四", Saved().name);
+    }
+
     [Fact]
     public void MenuShowsSummaryAchievementsAndSettings()
     {
