@@ -118,7 +118,7 @@ public class DailyEvent_Choice : DailyEvent_ChoiceAndResult_Base
         {
             return false;
         }
-        if (m_Player.money <= 0)
+        if (m_Player.money <= 0 && money >= 0)
         {
             return true;
         }

@@ -158,6 +158,22 @@ public class EventTests
         Assert.Equal(LanguageController.GetText("tx_code_illDonothing").Replace('，', ','), Hint.hint_Text.text);
     }
 
+    // 身无分文时选要花钱的选项: 同样被拒, 没有特殊效果
+    [Fact]
+    public void AChoiceThatCostsMoneyIsRefusedWithNoMoney()
+    {
+        NewRun();
+        DailyEvent_Choice rent = Event(2003).listDailyEvent_Choice[0];
+        long room = P.item_MaxCount;
+        P.money = 0;
+        Daily.gameObject.SetActive(true);
+        rent.ChoicEvent();
+        Assert.Equal(0, P.money);
+        Assert.Equal(room, P.item_MaxCount);
+        Assert.False(Daily.gameObject.activeSelf);
+        Assert.Equal(LanguageController.GetText("tx_code_NotEnoughMoney_tip"), Hint.hint_Text.text);
+    }
+
     [Fact]
     public void ASpecialEffectGivesPackRoomOrACar()
     {
