@@ -103,7 +103,8 @@ public class BuyPackRoom : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The slider cannot move below c_count. Above it, the value is capped at what money affords.
+	/// The slider cannot move below c_count, where nothing is bought. Above it, the value is capped
+	/// at what money affords.
 	/// </summary>
 	public void sliderValueChangeEvent()
 	{
@@ -114,6 +115,8 @@ public class BuyPackRoom : MonoBehaviour
 			// Setting value raises onValueChanged again. The second pass finds the same value and
 			// stops.
 			this.slider_UI.value = (float)Convert.ToInt32(this.c_count);
+			this.m_Input_UI.text = "0";
+			this.m_Hint_UI.text = LanguageController.GetText("tx_code_defaultBuyPack");
 		}
 		else
 		{

@@ -138,6 +138,20 @@ public class TradeTests
         Assert.Equal(70000, P.money);
     }
 
+    // 滑块拉上去再拉回起点: 数量与花费回到 0, 购买不买任何格子
+    [Fact]
+    public void TheSliderDraggedBackToItsStartBuysNoRoom()
+    {
+        StartRun(10000000);
+        Run("click btnBuyPackRoom");
+        Run("type slider_UI 5");
+        Run("type slider_UI 0");
+        Assert.Equal("0", GameObject.FindGameObjectWithTag("pack").GetComponent<PackControl>().m_BuyPackRoom.m_Input_UI.text);
+        Run("call BuyPackRoom.OnClickBuy");
+        Assert.Equal(100, P.item_MaxCount);
+        Assert.Equal(10000000, P.money);
+    }
+
     [Fact]
     public void AClosedSellPanelOpensForTheNextGoodAndATypedRoomIsClampedNotPaidOut()
     {
