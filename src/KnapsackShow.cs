@@ -50,8 +50,9 @@ public class KnapsackShow : MonoBehaviour
                 txNoOne.gameObject.SetActive(false);//显示的ui物品购买优先级
                 foreach (var item in dicTemp.Values)
                 {
-                    // A group whose first copy has no objBtn has no row yet.
-                    if (item[0].objBtn == null)
+                    // A group whose first copy has no objBtn has no row yet; a row of this show
+                    // is being destroyed above, so it gets a new one too.
+                    if (item[0].objBtn == null || item[0].ks == this)
                     {
                         GameObject tempObj = Instantiate(knapsackMsgPre, tfContent);
 

@@ -297,6 +297,24 @@ public class TradeTests
         Assert.Equal(100, P.money);
     }
 
+    // 房产页签软重置后再打开: 已有的房子照样列出
+    [Fact]
+    public void AHouseIsStillListedWhenItsTabIsShownAgainAfterAReset()
+    {
+        StartRun(100000000);
+        P.knapsackController.ResetData();
+        Payment_DwellingHouse_Data house = GameDataController.Payment_DwellingHouse_Datas.First(h => h.tag_show);
+        Run("click Payment_DwellingHouse 1");
+        Run("call Payment_DwellingHouse.Pay");
+        Run("click btnKnapsack");
+        Run("click btnCloseKnapsack");
+        P.knapsackController.listKnapsackShow[0].ResetData();
+        Run("click btnKnapsack");
+        Run("wait 0.1");
+        Assert.Contains("txName: " + house.name, Run("show KnapsackShow_DwellingHouse"));
+        Run("click btnCloseKnapsack");
+    }
+
     [Fact]
     public void HouseAndCarLandInTheKnapsackSellBackForHalfAndThreeHousesBringTheLandlord()
     {
