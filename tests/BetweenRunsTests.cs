@@ -87,6 +87,26 @@ public class BetweenRunsTests
         Tree.objAdTab.SetActive(false);
     }
 
+    // 旧版本天赋树的存档: 重置一次, 退还天赋点并记下新版本; 之后再买的等级不再被重置
+    [Fact]
+    public void AnOldTreeVersionIsResetOnceAndLaterLevelsStay()
+    {
+        ScienceTreeSonData leaf = OpenTree(5, 1005);
+        leaf.btn.onClick.Invoke();
+        Run("call ScienceTreeController.Pay");
+        PlayerPrfsTools.PlayData.scienceTreeVersion = "V1.0.0";
+        Run("call ScienceTreeController.ReturnPoint");
+        Assert.Equal(0, SavedLevel(1005));
+        Assert.Equal(GameDataController.scienceTreeVersion, Saved().scienceTreeVersion);
+
+        leaf.btn.onClick.Invoke();
+        Run("call ScienceTreeController.Pay");
+        int points = Saved().sciencePoint;
+        Run("call ScienceTreeController.ReturnPoint");
+        Assert.Equal(1, SavedLevel(1005));
+        Assert.Equal(points, Saved().sciencePoint);
+    }
+
     static void OpenGoods()
     {
         OpenTree(0, 1001);
@@ -586,6 +606,39 @@ public class BetweenRunsTests
         finally
         {
             data.heirloom_treasureIdleAboutRate = rate;
+            NoTreasure();
+        }
+    }
+
+    // 技能没有可给的: 传家宝伴侣都已翻出时照常开局; 产业都已持有时公司奖励什么也不给, 还可以选车
+    [Fact]
+    public void TreasureSkillsWithNothingLeftToGiveLetTheRunGoOn()
+    {
+        System.Collections.Generic.List<Appointment_Person> fere = GameDataController.Appointment_FactRollPersons_Datas.Where(p => p.tag_belongHeirloom).ToList();
+        try
+        {
+            Treasures(1002);
+            GameDataController.Appointment_FactRollPersons_Datas.RemoveAll(p => p.tag_belongHeirloom);
+            GameDataController.isGameStart = false;
+            StartRun();
+            Assert.True(GameDataController.isGameStart);
+
+            Treasures(1004);
+            StartRun();
+            ShowHintsUntil(GameHintController._instance.objIdleAboutTab);
+            foreach (Industry_Type industry in GameDataController._instance.m_IndustryController.GetIndustryTypesList())
+            {
+                P.BuyIndustry(industry.GetIndustryNo(), 1, industry.GetPrice(), industry.GetCurrentState(), true);
+                industry.UpdateIndustryCountUI();
+            }
+            Assert.DoesNotContain("error", Run("call HeirloomSpecialEvent.IdleAbout_GetCompany"));
+            Assert.True(GameHintController._instance.objIdleAboutTab.activeSelf);
+            Run("call HeirloomSpecialEvent.IdleAbout_GetCar");
+            Assert.False(GameHintController._instance.objIdleAboutTab.activeSelf);
+        }
+        finally
+        {
+            GameDataController.Appointment_FactRollPersons_Datas.AddRange(fere.Except(GameDataController.Appointment_FactRollPersons_Datas).ToList());
             NoTreasure();
         }
     }

@@ -138,6 +138,20 @@ public class TradeTests
         Assert.Equal(70000, P.money);
     }
 
+    // 滑块拉上去再拉回起点: 数量与花费回到 0, 购买不买任何格子
+    [Fact]
+    public void TheSliderDraggedBackToItsStartBuysNoRoom()
+    {
+        StartRun(10000000);
+        Run("click btnBuyPackRoom");
+        Run("type slider_UI 5");
+        Run("type slider_UI 0");
+        Assert.Equal("0", GameObject.FindGameObjectWithTag("pack").GetComponent<PackControl>().m_BuyPackRoom.m_Input_UI.text);
+        Run("call BuyPackRoom.OnClickBuy");
+        Assert.Equal(100, P.item_MaxCount);
+        Assert.Equal(10000000, P.money);
+    }
+
     [Fact]
     public void AClosedSellPanelOpensForTheNextGoodAndATypedRoomIsClampedNotPaidOut()
     {
@@ -281,6 +295,24 @@ public class TradeTests
         Run("click Payment_Recreation 5");
         Run("call Payment_Recreation.Pay");
         Assert.Equal(100, P.money);
+    }
+
+    // 房产页签软重置后再打开: 已有的房子照样列出
+    [Fact]
+    public void AHouseIsStillListedWhenItsTabIsShownAgainAfterAReset()
+    {
+        StartRun(100000000);
+        P.knapsackController.ResetData();
+        Payment_DwellingHouse_Data house = GameDataController.Payment_DwellingHouse_Datas.First(h => h.tag_show);
+        Run("click Payment_DwellingHouse 1");
+        Run("call Payment_DwellingHouse.Pay");
+        Run("click btnKnapsack");
+        Run("click btnCloseKnapsack");
+        P.knapsackController.listKnapsackShow[0].ResetData();
+        Run("click btnKnapsack");
+        Run("wait 0.1");
+        Assert.Contains("txName: " + house.name, Run("show KnapsackShow_DwellingHouse"));
+        Run("click btnCloseKnapsack");
     }
 
     [Fact]
