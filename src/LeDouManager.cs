@@ -384,7 +384,8 @@ public class LeDouManager : MonoBehaviour
 
     /// <summary>
     /// Every message clears isClicked so the next request can go through. Only
-    /// "AggregationVideoAdCanSendReward" grants a reward.
+    /// "AggregationVideoAdCanSendReward" grants a reward; a video closed early or failing to play
+    /// drops the placement tags, so a later reward pays only its own placement.
     /// </summary>
     public void VideoAdCallBack(string msg, string blockid)
     {
@@ -396,15 +397,25 @@ public class LeDouManager : MonoBehaviour
         else if (msg == "AggregationVideoAdCannotSendReward")
         {
             isClicked = false;
+            ClearRewardTags();
         }
         else if (msg == "PlayVideoAdError")
         {
             isClicked = false;
+            ClearRewardTags();
         }
         else
         {
             isClicked = false;
         }
+    }
+
+    private void ClearRewardTags()
+    {
+        GameDataController gdc = GameDataController._instance;
+        gdc.tag_delayRetired = gdc.tag_movieAD = gdc.tag_getPackRoomAD = gdc.tag_ScienceTreeAD = false;
+        gdc.tag_DoubelSciencePointAD = gdc.tag_DoubelSciencePointAD_Qualifying = gdc.tag_DoubleOfflineIncome = false;
+        gdc.tag_OnHookMulTime = gdc.tag_OnHookKeepLv = gdc.tag_OnHookTargetTimeIncome = gdc.tag_OnHookTargetTimeIncomeSpeedUp = false;
     }
 
     public void VideoAdErrorMsgListener(string msg)

@@ -631,6 +631,15 @@ public class BetweenRunsTests
         Run("wait 0.5");
         Assert.Equal(year + 5, P.year_Max);
         Assert.Equal(points + 420, Saved().sciencePoint);
+
+        // 影院的视频播放时 (标记已设) 被提前关掉: 之后背包的视频不再付影院的钱
+        GameDataController._instance.tag_movieAD = true;
+        Run("call LeDouManager.VideoAdCallBack AggregationVideoAdCannotSendReward YOUR_CINEMA_SCENE_ID");
+        Run("call ADManager.ShowADOnGetPackRoom");
+        Run("wait 0.5");
+        Assert.Equal(room + 40, P.item_MaxCount);
+        Assert.Equal(paid, P.money);
+        Assert.Equal(4, GameDataController.movieTime);
     }
 
     [Fact]
