@@ -93,7 +93,8 @@ public class NetManager : MonoBehaviour
 
 
     /// <summary>
-    /// Appended from the receive thread and consumed front-first by DistributionMessageFormList.
+    /// Appended from the receive thread and consumed front-first by DistributionMessageFormList,
+    /// both under a lock on the list.
     /// </summary>
     private List<string> msgList = new List<string>();
 
@@ -300,7 +301,8 @@ public class NetManager : MonoBehaviour
 
     private void DistributionMessage(string str)
     {
-        msgList.Add(str);
+        lock (msgList)
+            msgList.Add(str);
     }
 
     //在协程中分发服务器返回数据（将消息存入队列）
@@ -311,6 +313,8 @@ public class NetManager : MonoBehaviour
         {
             if (isInit)
             {
+                // The receive thread adds under the same lock.
+                lock (msgList)
                 while (msgList.Count>0)
                 {
                     string mj_funcName = string.Empty;
@@ -482,22 +486,41 @@ public class NetManager : MonoBehaviour
         if (socket == null || !socket.Connected) { return; }
 
         byte[] allByteArray = new byte[30720];
+        // Bytes that followed a whole frame, kept at the front of recvData: four or more are read
+        // at once as the next frame's start, fewer wait for the next read to complete the length.
+        int leftLen = 0;
+        recvData = new byte[30720];
         while (true)
         {
-            recvData = new byte[30720];
-            // Receive blocks. A length of 0 means the peer closed the connection.
-            recvLen = socket.Receive(recvData);
-            if (recvLen == 0)
-            {
-                SocketConnet();
-                Thread.Sleep(10);
-                continue;
-            }
-
             try
             {
+                if (leftLen < 4)
+                {
+                    // Receive blocks. A length of 0 means the peer closed the connection.
+                    recvLen = socket.Receive(recvData, leftLen, recvData.Length - leftLen, SocketFlags.None);
+                    if (recvLen == 0)
+                    {
+                        // The closed socket is let go first, so that SocketConnet makes a new
+                        // connection; if that fails, the next send reconnects.
+                        socket.Close();
+                        socket = null;
+                        if (!SocketConnet()) { return; }
+                        leftLen = receiveByteCount = 0;
+                        isFirstReceive = true;
+                        Thread.Sleep(10);
+                        continue;
+                    }
+                    recvLen += leftLen;
+                }
+                else
+                {
+                    recvLen = leftLen;
+                }
+                leftLen = 0;
                 if (isFirstReceive)
                 {
+                    // A length still cut short waits for the next read.
+                    if (recvLen < 4) { leftLen = recvLen; continue; }
                     byte[] lenByte = new byte[4];
                     Array.Copy(recvData, 0, lenByte, 0, 4);
                     allBytelength = bytesToInt(lenByte, 0);
@@ -508,11 +531,14 @@ public class NetManager : MonoBehaviour
                         continue;
                     }
 
-                    if (allBytelength == recvLen)
+                    if (allBytelength <= recvLen)
                     {  //First Receive Total Msg
                         recvStr = GetJsonFromByte(recvData);//拆包
                         DistributionMessage(recvStr);
                         allByteArray = new byte[30720];
+                        // The frames after it in the same read are handled next.
+                        leftLen = recvLen - allBytelength;
+                        Array.Copy(recvData, allBytelength, recvData, 0, leftLen);
                     }
                     else if (allBytelength > recvLen)
                     {
@@ -551,29 +577,9 @@ public class NetManager : MonoBehaviour
                         Array.Copy(recvData, allBytelength - receiveByteCount, recvData_2, 0, leftByteLen);
                         receiveByteCount = 0;
                         isFirstReceive = true;
-
-                        byte[] new_lenByte = new byte[4];
-                        Array.Copy(recvData_2, 0, new_lenByte, 0, 4);
-                        allBytelength = bytesToInt(new_lenByte, 0);
-                        print(allBytelength);
-                        if (!IsValidFrameLength(allBytelength, allByteArray.Length))
-                        {
-                            continue;
-                        }
-                        if (allBytelength == leftByteLen)
-                        {
-                            recvStr = GetJsonFromByte(recvData_2);
-                            DistributionMessage(recvStr);
-
-                        }
-                        else if (allBytelength > leftByteLen)
-                        {
-                            isFirstReceive = false;
-                            Array.Copy(recvData_2, 0, allByteArray, 0, leftByteLen);
-                            receiveByteCount += leftByteLen;
-
-                        }
-
+                        // The rest of the read, one frame or more or a part, is handled next.
+                        recvData = recvData_2;
+                        leftLen = leftByteLen;
                     }
                 }
 
@@ -746,13 +752,16 @@ public class NetManager : MonoBehaviour
     /// </summary>
     bool needListenForSendEvent = false;
     float net_WaitTime = 3f;
+    // Counts the listeners; only the latest one may act on the shared flag.
+    int sendEventCount = 0;
     IEnumerator SendEventListener()
     {
+        int sendEvent = ++sendEventCount;
         // The wait is fixed when the coroutine starts, so a later send changing net_WaitTime does
         // not alter it.
         yield return new WaitForSeconds(net_WaitTime);
 		
-        if (needListenForSendEvent)
+        if (needListenForSendEvent && sendEvent == sendEventCount)
         {
 			
             isInit = false;

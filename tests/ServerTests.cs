@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -144,11 +146,11 @@ public class ServerTests
         GameDataController.tag_hasAnounce = false;
     }
 
-    // 游戏服务器的一帧: [长度 (含 5 字节的头)][类型][["project_rsp", "回复 (' 写作 ")"]]
-    static byte[] Frame(string body)
+    // 游戏服务器的一帧: [长度 (含 5 字节的头)][类型][[name, "回复 (' 写作 ")"]]
+    static byte[] Frame(string body, string name = "project_rsp")
     {
         LitJson.JsonData message = new LitJson.JsonData();
-        message.Add("project_rsp");
+        message.Add(name);
         message.Add(body.Replace('\'', '"'));
         byte[] json = Encoding.UTF8.GetBytes(message.ToJson());
         byte[] frame = new byte[json.Length + 5];
@@ -163,6 +165,25 @@ public class ServerTests
         byte[] buffer = new byte[30720];
         return Encoding.UTF8.GetString(buffer, 0, stream.Read(buffer, 0, buffer.Length));
     }
+
+    // 收下 test_rsp 的回复
+    class Replies : IRecieveFromServer
+    {
+        public readonly List<string> bodies = new List<string>();
+        public void OnRecieve(string body) { bodies.Add(body); }
+    }
+
+    // 依次写出各段 (段间稍停, 各成一次读)
+    static void Write(NetworkStream stream, params byte[][] parts)
+    {
+        foreach (byte[] part in parts)
+        {
+            stream.Write(part, 0, part.Length);
+            System.Threading.Thread.Sleep(100);
+        }
+    }
+
+    static byte[] Bytes(byte[] frame, int from, int to) { return frame.Skip(from).Take(to - from).ToArray(); }
 
     static void Connect(string host)
     {
@@ -198,6 +219,33 @@ public class ServerTests
             Real(0.5f);
             Assert.Contains("Child0: 癌症疫苗研究\nPayment_EasterEgg/objEasterEgg_parent/objBtn_Pre(Clone)/Child2: 50 %\nPayment_EasterEgg/objEasterEgg_parent/objBtn_Pre(Clone)/Child0: 可控核聚变\nPayment_EasterEgg/objEasterEgg_parent/objBtn_Pre(Clone)/Child2: 70 %",
                 Run("show objEasterEgg_parent").Replace("\r", ""));
+
+            // 几帧在一次读里; 拼好的一帧后跟着几帧; 一帧后只剩长帧 (300 多字节) 头的 1 字节: 每个回复都按顺序到
+            Replies replies = new Replies();
+            NetManager.instance.RegisterFromServer(replies, "test_rsp");
+            string[] bodies = Enumerable.Range(1, 8).Select(n => new string((char)('0' + n), n == 8 ? 300 : 1)).ToArray();
+            byte[][] f = bodies.Select(b => Frame(b, "test_rsp")).ToArray();
+            Write(stream, f[0].Concat(f[1]).Concat(f[2]).ToArray(),
+                Bytes(f[3], 0, 8), Bytes(f[3], 8, f[3].Length).Concat(f[4]).Concat(f[5]).ToArray(),
+                Bytes(f[6], 0, 8), Bytes(f[6], 8, f[6].Length).Concat(Bytes(f[7], 0, 1)).ToArray(), Bytes(f[7], 1, f[7].Length));
+            Real(0.5f);
+            Assert.Equal(bodies, replies.bodies);
+
+            // 两万个回复接连到 (收的线程存入时主线程正取出): 一个不少, 顺序不变
+            replies.bodies.Clear();
+            string[] many = Enumerable.Range(0, 20000).Select(n => n.ToString()).ToArray();
+            System.Threading.Tasks.Task.Run(() =>
+            {
+                foreach (string b in many)
+                {
+                    byte[] frame = Frame(b, "test_rsp");
+                    stream.Write(frame, 0, frame.Length);
+                }
+            });
+            for (int i = 0; i < 200 && replies.bodies.Count < many.Length; i++)
+                Real(0.1f);
+            NetManager.instance.UnRegisterFromServer(replies, "test_rsp");
+            Assert.Equal(many, replies.bodies);
 
             // 服务器拒绝了研究: 不收钱
             Run("click objEasterEgg_parent 1");
