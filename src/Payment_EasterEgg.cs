@@ -94,10 +94,11 @@ public class Payment_EasterEgg : MonoBehaviour,IRecieveFromServer
 
     /// <summary>
     /// The flags and counters are reset so that a timeout from an earlier opening does not drop
-    /// replies on the next one.
+    /// replies on the next one. The progress watcher goes too; OnEnable subscribes a new one.
     /// </summary>
     private void OnDisable()
     {
+        checkTimeoutEvent -= CheckProgressTimeout;
         UnRegister();
         ResetData();
     }
@@ -159,7 +160,7 @@ public class Payment_EasterEgg : MonoBehaviour,IRecieveFromServer
     private void ShowDetailMsg(int m)
     {
         txItem.text = "您要研究“" + curEasterEgg.name + "”吗？";
-        cost_UI.text = "将花费 " + curEasterEgg.money.ToString("N0");
+        cost_UI.text = "将花费 " + CurCostMoney.ToString("N0");
         txProperty.text = CheckProperty(curEasterEgg);
     }
 
@@ -174,7 +175,7 @@ public class Payment_EasterEgg : MonoBehaviour,IRecieveFromServer
             }
             else
             {
-                curText += "名声减" + prd.reputarion + " ";
+                curText += "名声减" + -prd.reputarion + " ";
             }
         }
         if (prd.health != 0)
@@ -185,7 +186,7 @@ public class Payment_EasterEgg : MonoBehaviour,IRecieveFromServer
             }
             else
             {
-                curText += "健康减" + prd.health + " ";
+                curText += "健康减" + -prd.health + " ";
             }
         }
         return curText;
@@ -240,8 +241,8 @@ public class Payment_EasterEgg : MonoBehaviour,IRecieveFromServer
     }
 
     /// <summary>
-    /// Any err other than "ok" ends handling before the type dispatch. Types other than the three
-    /// listed are ignored.
+    /// Any err other than "ok" ends handling before the type dispatch and ends the pending waits.
+    /// Types other than the three listed are ignored.
     /// </summary>
     public void OnRecieve(string funcbody)
     {
@@ -251,6 +252,11 @@ public class Payment_EasterEgg : MonoBehaviour,IRecieveFromServer
             Debug.Log("Get EasterEgg Message Fail");
             objLoading.SetActive(false);
             objFeedback.SetActive(true);
+            // The pending watchers expire on the next frame, so they stop and show their failure
+            // text.
+            curCheckProgress = checkProgressTimeLimit;
+            curCheckResearch = checkResearchTimeLimit;
+            curCheckDonation = checkDonationTimeLimit;
             return;
         }
         if (response["type"].ToString() == "selectProgress")
@@ -381,7 +387,7 @@ public class Payment_EasterEgg : MonoBehaviour,IRecieveFromServer
 
     /// <summary>
     /// State -1 means the research failed, 0 means it is already complete, and 1 means success.
-    /// Only success moves the progress bar.
+    /// Only success moves the progress bar and charges the discounted price, reputation and health.
     /// </summary>
     private void GetResearchData(string funcbody)
     {
@@ -414,11 +420,10 @@ public class Payment_EasterEgg : MonoBehaviour,IRecieveFromServer
             txFeedback.text = "研究成功";
             reseaData.txProgress.text = System.Convert.ToInt32(recieveData.progress).ToString() + " %";
             reseaData.imgProgress.fillAmount = recieveData.progress/100;
+            m_Player.money -= System.Convert.ToInt64(reseaData.money * discount);
+            m_Player.ChangeReputation(reseaData.reputarion);
+            m_Player.ChangeHealth(reseaData.health);
         }
-        // Money, reputation and health change for every state that reaches this point.
-        m_Player.money -= reseaData.money;
-        m_Player.ChangeReputation(reseaData.reputarion);
-        m_Player.ChangeHealth(reseaData.health);
         objFeedback.SetActive(true);
         objLoading.SetActive(false);
     }

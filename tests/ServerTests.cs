@@ -185,6 +185,18 @@ public class ServerTests
 
     static byte[] Bytes(byte[] frame, int from, int to) { return frame.Skip(from).Take(to - from).ToArray(); }
 
+    // 选第一个项目研究, 服务器回 state; 返回反馈的文字
+    static string Research(NetworkStream stream, Payment_EasterEgg panel, int state)
+    {
+        Run("click objEasterEgg_parent 1");
+        Run("call Payment_EasterEgg.Pay");
+        Real(0.2f);
+        Assert.Contains("research_project", Read(stream));
+        Write(stream, Frame("{'err':'ok','type':'research','projectId':1,'state':" + state + ",'progress':60}"));
+        Real(0.2f);
+        return panel.txFeedback.text;
+    }
+
     static void Connect(string host)
     {
         Environment.SetEnvironmentVariable("GAME_SERVER_HOST", host);
@@ -194,7 +206,7 @@ public class ServerTests
     }
 
     [Fact]
-    public void RepliesSplitOrJoinedArriveAndARefusedResearchChargesNothing()
+    public void RepliesSplitOrJoinedArriveAndOnlyAResearchDoneIsChargedAtItsPrice()
     {
         Payment_EasterEgg panel = GameDataController._instance.m_UIController.payment_EasterEgg;
         string host = Environment.GetEnvironmentVariable("GAME_SERVER_HOST");
@@ -247,9 +259,31 @@ public class ServerTests
             NetManager.instance.UnRegisterFromServer(replies, "test_rsp");
             Assert.Equal(many, replies.bodies);
 
-            // 服务器拒绝了研究: 不收钱
+            // 等回复时关上再打开: 回复到了以后不再报超时
+            for (int i = 0; i < 2; i++)
+            {
+                Run("click btnCloseResearch");
+                Run("click btnResearch");
+                Real(0.2f);
+                Assert.Contains("get_current_progress", Read(stream));
+            }
+            panel.objFeedback.SetActive(false);
+            Write(stream, first);
+            Real(1.5f);
+            Assert.False(panel.objFeedback.activeSelf);
+
+            // 项目已完成 (state 0): 不收钱; 打折时研究成功: 收折后的价
             Run("click objEasterEgg_parent 1");
             long money = Player.money = panel.curEasterEgg.money;
+            Assert.Equal("该研究已完成", Research(stream, panel, 0));
+            Assert.Equal(money, Player.money);
+            panel.discount = 0.5;
+            Assert.Equal("研究成功", Research(stream, panel, 1));
+            Assert.Equal(money - money / 2, Player.money);
+
+            // 服务器拒绝了研究: 不收钱
+            Run("click objEasterEgg_parent 1");
+            Player.money = money;
             panel.objFeedback.SetActive(false);
             Run("call Payment_EasterEgg.Pay");
             Real(0.2f);
@@ -264,6 +298,7 @@ public class ServerTests
         }
         finally
         {
+            panel.discount = 1;
             Run("click btnCloseResearch");
             Connect(host);
             peer.Stop();
