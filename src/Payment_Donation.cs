@@ -149,7 +149,7 @@ public class Payment_Donation : MonoBehaviour, IPayment
             }
             else
             {
-                curText += "名声减" + prd.reputarion + " ";
+                curText += "名声减" + -prd.reputarion + " ";
             }
         }
         if(prd.health != 0)
@@ -160,7 +160,7 @@ public class Payment_Donation : MonoBehaviour, IPayment
             }
             else
             {
-                curText += "健康减" + prd.health + " ";
+                curText += "健康减" + -prd.health + " ";
             }
         }
         return curText;
