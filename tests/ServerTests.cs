@@ -216,7 +216,8 @@ public class ServerTests
         try
         {
             Connect(peer.LocalEndpoint.ToString().Split(':')[0]);
-            NetworkStream stream = peer.AcceptTcpClient().GetStream();
+            TcpClient client = peer.AcceptTcpClient();
+            NetworkStream stream = client.GetStream();
             stream.ReadTimeout = 5000;
             Run("click btnResearch");
             Real(0.2f);
@@ -295,6 +296,18 @@ public class ServerTests
             Assert.True(panel.objFeedback.activeSelf);
             Assert.False(panel.objLoading.activeSelf);
             Assert.Equal(money, Player.money);
+
+            // 对方重置了连接: 游戏再连上, 新连接的回复照样到
+            client.Client.LingerState = new LingerOption(true, 0);
+            client.Client.Close();
+            System.Threading.Tasks.Task<TcpClient> again = peer.AcceptTcpClientAsync();
+            Assert.True(again.Wait(3000));
+            replies.bodies.Clear();
+            NetManager.instance.RegisterFromServer(replies, "test_rsp");
+            Write(again.Result.GetStream(), Frame("9", "test_rsp"));
+            Real(0.3f);
+            NetManager.instance.UnRegisterFromServer(replies, "test_rsp");
+            Assert.Equal(new[] { "9" }, replies.bodies);
         }
         finally
         {
