@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -144,11 +146,11 @@ public class ServerTests
         GameDataController.tag_hasAnounce = false;
     }
 
-    // 游戏服务器的一帧: [长度 (含 5 字节的头)][类型][["project_rsp", "回复 (' 写作 ")"]]
-    static byte[] Frame(string body)
+    // 游戏服务器的一帧: [长度 (含 5 字节的头)][类型][[name, "回复 (' 写作 ")"]]
+    static byte[] Frame(string body, string name = "project_rsp")
     {
         LitJson.JsonData message = new LitJson.JsonData();
-        message.Add("project_rsp");
+        message.Add(name);
         message.Add(body.Replace('\'', '"'));
         byte[] json = Encoding.UTF8.GetBytes(message.ToJson());
         byte[] frame = new byte[json.Length + 5];
@@ -164,6 +166,37 @@ public class ServerTests
         return Encoding.UTF8.GetString(buffer, 0, stream.Read(buffer, 0, buffer.Length));
     }
 
+    // 收下 test_rsp 的回复
+    class Replies : IRecieveFromServer
+    {
+        public readonly List<string> bodies = new List<string>();
+        public void OnRecieve(string body) { bodies.Add(body); }
+    }
+
+    // 依次写出各段 (段间稍停, 各成一次读)
+    static void Write(NetworkStream stream, params byte[][] parts)
+    {
+        foreach (byte[] part in parts)
+        {
+            stream.Write(part, 0, part.Length);
+            System.Threading.Thread.Sleep(100);
+        }
+    }
+
+    static byte[] Bytes(byte[] frame, int from, int to) { return frame.Skip(from).Take(to - from).ToArray(); }
+
+    // 选第一个项目研究, 服务器回 state; 返回反馈的文字
+    static string Research(NetworkStream stream, Payment_EasterEgg panel, int state)
+    {
+        Run("click objEasterEgg_parent 1");
+        Run("call Payment_EasterEgg.Pay");
+        Real(0.2f);
+        Assert.Contains("research_project", Read(stream));
+        Write(stream, Frame("{'err':'ok','type':'research','projectId':1,'state':" + state + ",'progress':60}"));
+        Real(0.2f);
+        return panel.txFeedback.text;
+    }
+
     static void Connect(string host)
     {
         Environment.SetEnvironmentVariable("GAME_SERVER_HOST", host);
@@ -173,7 +206,7 @@ public class ServerTests
     }
 
     [Fact]
-    public void RepliesSplitOrJoinedArriveAndARefusedResearchChargesNothing()
+    public void RepliesSplitOrJoinedArriveAndOnlyAResearchDoneIsChargedAtItsPrice()
     {
         Payment_EasterEgg panel = GameDataController._instance.m_UIController.payment_EasterEgg;
         string host = Environment.GetEnvironmentVariable("GAME_SERVER_HOST");
@@ -183,7 +216,8 @@ public class ServerTests
         try
         {
             Connect(peer.LocalEndpoint.ToString().Split(':')[0]);
-            NetworkStream stream = peer.AcceptTcpClient().GetStream();
+            TcpClient client = peer.AcceptTcpClient();
+            NetworkStream stream = client.GetStream();
             stream.ReadTimeout = 5000;
             Run("click btnResearch");
             Real(0.2f);
@@ -199,9 +233,58 @@ public class ServerTests
             Assert.Contains("Child0: 癌症疫苗研究\nPayment_EasterEgg/objEasterEgg_parent/objBtn_Pre(Clone)/Child2: 50 %\nPayment_EasterEgg/objEasterEgg_parent/objBtn_Pre(Clone)/Child0: 可控核聚变\nPayment_EasterEgg/objEasterEgg_parent/objBtn_Pre(Clone)/Child2: 70 %",
                 Run("show objEasterEgg_parent").Replace("\r", ""));
 
-            // 服务器拒绝了研究: 不收钱
+            // 几帧在一次读里; 拼好的一帧后跟着几帧; 一帧后只剩长帧 (300 多字节) 头的 1 字节: 每个回复都按顺序到
+            Replies replies = new Replies();
+            NetManager.instance.RegisterFromServer(replies, "test_rsp");
+            string[] bodies = Enumerable.Range(1, 8).Select(n => new string((char)('0' + n), n == 8 ? 300 : 1)).ToArray();
+            byte[][] f = bodies.Select(b => Frame(b, "test_rsp")).ToArray();
+            Write(stream, f[0].Concat(f[1]).Concat(f[2]).ToArray(),
+                Bytes(f[3], 0, 8), Bytes(f[3], 8, f[3].Length).Concat(f[4]).Concat(f[5]).ToArray(),
+                Bytes(f[6], 0, 8), Bytes(f[6], 8, f[6].Length).Concat(Bytes(f[7], 0, 1)).ToArray(), Bytes(f[7], 1, f[7].Length));
+            Real(0.5f);
+            Assert.Equal(bodies, replies.bodies);
+
+            // 两万个回复接连到 (收的线程存入时主线程正取出): 一个不少, 顺序不变
+            replies.bodies.Clear();
+            string[] many = Enumerable.Range(0, 20000).Select(n => n.ToString()).ToArray();
+            System.Threading.Tasks.Task.Run(() =>
+            {
+                foreach (string b in many)
+                {
+                    byte[] frame = Frame(b, "test_rsp");
+                    stream.Write(frame, 0, frame.Length);
+                }
+            });
+            for (int i = 0; i < 200 && replies.bodies.Count < many.Length; i++)
+                Real(0.1f);
+            NetManager.instance.UnRegisterFromServer(replies, "test_rsp");
+            Assert.Equal(many, replies.bodies);
+
+            // 等回复时关上再打开: 回复到了以后不再报超时
+            for (int i = 0; i < 2; i++)
+            {
+                Run("click btnCloseResearch");
+                Run("click btnResearch");
+                Real(0.2f);
+                Assert.Contains("get_current_progress", Read(stream));
+            }
+            panel.objFeedback.SetActive(false);
+            Write(stream, first);
+            Real(1.5f);
+            Assert.False(panel.objFeedback.activeSelf);
+
+            // 项目已完成 (state 0): 不收钱; 打折时研究成功: 收折后的价
             Run("click objEasterEgg_parent 1");
             long money = Player.money = panel.curEasterEgg.money;
+            Assert.Equal("该研究已完成", Research(stream, panel, 0));
+            Assert.Equal(money, Player.money);
+            panel.discount = 0.5;
+            Assert.Equal("研究成功", Research(stream, panel, 1));
+            Assert.Equal(money - money / 2, Player.money);
+
+            // 服务器拒绝了研究: 不收钱
+            Run("click objEasterEgg_parent 1");
+            Player.money = money;
             panel.objFeedback.SetActive(false);
             Run("call Payment_EasterEgg.Pay");
             Real(0.2f);
@@ -213,9 +296,22 @@ public class ServerTests
             Assert.True(panel.objFeedback.activeSelf);
             Assert.False(panel.objLoading.activeSelf);
             Assert.Equal(money, Player.money);
+
+            // 对方重置了连接: 游戏再连上, 新连接的回复照样到
+            client.Client.LingerState = new LingerOption(true, 0);
+            client.Client.Close();
+            System.Threading.Tasks.Task<TcpClient> again = peer.AcceptTcpClientAsync();
+            Assert.True(again.Wait(3000));
+            replies.bodies.Clear();
+            NetManager.instance.RegisterFromServer(replies, "test_rsp");
+            Write(again.Result.GetStream(), Frame("9", "test_rsp"));
+            Real(0.3f);
+            NetManager.instance.UnRegisterFromServer(replies, "test_rsp");
+            Assert.Equal(new[] { "9" }, replies.bodies);
         }
         finally
         {
+            panel.discount = 1;
             Run("click btnCloseResearch");
             Connect(host);
             peer.Stop();
