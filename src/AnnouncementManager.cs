@@ -135,6 +135,7 @@ public class AnnouncementManager : MonoBehaviour
         catch (Exception)
         {
         }
+        w.Dispose();
 
 
     }

@@ -1,9 +1,10 @@
 // Stand-in for Unity's UnityEngine.WWW: starts a real HTTP GET at once; a coroutine waits for it with `yield return www`.
+using System;
 using System.Text;
 
 namespace UnityEngine
 {
-    public class WWW : CustomYieldInstruction
+    public class WWW : CustomYieldInstruction, IDisposable
     {
         private readonly HttpGet get;
 
@@ -21,5 +22,10 @@ namespace UnityEngine
         public byte[] bytes { get { return get.bytes; } }
 
         public string text { get { return Encoding.UTF8.GetString(get.bytes); } }
+
+        // Unity frees the download's native memory here; the .NET request holds none.
+        public void Dispose()
+        {
+        }
     }
 }
