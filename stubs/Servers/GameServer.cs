@@ -82,8 +82,6 @@ namespace Servers
                         {
                             byte[] frame = Frame(reply);
                             stream.Write(frame, 0, frame.Length);
-                            // the game reads one frame a read: the next one waits
-                            Thread.Sleep(20);
                         }
                     }
                 }
