@@ -852,21 +852,21 @@ public class FileController : MonoBehaviour
         //使用数据 从第1行开始（第0行是信息头）
         for (int i = 1; i < ReadeData_CSV.GetInstance().m_ArrayData.Count; i++)
         {
-            QualifyingRankingData bLevelItem = new QualifyingRankingData();
-            bLevelItem.ID= ReadeData_CSV.GetInstance().GetInt(i, 0);
-            bLevelItem.rankNum = ReadeData_CSV.GetInstance().GetInt(i, 1);
-            bLevelItem.changePoint = ReadeData_CSV.GetInstance().GetInt(i, 2);
-            bLevelItem.comment = ReadeData_CSV.GetInstance().GetString(i, 3);
-            bLevelItem.word = ReadeData_CSV.GetInstance().GetString(i, 4);
-            bLevelItem.talentPointRewardRate= ReadeData_CSV.GetInstance().GetFloat(i, 5);
-            bLevelItem.iconName = ReadeData_CSV.GetInstance().GetString(i, 6);
+            QualifyingRankingData rankingItem = new QualifyingRankingData();
+            rankingItem.ID= ReadeData_CSV.GetInstance().GetInt(i, 0);
+            rankingItem.rankNum = ReadeData_CSV.GetInstance().GetInt(i, 1);
+            rankingItem.changePoint = ReadeData_CSV.GetInstance().GetInt(i, 2);
+            rankingItem.comment = ReadeData_CSV.GetInstance().GetString(i, 3);
+            rankingItem.word = ReadeData_CSV.GetInstance().GetString(i, 4);
+            rankingItem.talentPointRewardRate= ReadeData_CSV.GetInstance().GetFloat(i, 5);
+            rankingItem.iconName = ReadeData_CSV.GetInstance().GetString(i, 6);
 
-            bLevelItem.qingtongProtect = ReadeData_CSV.GetInstance().GetInt(i, 7);
-            bLevelItem.baiyinProtect = ReadeData_CSV.GetInstance().GetInt(i, 8);
+            rankingItem.qingtongProtect = ReadeData_CSV.GetInstance().GetInt(i, 7);
+            rankingItem.baiyinProtect = ReadeData_CSV.GetInstance().GetInt(i, 8);
 
             // Rankings are keyed by rankNum in column 1, not by ID, so rank numbers must be
             // unique.
-            GameDataController.dicQualifyingRankingData.Add(bLevelItem.rankNum, bLevelItem);
+            GameDataController.dicQualifyingRankingData.Add(rankingItem.rankNum, rankingItem);
 
         }
     }
@@ -879,24 +879,24 @@ public class FileController : MonoBehaviour
         //使用数据 从第1行开始（第0行是信息头）
         for (int i = 1; i < ReadeData_CSV.GetInstance().m_ArrayData.Count; i++)
         {
-            QualifyingRivalCharacter bLevelItem = new QualifyingRivalCharacter();
-            bLevelItem.ID = ReadeData_CSV.GetInstance().GetInt(i, 0);
-            bLevelItem.levelName= ReadeData_CSV.GetInstance().GetString(i, 1);
-            bLevelItem.bigLv = GetBigLevel(ReadeData_CSV.GetInstance().GetInt(i, 2));
-            bLevelItem.smallLv = GetSmallLevel(ReadeData_CSV.GetInstance().GetInt(i, 3));
-            bLevelItem.initMoneyCoefficient = ReadeData_CSV.GetInstance().GetLong(i, 4);
-            bLevelItem.initMoneyMin = ReadeData_CSV.GetInstance().GetInt(i, 5);
-            bLevelItem.initMoneyMax = ReadeData_CSV.GetInstance().GetInt(i, 6);
-            bLevelItem.rushMin = ReadeData_CSV.GetInstance().GetFloat(i, 7);
-            bLevelItem.rushMax = ReadeData_CSV.GetInstance().GetFloat(i, 8);
-            bLevelItem.exRushMin = ReadeData_CSV.GetInstance().GetFloat(i, 9);
-            bLevelItem.exRushMax = ReadeData_CSV.GetInstance().GetFloat(i, 10);
-            bLevelItem.rushIncomeID= ReadeData_CSV.GetInstance().GetInt(i, 11);
-            bLevelItem.keepIncomeID= ReadeData_CSV.GetInstance().GetInt(i, 12);
-            bLevelItem.retiredMin= ReadeData_CSV.GetInstance().GetInt(i, 13);
-            bLevelItem.retiredMax= ReadeData_CSV.GetInstance().GetInt(i, 14);
+            QualifyingRivalCharacter rivalItem = new QualifyingRivalCharacter();
+            rivalItem.ID = ReadeData_CSV.GetInstance().GetInt(i, 0);
+            rivalItem.levelName= ReadeData_CSV.GetInstance().GetString(i, 1);
+            rivalItem.bigLv = GetBigLevel(ReadeData_CSV.GetInstance().GetInt(i, 2));
+            rivalItem.smallLv = GetSmallLevel(ReadeData_CSV.GetInstance().GetInt(i, 3));
+            rivalItem.initMoneyCoefficient = ReadeData_CSV.GetInstance().GetLong(i, 4);
+            rivalItem.initMoneyMin = ReadeData_CSV.GetInstance().GetInt(i, 5);
+            rivalItem.initMoneyMax = ReadeData_CSV.GetInstance().GetInt(i, 6);
+            rivalItem.rushMin = ReadeData_CSV.GetInstance().GetFloat(i, 7);
+            rivalItem.rushMax = ReadeData_CSV.GetInstance().GetFloat(i, 8);
+            rivalItem.exRushMin = ReadeData_CSV.GetInstance().GetFloat(i, 9);
+            rivalItem.exRushMax = ReadeData_CSV.GetInstance().GetFloat(i, 10);
+            rivalItem.rushIncomeID= ReadeData_CSV.GetInstance().GetInt(i, 11);
+            rivalItem.keepIncomeID= ReadeData_CSV.GetInstance().GetInt(i, 12);
+            rivalItem.retiredMin= ReadeData_CSV.GetInstance().GetInt(i, 13);
+            rivalItem.retiredMax= ReadeData_CSV.GetInstance().GetInt(i, 14);
 
-            GameDataController.dicRivalCharacter.Add(bLevelItem.ID, bLevelItem);
+            GameDataController.dicRivalCharacter.Add(rivalItem.ID, rivalItem);
 
         }
     }
@@ -2433,9 +2433,9 @@ public class FileController : MonoBehaviour
             GameDataController.Appointment_Persons_Datas.Add(nuwPb.ID, nuwPb);
         }
     }
-    Appointment_Person ReturnAppointmentPersonType(int m) 
+    Appointment_Person ReturnAppointmentPersonType(int id) 
     {
-        switch (m)
+        switch (id)
         {
             case 1001:
                 Appointment_Person Appointment_Ps_CollegeBrother = new Appointment_Ps_CollegeBrother();
@@ -3575,7 +3575,7 @@ public class FileController : MonoBehaviour
         GameDataController.m_FilmTypeToName.Clear();
 
         //这个事名字的数量
-        int flag = 34;
+        int nameCount = 34;
 
         Dictionary<FilmingType, List<string>> cachaDic = new Dictionary<FilmingType, List<string>>();
 
@@ -3590,7 +3590,7 @@ public class FileController : MonoBehaviour
 
                 List<string> cachaList = new List<string>();
 
-                for (int j = 2; j < 2 + flag; j++)
+                for (int j = 2; j < 2 + nameCount; j++)
                 {
                     cachaList.Add(ReadeData_CSV.GetInstance().GetString(i, j));
                 }
