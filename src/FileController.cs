@@ -393,8 +393,7 @@ public class FileController : MonoBehaviour
             tmpItem.checkPointNum = ReadeData_CSV.GetInstance().GetInt(i, 1);
             tmpItem.checkPointType = GetCheckPointType(tmpItem.checkPointNum);
             tmpItem.name = ReadeData_CSV.GetInstance().GetString(i, 2);
-            string strValue = ReadeData_CSV.GetInstance().GetString(i, 3);
-            tmpItem.unlockIncome = Convert.ToDouble(strValue);
+            tmpItem.unlockIncome = Convert.ToDouble(ReadeData_CSV.GetInstance().GetString(i, 3));
             tmpItem.costMillionaire = ReadeData_CSV.GetInstance().GetInt(i, 4);
             tmpItem.costMultiMmillionaire = ReadeData_CSV.GetInstance().GetInt(i, 5);
             tmpItem.costBillionaire = ReadeData_CSV.GetInstance().GetInt(i, 6);
@@ -538,8 +537,7 @@ public class FileController : MonoBehaviour
             // continues unless the next flag returns early.
             if (GameDataController._instance.m_OnHookController.tag_testResetManagerState)
             {
-                OnHookManagerState newState = new OnHookManagerState();
-                selfDataTmp.m_OnHookManagerState = newState;
+                selfDataTmp.m_OnHookManagerState = new OnHookManagerState();
                 PlayerPrfsTools.Instance.WriteOnHookCheckPointData(selfDataTmp);
             }
             // The test flag rewrites the save from the current table defaults and returns early.
@@ -1431,8 +1429,6 @@ public class FileController : MonoBehaviour
         //使用数据 从第1行开始（第0行是信息头）
         for (int i = 1; i < ReadeData_CSV.GetInstance().m_ArrayData.Count; i++)
         {
-            CharacterData characterData = new CharacterData();
-
             // ID ranges pick the list: 1001 to 2000 are places, up to 3000 are middle names, 3001
             // to 4000 are industries with a category, and 4001 and above are category names. IDs
             // at or below 1000 also reach the middle-name branch.
@@ -1619,8 +1615,7 @@ public class FileController : MonoBehaviour
 
         // The merged root is written back, so table rows added since the last save get stored
         // entries at level 0.
-        string dataAsTmp = JsonUtility.ToJson(lr);
-        selfData.familyInfItemCurLevel = dataAsTmp;
+        selfData.familyInfItemCurLevel = JsonUtility.ToJson(lr);
         PlayerPrfsTools.Instance.SaveUserData(selfData);
 
         m_FamilyInfluenceController.ReturnPoint();
@@ -1767,8 +1762,7 @@ public class FileController : MonoBehaviour
 
         }
 
-        string dataAsTmp = JsonUtility.ToJson(lr);
-        selfData.goodsState = dataAsTmp;
+        selfData.goodsState = JsonUtility.ToJson(lr);
         PlayerPrfsTools.Instance.SaveUserData(selfData);
     }
 
@@ -2328,8 +2322,7 @@ public class FileController : MonoBehaviour
 
             // Resources.Load returns null when no sprite exists at the path, and that null is
             // stored.
-            Sprite sp = Resources.Load<Sprite>(oneData.spritePath);
-            oneData.spBtnBG = sp;
+            oneData.spBtnBG = Resources.Load<Sprite>(oneData.spritePath);
 
             GameDataController.ResearchData_List.Add(oneData);
         }
@@ -2386,9 +2379,7 @@ public class FileController : MonoBehaviour
 
             //想尝试读取一个图片试试
             nuwPb.strHeadSpritePath = ReadeData_CSV.GetInstance().GetString(i, 13);
-            Sprite sp;
-            sp = Resources.Load<Sprite>(nuwPb.strHeadSpritePath);
-            nuwPb.spHead = sp;
+            nuwPb.spHead = Resources.Load<Sprite>(nuwPb.strHeadSpritePath);
             //把本身读取进来的数据存储下来（后面结婚的时候要用）
             nuwPb.rollWeight = ReadeData_CSV.GetInstance().GetFloat(i, 14);
 
@@ -3024,8 +3015,7 @@ public class FileController : MonoBehaviour
             item.highIconPath=ReadeData_CSV.GetInstance().GetString(i, 7);
 
 
-            Sprite sp = Resources.Load<Sprite>(item.highIconPath);
-            item.spHighIcon = sp;
+            item.spHighIcon = Resources.Load<Sprite>(item.highIconPath);
 
 
             item.mt_Grey = scienceTreeController.mt_Gray;
@@ -3104,8 +3094,7 @@ public class FileController : MonoBehaviour
         }
 
         //读取完表格后，重新序列化，以防新的科技树出现，没有存储值
-        string sciTreeAsTmp = JsonUtility.ToJson(leafRoot);
-        selfData.scienceTreeCurLevel = sciTreeAsTmp;
+        selfData.scienceTreeCurLevel = JsonUtility.ToJson(leafRoot);
         PlayerPrfsTools.Instance.SaveUserData(selfData);
 
         scienceTreeController.ReturnPoint();
