@@ -13,8 +13,7 @@ public static class JsonTools
 
     public static string StrToJson(string funcName,string funcValue)
     {
-        string result = "[\""+funcName+"\","+funcValue+"]";
-        return result; 
+        return "[\""+funcName+"\","+funcValue+"]";
     }
     public static JsonData JsonToJsonData(string json)
     {
@@ -29,7 +28,6 @@ public static class JsonTools
     {
         int bg = json.IndexOf('{');
         int end = json.Length - 1;
-        string result = json.Substring(bg,end-bg);
-        return result;
+        return json.Substring(bg,end-bg);
     }
 }

@@ -10,7 +10,6 @@ public static class TimeTool
     {
         // Rounds to whole seconds, e.g. 1000.5 → 1000. A day or more prints as "1.01:00:00".
         TimeSpan dt = new TimeSpan(0, 0, Convert.ToInt32(time));
-        string str = dt.ToString();
-        return str;
+        return dt.ToString();
     }
 }
