@@ -2429,83 +2429,57 @@ public class FileController : MonoBehaviour
         switch (id)
         {
             case 1001:
-                Appointment_Person Appointment_Ps_CollegeBrother = new Appointment_Ps_CollegeBrother();
-                return Appointment_Ps_CollegeBrother;
+                return new Appointment_Ps_CollegeBrother();
             case 1002:
-                Appointment_Person Appointment_Ps_HighSchoolClassFlower = new Appointment_Ps_HighSchoolClassFlower();
-                return Appointment_Ps_HighSchoolClassFlower;
+                return new Appointment_Ps_HighSchoolClassFlower();
             case 1003:
-                Appointment_Person Appointment_Ps_JuniorSister = new Appointment_Ps_JuniorSister();
-                return Appointment_Ps_JuniorSister;
+                return new Appointment_Ps_JuniorSister();
             case 1004:
-                Appointment_Person Appointment_Ps_PrimarySchoolClassmates = new Appointment_Ps_PrimarySchoolClassmates();
-                return Appointment_Ps_PrimarySchoolClassmates;
+                return new Appointment_Ps_PrimarySchoolClassmates();
             case 1005:
-                Appointment_Person Appointment_Ps_BasketballCaptain = new Appointment_Ps_BasketballCaptain();
-                return Appointment_Ps_BasketballCaptain;
+                return new Appointment_Ps_BasketballCaptain();
             case 2001:
-                Appointment_Person Appointment_Ps_ThreeLineIdol= new Appointment_Ps_ThreeLineIdol();
-                return Appointment_Ps_ThreeLineIdol;
+                return new Appointment_Ps_ThreeLineIdol();
             case 2002:
-                Appointment_Person Appointment_Ps_MaterialGirl = new Appointment_Ps_MaterialGirl();
-                return Appointment_Ps_MaterialGirl;
+                return new Appointment_Ps_MaterialGirl();
             case 2003:
-                Appointment_Person Appointment_Ps_TheLandlord = new Appointment_Ps_TheLandlord();
-                return Appointment_Ps_TheLandlord;
+                return new Appointment_Ps_TheLandlord();
             case 2004:
-                Appointment_Person Appointment_Ps_NurseSister = new Appointment_Ps_NurseSister();
-                return Appointment_Ps_NurseSister;
+                return new Appointment_Ps_NurseSister();
             case 2005:
-                Appointment_Person Appointment_Ps_BunnyGirl = new Appointment_Ps_BunnyGirl();
-                return Appointment_Ps_BunnyGirl;
+                return new Appointment_Ps_BunnyGirl();
             case 2006:
-                Appointment_Person Appointment_Ps_ArtisticYoungPeople = new Appointment_Ps_ArtisticYoungPeople();
-                return Appointment_Ps_ArtisticYoungPeople;
+                return new Appointment_Ps_ArtisticYoungPeople();
             case 2007:
-                Appointment_Person Appointment_Ps_EldestBrother= new Appointment_Ps_EldestBrother();
-                return Appointment_Ps_EldestBrother;
+                return new Appointment_Ps_EldestBrother();
             case 2008:
-                Appointment_Person Appointment_Ps_FinancialGiant= new Appointment_Ps_FinancialGiant();
-                return Appointment_Ps_FinancialGiant;
+                return new Appointment_Ps_FinancialGiant();
             case 2009:
-                Appointment_Person Appointment_Ps_WelfareGoddess= new Appointment_Ps_WelfareGoddess();
-                return Appointment_Ps_WelfareGoddess;
+                return new Appointment_Ps_WelfareGoddess();
             case 3001:
-                Appointment_Person Appointment_Ps_SpicyTeacher = new Appointment_Ps_SpicyTeacher();
-                return Appointment_Ps_SpicyTeacher;
+                return new Appointment_Ps_SpicyTeacher();
             case 3002:
-                Appointment_Person Appointment_Ps_CoolPresident = new Appointment_Ps_CoolPresident();
-                return Appointment_Ps_CoolPresident;
+                return new Appointment_Ps_CoolPresident();
             case 3003:
-                Appointment_Person Appointment_Ps_ChessMan = new Appointment_Ps_ChessMan();
-                return Appointment_Ps_ChessMan;
+                return new Appointment_Ps_ChessMan();
             case 4001:
-                Appointment_Person Appointment_Ps_Japanese = new Appointment_Ps_Japanese();
-                return Appointment_Ps_Japanese;
+                return new Appointment_Ps_Japanese();
             case 4002:
-                Appointment_Person Appointment_Ps_Indian = new Appointment_Ps_Indian();
-                return Appointment_Ps_Indian;
+                return new Appointment_Ps_Indian();
             case 4003:
-                Appointment_Person Appointment_Ps_Saudi = new Appointment_Ps_Saudi();
-                return Appointment_Ps_Saudi;
+                return new Appointment_Ps_Saudi();
             case 4004:
-                Appointment_Person Appointment_Ps_Turks = new Appointment_Ps_Turks();
-                return Appointment_Ps_Turks;
+                return new Appointment_Ps_Turks();
             case 4005:
-                Appointment_Person Appointment_Ps_British = new Appointment_Ps_British();
-                return Appointment_Ps_British;
+                return new Appointment_Ps_British();
             case 4006:
-                Appointment_Person Appointment_Ps_French = new Appointment_Ps_French();
-                return Appointment_Ps_French;
+                return new Appointment_Ps_French();
             case 4007:
-                Appointment_Person Appointment_Ps_SouthAfrican = new Appointment_Ps_SouthAfrican();
-                return Appointment_Ps_SouthAfrican;
+                return new Appointment_Ps_SouthAfrican();
             case 4008:
-                Appointment_Person Appointment_Ps_Brazilian = new Appointment_Ps_Brazilian();
-                return Appointment_Ps_Brazilian;
+                return new Appointment_Ps_Brazilian();
             case 4009:
-                Appointment_Person Appointment_Ps_American = new Appointment_Ps_American();
-                return Appointment_Ps_American;
+                return new Appointment_Ps_American();
             
             default:
                 Debug.Log("伴侣的里氏转换要写上哦！");
