@@ -5,11 +5,11 @@ public class logdata
     public string output = string.Empty;
     public string stack = string.Empty;
 
-    public static logdata Init(string o, string s)
+    public static logdata Init(string output, string stack)
     {
         logdata temp = new logdata();
-        temp.output = o;
-        temp.stack = s;
+        temp.output = output;
+        temp.stack = stack;
         return temp;
     }
 
