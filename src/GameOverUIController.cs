@@ -655,8 +655,7 @@ public class GameOverUIController : MonoBehaviour, IPointerClickHandler
     private string GetRemark()
     {
         string remarkCode = GetRemarkCode();
-        string remark = GameDataController.Remark_Content_Datas[remarkCode];
-        return remark;
+        return GameDataController.Remark_Content_Datas[remarkCode];
     }
 
     private string GetRemarkCode()
@@ -700,8 +699,7 @@ public class GameOverUIController : MonoBehaviour, IPointerClickHandler
         // Joins the three indices as digits, e.g. money 2, health 1, reputation 3 gives "213".
         // With ten or more thresholds in one list, an index of 10 or more would let 1,11,1 and
         // 11,1,1 both read "1111".
-        string remarkCode = string.Empty + totalMoneyIndex + healthIndex + reputationIndex;
-        return remarkCode;
+        return string.Empty + totalMoneyIndex + healthIndex + reputationIndex;
     }
 
     //科技点

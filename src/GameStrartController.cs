@@ -328,8 +328,7 @@ public class GameStrartController : MonoBehaviour
         string min = LanguageController.GetText("tx_ui_earlyOver");
         // With no arguments string.Format returns the template as is. A stray brace in the
         // localized text would throw FormatException.
-        string str = string.Format(min);
-        txAheadRetired.text = str;
+        txAheadRetired.text = string.Format(min);
     }
 
     public void StartQualifying()
@@ -363,8 +362,7 @@ public class GameStrartController : MonoBehaviour
 
         //未通过面板内文字切换
         string min = LanguageController.GetText("tx_code_QualifyingAheadOfScheduleWarning");
-        string str = string.Format(min);
-        txAheadRetired.text = str;
+        txAheadRetired.text = string.Format(min);
     }
 
 
@@ -382,8 +380,7 @@ public class GameStrartController : MonoBehaviour
 
         //取出当前资格赛对应的数据
         string msgTipTitleName = GameDataController._instance.m_QualifyingController.curLv.fatherLevel.msgTitleTableName;
-        Sprite tmpSprite_tip = GameDataController._instance.m_IconGatherController.dicIcon_Qualifying[msgTipTitleName];
-        qualifyingMsgTip.sprite = tmpSprite_tip;
+        qualifyingMsgTip.sprite = GameDataController._instance.m_IconGatherController.dicIcon_Qualifying[msgTipTitleName];
 
 
         string str_LU = GameDataController._instance.m_QualifyingController.curLv.fatherLevel.bgNameLU;
@@ -740,9 +737,7 @@ public class GameStrartController : MonoBehaviour
         // the same as the joined word.
         string str = name.Trim().Replace(" ", string.Empty);
 
-        bool b = GameDataController.SensitiveWords_Data.Contains(str);
-
-        return !b;
+        return !GameDataController.SensitiveWords_Data.Contains(str);
 
     }
     #endregion

@@ -411,10 +411,8 @@ public class Player : MonoBehaviour {
 
     public bool GetSealItemTagMul(String itemName) {
 
-        bool tag = false;
         int index = GetIndexByName(itemName);
-        tag = m_Items[index].tag_canMul;
-        return tag;
+        return m_Items[index].tag_canMul;
     }
 
     public void ShowPackRedPoint(String itemName) {
@@ -1103,8 +1101,7 @@ public class Player : MonoBehaviour {
     /// Company value is recomputed on every call.
     /// </summary>
     public long GetTotalMoney() {
-        long resturnValue = money + GetTotalIndustryMoney() + GetPackTotalMoney() + knapsackController.GetKnapsackValues() + BBC_Controller.GetTotalMoney();
-        return resturnValue;
+        return money + GetTotalIndustryMoney() + GetPackTotalMoney() + knapsackController.GetKnapsackValues() + BBC_Controller.GetTotalMoney();
     }
 
     /// <summary>
@@ -1236,8 +1233,7 @@ public class PlayerPrfsTools {
     //使用泛型对string类型数据存储数据结构
     public T PlayerPrfsStringToObject<T>(string str) {
         string t_Value = PlayerPrefs.GetString(str);
-        T sample = JsonUtility.FromJson<T>(t_Value);
-        return sample;
+        return JsonUtility.FromJson<T>(t_Value);
     }
     //使用泛型对数据结构存储转为string类型
     public void ObjectToPlayerPrfsString<T>(string strTarget, T content) {
