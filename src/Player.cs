@@ -441,7 +441,7 @@ public class Player : MonoBehaviour {
         long rate = 4;
         foreach (Item_Pack t_item in m_Items) {
             t_count = t_item.count;
-            long t_price = (long)t_item.GetPerPrice();
+            long t_price = t_item.GetPerPrice();
             t_money = Convert.ToInt64(t_count * t_price * rate);
             money += t_money;
             t_totalMoney += t_money;
