@@ -442,26 +442,26 @@ public class GameHintController : MonoBehaviour
 	/// is shown.
 	/// </summary>
 	public void ShowIdentity(int indentityType){
-		string Error = string.Empty;
+		string identityTip = string.Empty;
 		switch (indentityType) {
 		case 0:
-			Error = LanguageController.GetText("tx_code_indentityTip_01");
+			identityTip = LanguageController.GetText("tx_code_indentityTip_01");
 			break;
 		case 1:
-			Error = LanguageController.GetText("tx_code_indentityTip_02");
+			identityTip = LanguageController.GetText("tx_code_indentityTip_02");
 			break;
 		case 2:
-			Error = LanguageController.GetText("tx_code_indentityTip_03");
+			identityTip = LanguageController.GetText("tx_code_indentityTip_03");
 			break;
 		}
 		if (GameDataController._instance.m_UIController.mode == UIController.Mode.Simple) {
 			hint_UI.SetActive (true);
-			hint_Text.text = Error;
+			hint_Text.text = identityTip;
 			GameSoundController._instance.PlayEventGoodSound ();
 		} else if (GameDataController._instance.m_UIController.mode == UIController.Mode.Complex) {
 			// The sound plays now, even though the text is only queued for a later ShowHintText
 			// call.
-			ShowOtherInformEventHint (Error, true, true, false, HintType_Other.Common);
+			ShowOtherInformEventHint (identityTip, true, true, false, HintType_Other.Common);
 			GameSoundController._instance.PlayEventGoodSound ();
 		}
 

@@ -566,9 +566,9 @@ public class GameOverUIController : MonoBehaviour, IPointerClickHandler
         GameDataController.tag_GameTopLoadFinished = false;
         // Destroys every child of tfMenuTopItem. The load flag above is cleared so the list gets
         // rebuilt.
-        foreach (Transform player in tfMenuTopItem)
+        foreach (Transform item in tfMenuTopItem)
         {
-            Destroy(player.gameObject);
+            Destroy(item.gameObject);
         }
 
         payment_Recreation_Gambling.ResetRoundNum();

@@ -325,10 +325,10 @@ public class GameStrartController : MonoBehaviour
 
 
         //未通过面板内文字切换
-        string min = LanguageController.GetText("tx_ui_earlyOver");
+        string template = LanguageController.GetText("tx_ui_earlyOver");
         // With no arguments string.Format returns the template as is. A stray brace in the
         // localized text would throw FormatException.
-        txAheadRetired.text = string.Format(min);
+        txAheadRetired.text = string.Format(template);
     }
 
     public void StartQualifying()
@@ -361,8 +361,8 @@ public class GameStrartController : MonoBehaviour
 
 
         //未通过面板内文字切换
-        string min = LanguageController.GetText("tx_code_QualifyingAheadOfScheduleWarning");
-        txAheadRetired.text = string.Format(min);
+        string template = LanguageController.GetText("tx_code_QualifyingAheadOfScheduleWarning");
+        txAheadRetired.text = string.Format(template);
     }
 
 
@@ -941,7 +941,7 @@ public class GameStrartController : MonoBehaviour
         // shareFormerTime must parse as a date in the current culture. A value that doesn't parse
         // throws here, which ends the calling loop.
         DateTime formerTime = DateTime.Parse(data.shareFormerTime);
-        string strNowTime, gap;
+        string strNowTime, adReward;
         // Today is cut to its date, so Days counts calendar days. For example, a stored 10 March
         // and a current 11 March 00:05 give 1, and the counters reset. A clock set back gives a
         // negative value and no reset.
@@ -964,50 +964,50 @@ public class GameStrartController : MonoBehaviour
             data.OnHookSpeedUpTime = 0;
         }
 
-        gap = String.Empty;
+        adReward = String.Empty;
 
         // The ad reward grows with the number of views today. It is +300 at 0 and +350 at 1, then
         // goes up by 25 per view to +550 at 9. From 9 onward it stays at +550.
         switch (data.scienceTreeAdTime)
         {
             case 0:
-                gap = "+300";
+                adReward = "+300";
                 break;
             case 1:
-                gap = "+350";
+                adReward = "+350";
                 break;
             case 2:
-                gap = "+375";
+                adReward = "+375";
                 break;
             case 3:
-                gap = "+400";
+                adReward = "+400";
                 break;
             case 4:
-                gap = "+425";
+                adReward = "+425";
                 break;
             case 5:
-                gap = "+450";
+                adReward = "+450";
                 break;
             case 6:
-                gap = "+475";
+                adReward = "+475";
                 break;
             case 7:
-                gap = "+500";
+                adReward = "+500";
                 break;
             case 8:
-                gap = "+525";
+                adReward = "+525";
                 break;
             case 9:
-                gap = "+550";
+                adReward = "+550";
                 break;
             default:
-                gap = "+550";
+                adReward = "+550";
                 break;
         }
 
-        txWatchADGetSciencePoint.text = gap;
-        txWatchADGetSciencePoint1.text = gap;
-        txWatchADGetSciencePoint2.text = gap;
+        txWatchADGetSciencePoint.text = adReward;
+        txWatchADGetSciencePoint1.text = adReward;
+        txWatchADGetSciencePoint2.text = adReward;
         // The save is written on every call, once per second, whether or not anything changed.
         PlayerPrfsTools.Instance.SaveUserData(data);
     }
@@ -1198,11 +1198,11 @@ public class GameStrartController : MonoBehaviour
     public void RefreshScienceButton()
     {
         var data = PlayerPrfsTools.PlayData;
-        int temp = GetMinSciencePoint();
+        int minSciencePoint = GetMinSciencePoint();
 
         // -1 means no tree item can still be upgraded, either because all are at their last level
         // or because there are none. The red dot is then hidden.
-        if (temp == -1)
+        if (minSciencePoint == -1)
         {
             tip_ScienceTree.SetActive(false);
             return;
@@ -1210,7 +1210,7 @@ public class GameStrartController : MonoBehaviour
 
 
         // The red dot shows when the points cover the cheapest next upgrade of any tree item.
-        if (data.sciencePoint >= temp)
+        if (data.sciencePoint >= minSciencePoint)
         {
             tip_ScienceTree.SetActive(true);
         }

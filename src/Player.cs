@@ -182,7 +182,7 @@ public class Player : MonoBehaviour {
     void CalculateIndentity() {
         LocalSelfJsonData t_data = PlayerPrfsTools.PlayData;
 
-        int i_in = 2;
+        int identityIndex = 2;
         m_Identity = Identity.simple;
 
         // The first run always starts simple with the higher illness threshold. The flag is saved
@@ -199,22 +199,22 @@ public class Player : MonoBehaviour {
             int rate = UnityEngine.Random.Range(0, 100);
 
             if (rate < difficult_P) {
-                i_in = 0;
+                identityIndex = 0;
                 m_Identity = Identity.Difficult;
                 tag_starWithNothing = true;
             }
             else if (rate > (100 - simple_P)) {
-                i_in = 2;
+                identityIndex = 2;
                 m_Identity = Identity.simple;
             }
             else {
-                i_in = 1;
+                identityIndex = 1;
                 m_Identity = Identity.Normal;
             }
             // Without the unlock the roll is discarded and the start is simple, so it is no
             // difficult start either.
             if (!t_data.tag_unlockRollIdentity && !t_data.tag_FirstTimeIn) {
-                i_in = 2; m_Identity = Identity.simple;
+                identityIndex = 2; m_Identity = Identity.simple;
                 tag_starWithNothing = false;
             }
 
@@ -226,22 +226,22 @@ public class Player : MonoBehaviour {
         addPlayerRecord(record);
 
         string showStr = string.Empty;
-        // In mode 1 the ranked tier overrides i_in only. Money and the identity hint follow the
+        // In mode 1 the ranked tier overrides identityIndex only. Money and the identity hint follow the
         // tier, while GetIdentity still returns the rolled value. Tiers not listed keep the rolled
-        // i_in.
+        // identityIndex.
         if (GameDataController._instance.m_UIController.mode == 1) {
             if (t_data.m_CurQualifyingMsg.bigLv == Qualifying_BigLevel.Qingtong ||t_data.m_CurQualifyingMsg.bigLv == Qualifying_BigLevel.Baiyin ) {
-                i_in = 2; 
+                identityIndex = 2; 
             }
             else if (t_data.m_CurQualifyingMsg.bigLv == Qualifying_BigLevel.Huangjin || t_data.m_CurQualifyingMsg.bigLv == Qualifying_BigLevel.Bojin) {
-                i_in = 1;
+                identityIndex = 1;
             }
             else if (t_data.m_CurQualifyingMsg.bigLv == Qualifying_BigLevel.Zuanshi || t_data.m_CurQualifyingMsg.bigLv == Qualifying_BigLevel.Zongshi || t_data.m_CurQualifyingMsg.bigLv == Qualifying_BigLevel.Wangzhe) {
-                i_in = 0;
+                identityIndex = 0;
             }
         }
 
-        switch (i_in) {
+        switch (identityIndex) {
             case 0:
                 money = difficult_Money;
                 showStr = string.Format(LanguageController.GetText("tx_code_PlayerStartRecord_01"), GameDataController.year, difficult_Money.ToString("N0"));
@@ -262,7 +262,7 @@ public class Player : MonoBehaviour {
         // The opening cash is stored minus 123 and CheckCheat adds 123 back, so the offset
         // cancels. For a simple start of 100000 this holds 99877 and CheckCheat reads 100000.
         yearCount = money-123;
-        GameHintController._instance.ShowIdentity(i_in);
+        GameHintController._instance.ShowIdentity(identityIndex);
 
     }
 
@@ -667,14 +667,14 @@ public class Player : MonoBehaviour {
     public bool ifHasIndustry(int t_No) {
         // Counts companies held other than t_No. The result is true only when that count equals
         // allowCreateCompanyCount exactly.
-        int emptyNo = 0;
+        int heldCount = 0;
         bool ifCreat = false;
         for (int i = 0; i < m_IndustryBuyData.Count; i++) {
             if (m_IndustryBuyData[i].total_Count > 0 && t_No != i) {
-                emptyNo++;
+                heldCount++;
             }
         }
-        if (emptyNo == GameDataController._instance.allowCreateCompanyCount) {
+        if (heldCount == GameDataController._instance.allowCreateCompanyCount) {
             ifCreat = true;
         }
         return ifCreat;
@@ -1139,8 +1139,8 @@ public class Player : MonoBehaviour {
                 int t_rate = UnityEngine.Random.Range(0, 100);
                 // The bonus is added in percentage points, with Convert.ToInt32 rounding half to
                 // even. Example: 20 + 5.5 gives 26.
-                int temp = GameDataController.ReputationEvent_TriggerRate_Datas[i].rate + Convert.ToInt32(reputationTriggerRate);
-                if (t_rate < temp) {
+                int triggerRate = GameDataController.ReputationEvent_TriggerRate_Datas[i].rate + Convert.ToInt32(reputationTriggerRate);
+                if (t_rate < triggerRate) {
                     ExecuteReputationEvent();
                 }
 

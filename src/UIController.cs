@@ -769,12 +769,12 @@ public class UIController : MonoBehaviour
     //延退
     public void DelayRetired()
     {
-        Player temp = GameObject.FindGameObjectWithTag("Player").GetComponent<Player>();
-        if (temp != null)
+        Player player = GameObject.FindGameObjectWithTag("Player").GetComponent<Player>();
+        if (player != null)
         {
             // Adding 5 years puts the current year below year_Max, so the following click advances
             // normally instead of reopening the retire panel.
-            temp.AddMaxYear(5);
+            player.AddMaxYear(5);
         }
         OnClickNextYear();
     }
