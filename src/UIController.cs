@@ -29,7 +29,7 @@ public class UIController : MonoBehaviour
     public GameObject objQualifyingMsg;
     public GameObject objAddMoney;
 
-    private int kk;
+    private int testSendCount;
 
     [Header("材料:資產顯示")]
     public Text money_UI;
@@ -930,7 +930,7 @@ public class UIController : MonoBehaviour
 
         LocalSelfJsonData curPlayerData = PlayerPrfsTools.PlayData;
 
-        kk++;
+        testSendCount++;
     }
     
     public void TestGetMsgFromServer()
