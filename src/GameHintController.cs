@@ -438,7 +438,7 @@ public class GameHintController : MonoBehaviour
 		GameSoundController._instance.PlayEventBadSound ();
 	}
 	/// <summary>
-	/// A type outside 0 to 2 leaves the text empty. In a mode other than Simple or Complex nothing
+	/// A type outside 0 to 2 leaves the text empty. In a mode other than Normal or Qualifying nothing
 	/// is shown.
 	/// </summary>
 	public void ShowIdentity(int indentityType){
@@ -454,11 +454,11 @@ public class GameHintController : MonoBehaviour
 			identityTip = LanguageController.GetText("tx_code_indentityTip_03");
 			break;
 		}
-		if (GameDataController._instance.m_UIController.mode == UIController.Mode.Simple) {
+		if (GameDataController._instance.m_UIController.mode == UIController.Mode.Normal) {
 			hint_UI.SetActive (true);
 			hint_Text.text = identityTip;
 			GameSoundController._instance.PlayEventGoodSound ();
-		} else if (GameDataController._instance.m_UIController.mode == UIController.Mode.Complex) {
+		} else if (GameDataController._instance.m_UIController.mode == UIController.Mode.Qualifying) {
 			// The sound plays now, even though the text is only queued for a later ShowHintText
 			// call.
 			ShowOtherInformEventHint (identityTip, true, true, false, HintType_Other.Common);

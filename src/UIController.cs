@@ -226,7 +226,7 @@ public class UIController : MonoBehaviour
     // mode==0 means default mode; mode==1 means qualifying mode
     [HideInInspector]
     public int mode;
-    public static class Mode { public const int Simple = 0; public const int Complex = 1; }
+    public static class Mode { public const int Normal = 0; public const int Qualifying = 1; }
 
     public bool temp1;
 
