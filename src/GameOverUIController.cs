@@ -78,12 +78,12 @@ public class GameOverUIController : MonoBehaviour, IPointerClickHandler
     {
         switch (GameDataController._instance.m_UIController.mode)
         {
-            case 0:
+            case UIController.Mode.Normal:
                 Ok_Button.SetActive(true);
                 objBackToQualifying.SetActive(false);
                 NormalGameover();
                 break;
-            case 1:
+            case UIController.Mode.Qualifying:
                 GameDataController._instance.m_QualifyingController.m_QualifyingSettlementController.SetMsg();
                 Ok_Button.SetActive(false);
                 objBackToQualifying.SetActive(true);
@@ -282,11 +282,11 @@ public class GameOverUIController : MonoBehaviour, IPointerClickHandler
         Share_Button.SetActive(true);
         switch (GameDataController._instance.m_UIController.mode)
         {
-            case 0:
+            case UIController.Mode.Normal:
                 Ok_Button.SetActive(true);
                 objBackToQualifying.SetActive(false);
                 break;
-            case 1:
+            case UIController.Mode.Qualifying:
                 Ok_Button.SetActive(false);
                 objBackToQualifying.SetActive(true);
                 break;
@@ -403,7 +403,7 @@ public class GameOverUIController : MonoBehaviour, IPointerClickHandler
 
         // Normal mode adds the raw points. Qualifying scales them by rank and drives the
         // settlement buttons.
-        if (GameDataController._instance.m_UIController.mode == 0)
+        if (GameDataController._instance.m_UIController.mode == UIController.Mode.Normal)
         {
             int point = GetSciencePoint();
             ls.sciencePoint += point;
@@ -412,7 +412,7 @@ public class GameOverUIController : MonoBehaviour, IPointerClickHandler
                 GameHintController._instance.ShowScienceTreeInformEventHint($"{point}", true);
             }
         }
-        else if (GameDataController._instance.m_UIController.mode == 1)
+        else if (GameDataController._instance.m_UIController.mode == UIController.Mode.Qualifying)
         {
             int point = 0;
             point = GetSciencePoint();
@@ -754,11 +754,11 @@ public class GameOverUIController : MonoBehaviour, IPointerClickHandler
             Share_Button.SetActive(true);
             switch (GameDataController._instance.m_UIController.mode)
             {
-                case 0:
+                case UIController.Mode.Normal:
                     Ok_Button.SetActive(true);
                     objBackToQualifying.SetActive(false);
                     break;
-                case 1:
+                case UIController.Mode.Qualifying:
                     Ok_Button.SetActive(false);
                     objBackToQualifying.SetActive(true);
                     break;
@@ -769,11 +769,11 @@ public class GameOverUIController : MonoBehaviour, IPointerClickHandler
             if (m_Player.blShow)
             {
                 LocalSelfJsonData ls = PlayerPrfsTools.PlayData;
-                if (GameDataController._instance.m_UIController.mode == 0)
+                if (GameDataController._instance.m_UIController.mode == UIController.Mode.Normal)
                 {
                     SendMsgToServer(ls.name, GameDataController.year, m_Player.gameOverMoney, ls.m_CurQualifyingMsg.curIntegral);
                 }
-                else if (GameDataController._instance.m_UIController.mode == 1)
+                else if (GameDataController._instance.m_UIController.mode == UIController.Mode.Qualifying)
                 {
                     GameDataController._instance.m_QualifyingController.m_QualifyingSettlementController.SendMsgToServer(ls.name, GameDataController.year, m_Player.gameOverMoney, ls.m_CurQualifyingMsg.curIntegral);
                 }
@@ -807,12 +807,12 @@ public class GameOverUIController : MonoBehaviour, IPointerClickHandler
 
     public void AfterShare()
     {
-        if (GameDataController._instance.m_UIController.mode == 1)
+        if (GameDataController._instance.m_UIController.mode == UIController.Mode.Qualifying)
         {
             objBackToQualifying.SetActive(true);
             Ok_Button.SetActive(false);
         }
-        else if (GameDataController._instance.m_UIController.mode == 0)
+        else if (GameDataController._instance.m_UIController.mode == UIController.Mode.Normal)
         {
             objBackToQualifying.SetActive(false);
             Ok_Button.SetActive(true);

@@ -310,7 +310,7 @@ public class GameStrartController : MonoBehaviour
 
 
         // mode 0 is a normal run and 1 is a qualifying run.
-        GameDataController._instance.m_UIController.mode = 0;
+        GameDataController._instance.m_UIController.mode = UIController.Mode.Normal;
         objNormalIdentity.SetActive(true);
         qualifyingMsgTip.gameObject.SetActive(false);
 
@@ -341,7 +341,7 @@ public class GameStrartController : MonoBehaviour
         //背景切换资格赛背景
         gameBg.sprite = qualifyingGameBg;
 
-        GameDataController._instance.m_UIController.mode = 1;
+        GameDataController._instance.m_UIController.mode = UIController.Mode.Qualifying;
         objNormalIdentity.SetActive(false);
 
         qualifyingMsgTip.gameObject.SetActive(true);

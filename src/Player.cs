@@ -229,7 +229,7 @@ public class Player : MonoBehaviour {
         // In mode 1 the ranked tier overrides identityIndex only. Money and the identity hint follow the
         // tier, while GetIdentity still returns the rolled value. Tiers not listed keep the rolled
         // identityIndex.
-        if (GameDataController._instance.m_UIController.mode == 1) {
+        if (GameDataController._instance.m_UIController.mode == UIController.Mode.Qualifying) {
             if (t_data.m_CurQualifyingMsg.bigLv == Qualifying_BigLevel.Qingtong ||t_data.m_CurQualifyingMsg.bigLv == Qualifying_BigLevel.Baiyin ) {
                 identityIndex = 2; 
             }

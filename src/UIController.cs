@@ -492,7 +492,7 @@ public class UIController : MonoBehaviour
 
 			m_Player.ShowIdleAboutIcon();
 
-            if (mode == 1)
+            if (mode == Mode.Qualifying)
             {
                 GameDataController._instance.m_QualifyingController.NextYear();
             }
@@ -516,7 +516,7 @@ public class UIController : MonoBehaviour
 
             // In qualifying mode the run ends only once CheckAllRetireAge returns true; otherwise
             // the click does nothing more.
-            if (mode == 1 && !GameDataController._instance.m_QualifyingController.m_QualifyingMsgController.CheckAllRetireAge())
+            if (mode == Mode.Qualifying && !GameDataController._instance.m_QualifyingController.m_QualifyingMsgController.CheckAllRetireAge())
             {
                 return;
             }
@@ -664,7 +664,7 @@ public class UIController : MonoBehaviour
             m_ChallengeController.Init();
         }
 
-        if (mode == 1)
+        if (mode == Mode.Qualifying)
         {
             objQualifyingMsg.SetActive(true);
             GameDataController._instance.m_QualifyingController.InitMsg();
