@@ -29,7 +29,7 @@ public class UIController : MonoBehaviour
     public GameObject objQualifyingMsg;
     public GameObject objAddMoney;
 
-    private int kk;
+    private int testSendCount;
 
     [Header("材料:資產顯示")]
     public Text money_UI;
@@ -226,7 +226,7 @@ public class UIController : MonoBehaviour
     // mode==0 means default mode; mode==1 means qualifying mode
     [HideInInspector]
     public int mode;
-    public static class Mode { public const int Simple = 0; public const int Complex = 1; }
+    public static class Mode { public const int Normal = 0; public const int Qualifying = 1; }
 
     public bool temp1;
 
@@ -492,7 +492,7 @@ public class UIController : MonoBehaviour
 
 			m_Player.ShowIdleAboutIcon();
 
-            if (mode == 1)
+            if (mode == Mode.Qualifying)
             {
                 GameDataController._instance.m_QualifyingController.NextYear();
             }
@@ -516,7 +516,7 @@ public class UIController : MonoBehaviour
 
             // In qualifying mode the run ends only once CheckAllRetireAge returns true; otherwise
             // the click does nothing more.
-            if (mode == 1 && !GameDataController._instance.m_QualifyingController.m_QualifyingMsgController.CheckAllRetireAge())
+            if (mode == Mode.Qualifying && !GameDataController._instance.m_QualifyingController.m_QualifyingMsgController.CheckAllRetireAge())
             {
                 return;
             }
@@ -664,7 +664,7 @@ public class UIController : MonoBehaviour
             m_ChallengeController.Init();
         }
 
-        if (mode == 1)
+        if (mode == Mode.Qualifying)
         {
             objQualifyingMsg.SetActive(true);
             GameDataController._instance.m_QualifyingController.InitMsg();
@@ -769,12 +769,12 @@ public class UIController : MonoBehaviour
     //延退
     public void DelayRetired()
     {
-        Player temp = GameObject.FindGameObjectWithTag("Player").GetComponent<Player>();
-        if (temp != null)
+        Player player = GameObject.FindGameObjectWithTag("Player").GetComponent<Player>();
+        if (player != null)
         {
             // Adding 5 years puts the current year below year_Max, so the following click advances
             // normally instead of reopening the retire panel.
-            temp.AddMaxYear(5);
+            player.AddMaxYear(5);
         }
         OnClickNextYear();
     }
@@ -930,7 +930,7 @@ public class UIController : MonoBehaviour
 
         LocalSelfJsonData curPlayerData = PlayerPrfsTools.PlayData;
 
-        kk++;
+        testSendCount++;
     }
     
     public void TestGetMsgFromServer()
