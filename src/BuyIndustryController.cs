@@ -39,12 +39,12 @@ public class BuyIndustryController : MonoBehaviour
 				this.industry_name.text = this.data.GetData().name;
 				this.industryTypeImage_UI.sprite = this.industryType_Sprite;
 				this.m_RectTransform.sizeDelta = new Vector2((float)this.industryType_Sprite.texture.width, (float)this.industryType_Sprite.texture.height);
-				double num = Convert.ToDouble(this.data.GetPrice());
+				double price = Convert.ToDouble(this.data.GetPrice());
 				if (this.m_Player)
 				{
 					// Maximum affordable units, truncated. For example, money 1,000,000 at price
 					// 50 is 20,000 shares, which is 200 units.
-					this.count = (long)(this.m_Player.money / num) / (long)this.p_K;
+					this.count = (long)(this.m_Player.money / price) / (long)this.p_K;
 					// Negative money would give a negative count, so it is clamped to zero.
 					if (this.count <= 0L)
 					{
@@ -78,34 +78,34 @@ public class BuyIndustryController : MonoBehaviour
 					this.count = (long)(this.data.GetData().createCount / this.p_K);
 					this.input_UI.text = this.count + string.Empty;
 				}
-				double num2 = Convert.ToDouble(this.data.GetPrice());
+				double price = Convert.ToDouble(this.data.GetPrice());
 				// Founding cost is units × p_K × price. For example, 5 × 100 × 20 = 10,000.
-				long num3 = Convert.ToInt64((double)this.count * (double)this.p_K * num2);
-				this.hint_UI.text = LanguageController.GetText("tx_code_firstCreateIndustry") + num3.ToString("N0");
-				float num4 = this.GetIncome();
+				long cost = Convert.ToInt64((double)this.count * (double)this.p_K * price);
+				this.hint_UI.text = LanguageController.GetText("tx_code_firstCreateIndustry") + cost.ToString("N0");
+				float income = this.GetIncome();
 				if (this.data.GetData().m_IndustryName == IndustryName.XinPianChang)
 				{
 					// The int overload excludes the upper bound, so this gives 7 to 13.
-					int num5 = UnityEngine.Random.Range(7, 14);
+					int freezeTime = UnityEngine.Random.Range(7, 14);
 					if (this.m_Player.tag_reduceXianPianChangFreezeTime)
 					{
-						num5 = (int)this.m_Player.xinPianChangFreezeTime;
+						freezeTime = (int)this.m_Player.xinPianChangFreezeTime;
 					}
 					// The freeze time is written to the industry data before founding. The hint
 					// shows the exact time only when it is not random.
-					this.data.GetData().freezeTime = num5;
+					this.data.GetData().freezeTime = freezeTime;
 					if (this.m_Player.tag_reduceXianPianChangFreezeTime)
 					{
-						this.hintTime_UI.text = string.Format(LanguageController.GetText("tx_code_timeIncomeIndustry"), this.data.GetData().freezeTime, num4);
+						this.hintTime_UI.text = string.Format(LanguageController.GetText("tx_code_timeIncomeIndustry"), this.data.GetData().freezeTime, income);
 					}
 					else
 					{
-						this.hintTime_UI.text = string.Format(LanguageController.GetText("tx_code_RandomtimeIncomeIndustry"), num4);
+						this.hintTime_UI.text = string.Format(LanguageController.GetText("tx_code_RandomtimeIncomeIndustry"), income);
 					}
 				}
 				else
 				{
-					this.hintTime_UI.text = string.Format(LanguageController.GetText("tx_code_timeIncomeIndustry"), this.data.GetData().freezeTime, num4);
+					this.hintTime_UI.text = string.Format(LanguageController.GetText("tx_code_timeIncomeIndustry"), this.data.GetData().freezeTime, income);
 				}
 			}
 		}
@@ -205,14 +205,14 @@ public class BuyIndustryController : MonoBehaviour
 		}
 		// Converts units to shares. BuyIndustry and the price both work on share counts.
 		this.current_Count *= (long)this.p_K;
-		double num = Convert.ToDouble(this.data.GetPrice());
+		double price = Convert.ToDouble(this.data.GetPrice());
 		// Truncated to long. A non-positive total goes to the not-enough branch.
-		long num2 = (long)((double)this.current_Count * num);
-		if (num2 > 0L)
+		long cost = (long)((double)this.current_Count * price);
+		if (cost > 0L)
 		{
-			if (this.m_Player.money >= num2)
+			if (this.m_Player.money >= cost)
 			{
-				this.m_Player.BuyIndustry(this.data.GetIndustryNo(), this.current_Count, num, this.data.GetCurrentState(), false);
+				this.m_Player.BuyIndustry(this.data.GetIndustryNo(), this.current_Count, price, this.data.GetCurrentState(), false);
 				this.data.tag_canMul = false;
 				// Extra steps on founding: the counter is raised in both session and saved data.
 				// Founding costs 9 health on top of the 1 below, 10 in all.

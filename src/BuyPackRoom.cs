@@ -62,8 +62,8 @@ public class BuyPackRoom : MonoBehaviour
 			this.m_Input_UI.text = 0 + string.Empty;
 		}
 		long num = Convert.ToInt64(this.m_Input_UI.text);
-		long num2 = num * this.perPackPrice;
-		if (num2 > this.m_Player.GetTotalMoney())
+		long cost = num * this.perPackPrice;
+		if (cost > this.m_Player.GetTotalMoney())
 		{
 			num = Convert.ToInt64(this.m_Player.GetTotalMoney() / this.perPackPrice);
 		}
@@ -77,17 +77,17 @@ public class BuyPackRoom : MonoBehaviour
 		}
 		this.m_Input_UI.text = num + string.Empty;
 		this.slider_UI.value = (float)Convert.ToInt32(this.c_count + num);
-		num2 = num * this.perPackPrice;
+		cost = num * this.perPackPrice;
 		// The cost is shown divided by 10000, with integer division. For example, 3 slots at
 		// 20,000 shows 6.
-		this.m_Hint_UI.text = string.Format(LanguageController.GetText("tx_code_costBuyPack"), num2 / 10000L);
+		this.m_Hint_UI.text = string.Format(LanguageController.GetText("tx_code_costBuyPack"), cost / 10000L);
 	}
 
 	public void OnClickBuy()
 	{
 		long num = Convert.ToInt64(this.m_Input_UI.text);
-		long num2 = num * this.perPackPrice;
-		if (this.m_Player.money < num2)
+		long cost = num * this.perPackPrice;
+		if (this.m_Player.money < cost)
 		{
 			GameSoundController._instance.PlayOnClickButtonFailedSound();
 			this.m_notEnough_UI.SetActive(true);
@@ -109,8 +109,8 @@ public class BuyPackRoom : MonoBehaviour
 	public void sliderValueChangeEvent()
 	{
 		long num = 0L;
-		long num2 = Convert.ToInt64(this.slider_UI.value);
-		if (num2 <= this.c_count)
+		long sliderValue = Convert.ToInt64(this.slider_UI.value);
+		if (sliderValue <= this.c_count)
 		{
 			// Setting value raises onValueChanged again. The second pass finds the same value and
 			// stops.
@@ -120,13 +120,13 @@ public class BuyPackRoom : MonoBehaviour
 		}
 		else
 		{
-			if ((num2 - this.c_count) * this.perPackPrice > this.m_Player.money)
+			if ((sliderValue - this.c_count) * this.perPackPrice > this.m_Player.money)
 			{
 				num = Convert.ToInt64(this.m_Player.money / this.perPackPrice) + this.c_count;
 			}
 			else
 			{
-				num = num2;
+				num = sliderValue;
 			}
 			if (num < this.c_count)
 			{
@@ -136,8 +136,8 @@ public class BuyPackRoom : MonoBehaviour
 			// The input shows only the newly bought slots, not the slider position.
 			num -= this.c_count;
 			this.m_Input_UI.text = num + string.Empty;
-			long num3 = num * this.perPackPrice;
-			this.m_Hint_UI.text = string.Format(LanguageController.GetText("tx_code_costBuyPack"), num3 / 10000L);
+			long cost = num * this.perPackPrice;
+			this.m_Hint_UI.text = string.Format(LanguageController.GetText("tx_code_costBuyPack"), cost / 10000L);
 		}
 	}
 
