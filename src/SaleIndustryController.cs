@@ -92,8 +92,8 @@ public class SaleIndustryController : MonoBehaviour
                     // The rate bonus applies only to a positive profit on a tag_canMul asset. With
                     // rate 20, 200 * 12 * 1.2 = 2880 total, and income is 2880 - 200 * 10 = 880.
                     long totalSum = System.Convert.ToInt64((count * p_K) * price * ((100d + m_Player.sealIndustryUpRate) / 100d));
-                    long totalSum2 = totalSum - System.Convert.ToInt64((count * p_K) * perPrice);
-                    hint_UI.text = LanguageController.GetText("tx_code_saleIncome") + totalSum2.ToString("N0");
+                    long income = totalSum - System.Convert.ToInt64((count * p_K) * perPrice);
+                    hint_UI.text = LanguageController.GetText("tx_code_saleIncome") + income.ToString("N0");
                     hintTotal_UI.text = LanguageController.GetText("tx_code_saleGet") + totalSum.ToString("N0");
                 }
                 else
@@ -121,43 +121,43 @@ public class SaleIndustryController : MonoBehaviour
             input_UI.text = 0 + string.Empty;
         }
 
-        long tem;
-        if (!long.TryParse(input_UI.text, out tem))
+        long lots;
+        if (!long.TryParse(input_UI.text, out lots))
         {
             // A lone minus sign, or a number too long for long, is clamped like the others.
-            tem = input_UI.text.StartsWith("-") ? long.MinValue : long.MaxValue;
+            lots = input_UI.text.StartsWith("-") ? long.MinValue : long.MaxValue;
         }
 
         // Clamps the typed lots to 0..count. An empty field counts as 0.
-        if (tem >= count)
+        if (lots >= count)
         {
-            tem = count;
+            lots = count;
             input_UI.text = count + string.Empty;
         }
 
-        if (tem < 0)
+        if (lots < 0)
         {
-            tem = 0;
+            lots = 0;
             input_UI.text = 0 + string.Empty;
         }
-        m_slider_UI.value = tem;
+        m_slider_UI.value = lots;
 
         double price = System.Convert.ToDouble(data.GetPrice());
         double perPrice = System.Convert.ToDouble(m_Player.GetIndustryPerPrice(data.GetIndustryNo()));
-        long sum = System.Convert.ToInt64((tem * p_K) * (price - perPrice));
+        long sum = System.Convert.ToInt64((lots * p_K) * (price - perPrice));
 
         if (sum > 0 && data.tag_canMul)
         {
-            long totalSum = System.Convert.ToInt64((tem * p_K) * price * ((100d + m_Player.sealIndustryUpRate) / 100d));
-            long totalSum2 = totalSum - System.Convert.ToInt64((tem * p_K) * perPrice);
+            long totalSum = System.Convert.ToInt64((lots * p_K) * price * ((100d + m_Player.sealIndustryUpRate) / 100d));
+            long income = totalSum - System.Convert.ToInt64((lots * p_K) * perPrice);
 
-            hint_UI.text = LanguageController.GetText("tx_code_saleIncome") + totalSum2.ToString("N0");
+            hint_UI.text = LanguageController.GetText("tx_code_saleIncome") + income.ToString("N0");
             hintTotal_UI.text = LanguageController.GetText("tx_code_saleGet") + totalSum.ToString("N0");
         }
         else
         {
             hint_UI.text = LanguageController.GetText("tx_code_saleIncome") + sum.ToString("N0");
-            hintTotal_UI.text = LanguageController.GetText("tx_code_saleGet") + System.Convert.ToInt64((tem * p_K) * price).ToString("N0");
+            hintTotal_UI.text = LanguageController.GetText("tx_code_saleGet") + System.Convert.ToInt64((lots * p_K) * price).ToString("N0");
         }
 
     }
@@ -232,9 +232,9 @@ public class SaleIndustryController : MonoBehaviour
         if (sum > 0 && data.tag_canMul)
         {
             long totalSum = System.Convert.ToInt64((n * p_K) * price * ((100d + m_Player.sealIndustryUpRate) / 100d));
-            long totalSum2 = totalSum - System.Convert.ToInt64((n * p_K) * perPrice);
+            long income = totalSum - System.Convert.ToInt64((n * p_K) * perPrice);
 
-            hint_UI.text = LanguageController.GetText("tx_code_saleIncome") + totalSum2.ToString("N0");
+            hint_UI.text = LanguageController.GetText("tx_code_saleIncome") + income.ToString("N0");
             hintTotal_UI.text = LanguageController.GetText("tx_code_saleGet") + totalSum.ToString("N0");
         }
         else

@@ -10,15 +10,15 @@ public class SetNumDynamically : MonoBehaviour
     {
         // Number of steps, e.g. 1 s at a 0.02 s fixed step → 50 steps, so counting 0 → 1000 adds
         // 20 each time.
-        float temp = timeNum / Time.fixedDeltaTime;
+        float stepCount = timeNum / Time.fixedDeltaTime;
         if (targetNum >= baseNum)
         {
 
-            float bet_temp_5 = 1 * (targetNum - baseNum) / temp;
+            float step = 1 * (targetNum - baseNum) / stepCount;
             targetText.text = preStr + Convert.ToInt32(baseNum);
             while (baseNum < targetNum)
             {
-                baseNum += bet_temp_5;
+                baseNum += step;
                 // An overshoot shows the exact target and ends the count.
                 if (baseNum > targetNum)
                 {
@@ -33,11 +33,11 @@ public class SetNumDynamically : MonoBehaviour
         }
         else
         {
-            float bet_temp_5 = 1f * (targetNum - baseNum) / temp;
+            float step = 1f * (targetNum - baseNum) / stepCount;
             targetText.text = preStr + Convert.ToInt32(baseNum);
             while (targetNum < baseNum)
             {
-                baseNum += bet_temp_5;
+                baseNum += step;
                 if (baseNum < targetNum)
                 {
                     targetText.text = preStr + Convert.ToInt32(targetNum);
