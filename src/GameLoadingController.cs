@@ -79,15 +79,15 @@ public class GameLoadingController : MonoBehaviour
         else
         {
             m_AnnouncementManager.SetAnnouncementType(0);
-            LocalSelfJsonData zll = PlayerPrfsTools.PlayData;
+            LocalSelfJsonData playData = PlayerPrfsTools.PlayData;
             // "0.0.0" is Net_version's initial value, so no auto-show happens while it has not
             // been replaced.
-            if (zll.gameVersion != AnnouncementManager.Net_version && AnnouncementManager.Net_version != "0.0.0")
+            if (playData.gameVersion != AnnouncementManager.Net_version && AnnouncementManager.Net_version != "0.0.0")
             {
                 m_AnnouncementManager.ShowAnnouncement();
                 m_AnnouncementManager.tag_autoShow = true;
-                zll.gameVersion = AnnouncementManager.Net_version;
-                PlayerPrfsTools.Instance.SaveUserData(zll);
+                playData.gameVersion = AnnouncementManager.Net_version;
+                PlayerPrfsTools.Instance.SaveUserData(playData);
             }
         }
 

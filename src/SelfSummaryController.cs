@@ -17,10 +17,10 @@ public class SelfSummaryController : MonoBehaviour
         ShowSelfData();
 
 
-        LocalSelfJsonData mm = PlayerPrfsTools.PlayData;
+        LocalSelfJsonData playData = PlayerPrfsTools.PlayData;
         // Rank widgets show only once qualifying is unlocked. The big icon uses the parent level's
         // iconName, and the small icon uses the current level's own iconName.
-        if (!mm.tag_unlockQualifying)
+        if (!playData.tag_unlockQualifying)
         {
             qualiyingLvBg.gameObject.SetActive(false);
         }

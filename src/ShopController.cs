@@ -36,9 +36,9 @@ public class ShopController: MonoBehaviour
         for (int i = 0; i < GameDataController._instance.currentItems.Count; i++)
         {
             GameObject m_Item = RecognizeItemShop(GameDataController._instance.currentItems[i].m_ItemName);
-            GameObject ite = Instantiate(m_Item, transform);
-            ite.transform.SetParent(transform, true);
-            Item_Shop m_ItemShop = ite.GetComponent<Item_Shop>();
+            GameObject itemObj = Instantiate(m_Item, transform);
+            itemObj.transform.SetParent(transform, true);
+            Item_Shop m_ItemShop = itemObj.GetComponent<Item_Shop>();
             
             GameDataController._instance.currentItems[i].CalculateCurrentPrice();
             m_ItemShop.SetData(GameDataController._instance.currentItems[i]);
