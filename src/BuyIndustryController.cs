@@ -121,13 +121,11 @@ public class BuyIndustryController : MonoBehaviour
 		if (this.m_Player.fere != null && this.m_Player.fere.ID == 2008)
 		{
 			Appointment_Ps_FinancialGiant appointment_Ps_FinancialGiant = this.m_Player.fere as Appointment_Ps_FinancialGiant;
-			float num = this.data.GetData().income + appointment_Ps_FinancialGiant.IndustryIncomeAdding + Convert.ToSingle(this.m_Player.industryRateOfReturn);
-			result = num;
+			result = this.data.GetData().income + appointment_Ps_FinancialGiant.IndustryIncomeAdding + Convert.ToSingle(this.m_Player.industryRateOfReturn);
 		}
 		else
 		{
-			float num = this.data.GetData().income + Convert.ToSingle(this.m_Player.industryRateOfReturn);
-			result = num;
+			result = this.data.GetData().income + Convert.ToSingle(this.m_Player.industryRateOfReturn);
 		}
 		return result;
 	}

@@ -190,8 +190,7 @@ public class MainHintController : MonoBehaviour
         txFereHint.text = e.text.Replace("\\n", "\n") + string.Empty;
         // OtherMsg is converted to an int and used as a list index, so a non-numeric or
         // out-of-range value throws here before the tab opens.
-        Sprite sp = GameDataController.Appointment_Persons_Datas[System.Convert.ToInt32(e.OtherMsg)].spHead;
-        imgFereIcon.sprite = sp;
+        imgFereIcon.sprite = GameDataController.Appointment_Persons_Datas[System.Convert.ToInt32(e.OtherMsg)].spHead;
         if (tag_color)
         {
             imgFereIcon.material = null;

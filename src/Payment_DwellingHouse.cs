@@ -121,10 +121,8 @@ public class Payment_DwellingHouse : MonoBehaviour,IPayment {
     private void ShowDetailMsg(int m)
     {
         SetCurrentValue(GameDataController.Payment_DwellingHouse_Datas[m]);
-        string item = string.Format(LanguageController.GetText("tx_code_paymentBuyGoods"), GameDataController.Payment_DwellingHouse_Datas[m].name);
-        txItem.text = item;
-        string cost = string.Format(LanguageController.GetText("tx_code_paymentBuyGoodsCost"), CurCostMoney);
-        cost_UI.text = cost;
+        txItem.text = string.Format(LanguageController.GetText("tx_code_paymentBuyGoods"), GameDataController.Payment_DwellingHouse_Datas[m].name);
+        cost_UI.text = string.Format(LanguageController.GetText("tx_code_paymentBuyGoodsCost"), CurCostMoney);
         txProperty.text = CheckProperty(GameDataController.Payment_DwellingHouse_Datas[m]);
 
     }
@@ -139,52 +137,44 @@ public class Payment_DwellingHouse : MonoBehaviour,IPayment {
                 // The preview uses the same current multiplier that Pay applies, so the shown gain
                 // matches the first purchase.
                 int curRepu = System.Convert.ToInt32(prd.reputarion * GameDataController._instance.m_PaymentController.houseReputationMul_use);
-                string tx = string.Format(LanguageController.GetText("tx_code_paymentReputationAdd"), curRepu);
-                curText += tx;
+                curText += string.Format(LanguageController.GetText("tx_code_paymentReputationAdd"), curRepu);
             }
             else
             {
-                string tx = string.Format(LanguageController.GetText("tx_code_paymentReputation"), prd.reputarion);
-                curText += tx;
+                curText += string.Format(LanguageController.GetText("tx_code_paymentReputation"), prd.reputarion);
             }
         }
         if (prd.health != 0)
         {
             if (prd.health > 0)
             {
-                string tx = string.Format(LanguageController.GetText("tx_code_paymentHealthAdd"), prd.health);
-                curText += tx;
+                curText += string.Format(LanguageController.GetText("tx_code_paymentHealthAdd"), prd.health);
             }
             else
             {
-                string tx = string.Format(LanguageController.GetText("tx_code_paymentHealth"), prd.health);
-                curText += tx;
+                curText += string.Format(LanguageController.GetText("tx_code_paymentHealth"), prd.health);
             }
         }
         if (prd.childRollProperty != 0)
         {
             if (prd.childRollProperty > 0)
             {
-                string tx = string.Format(LanguageController.GetText("tx_code_paymentChildPropertyAdd"), prd.childRollProperty);
-                curText += tx;
+                curText += string.Format(LanguageController.GetText("tx_code_paymentChildPropertyAdd"), prd.childRollProperty);
             }
             else
             {
-                string tx = string.Format(LanguageController.GetText("tx_code_paymentChildProperty"), prd.childRollProperty);
-                curText += tx;
+                curText += string.Format(LanguageController.GetText("tx_code_paymentChildProperty"), prd.childRollProperty);
             }
         }
         if (prd.dateSucceeRate != 0)
         {
             if (prd.dateSucceeRate > 0)
             {
-                string tx = string.Format(LanguageController.GetText("tx_code_paymentMeetRateAdd"), prd.dateSucceeRate);
-                curText += tx;
+                curText += string.Format(LanguageController.GetText("tx_code_paymentMeetRateAdd"), prd.dateSucceeRate);
             }
             else
             {
-                string tx = string.Format(LanguageController.GetText("tx_code_paymentMeetRate"), prd.dateSucceeRate);
-                curText += tx;
+                curText += string.Format(LanguageController.GetText("tx_code_paymentMeetRate"), prd.dateSucceeRate);
             }
         }
 

@@ -190,8 +190,7 @@ public class SaleIndustryController : MonoBehaviour
         bool tag_canSale = (price - perPrice) > 0 ? true : false;
 
 
-        bool b = m_Player.SaleIndustry(data.GetIndustryNo(), current_Count, price, tag_canSale, data.tag_canMul);
-        if (b)
+        if (m_Player.SaleIndustry(data.GetIndustryNo(), current_Count, price, tag_canSale, data.tag_canMul))
         {
             data.UpdateIndustryCountUI();
             m_Player.ChangeHealth(-1);
