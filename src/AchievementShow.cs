@@ -138,8 +138,7 @@ public class AchievementShow : MonoBehaviour {
             case 1009: return CompareNum(ls.matureSlowly, 1);
             case 1010: return CompareNum(ls.obsessedGambling, 2000);
             case 1011: return CompareNum(ls.playboy, 2000);
-            // The threshold is beyond int range, so the cast selects the long overload.
-            case 1012: return CompareNum(ls.famousFamily, (long)100000000000);
+            case 1012: return CompareNum(ls.famousFamily, 100000000000);
             case 1013: return CompareNum(ls.coalBoss, 1);
             case 1014: return CompareNum(ls.dieAlone, 1);
             case 1015: return CompareNum(ls.singleNoble, 1);

@@ -89,7 +89,7 @@ public class BuyIndustryController : MonoBehaviour
 					int freezeTime = UnityEngine.Random.Range(7, 14);
 					if (this.m_Player.tag_reduceXianPianChangFreezeTime)
 					{
-						freezeTime = (int)this.m_Player.xinPianChangFreezeTime;
+						freezeTime = this.m_Player.xinPianChangFreezeTime;
 					}
 					// The freeze time is written to the industry data before founding. The hint
 					// shows the exact time only when it is not random.

@@ -43,7 +43,7 @@ public class Payment_DwellingHouse : MonoBehaviour,IPayment {
         m_Player = GameObject.FindGameObjectWithTag("Player").GetComponent<Player>();
         // The entry keyed 2003 is cast with `as`, so the result is null if that entry is of
         // another type.
-        ap_TheLandlord = (object)GameDataController.Appointment_Persons_Datas[2003] as Appointment_Ps_TheLandlord;
+        ap_TheLandlord = GameDataController.Appointment_Persons_Datas[2003] as Appointment_Ps_TheLandlord;
     }
 
     /// <summary>
