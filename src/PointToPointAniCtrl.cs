@@ -13,8 +13,8 @@ public class PointToPointAniCtrl : MonoBehaviour
         {
             // Each coin is parented to p1. Init must come before Move, because the random point is
             // offset from the start.
-            GameObject temp = GameObject.Instantiate(PreCoin,p1);
-            PointToPointAni point = temp.GetComponent<PointToPointAni>();
+            GameObject coin = GameObject.Instantiate(PreCoin,p1);
+            PointToPointAni point = coin.GetComponent<PointToPointAni>();
             point.tag_test = true;
             point.Init(p1, p2);
             point.Move();
