@@ -130,8 +130,7 @@ public class ClassmatesReunionPointRun : MonoBehaviour
 
         //---同学会描述内容
         ClassmatesReunionTypeData _Type = m_ClassmatesReunionController.curType;
-        string _TitleContent = string.Format(LanguageController.GetText("tx_code_TitleClass"), _Type.name);
-        txContentCompare.text = _TitleContent;
+        txContentCompare.text = string.Format(LanguageController.GetText("tx_code_TitleClass"), _Type.name);
         txContentResult.text = LanguageController.GetText("tx_code_NoClass");
 
         txSurvivor.text = LanguageController.GetText("tx_code_Survivor") + " " + 100;
@@ -145,8 +144,7 @@ public class ClassmatesReunionPointRun : MonoBehaviour
         // The first-place record is written as soon as the run starts, before the animation plays.
         if (m_ClassmatesReunionController.curRanking == 1)
         {
-            string _RecordInfo = string.Format(LanguageController.GetText("tx_code_ClassFirstRecord"), GameDataController.year, m_ClassmatesReunionController.curType.name, m_ClassmatesReunionController.curRanking);
-            m_Player.addPlayerRecord(_RecordInfo);
+            m_Player.addPlayerRecord(string.Format(LanguageController.GetText("tx_code_ClassFirstRecord"), GameDataController.year, m_ClassmatesReunionController.curType.name, m_ClassmatesReunionController.curRanking));
         }
 
         txContourLine.text = m_ClassmatesReunionController.GetContourLineValue();
@@ -181,7 +179,7 @@ public class ClassmatesReunionPointRun : MonoBehaviour
 
         //---设置目标点区域
         objRunTarget.transform.parent = tfCircleCenterPoint;
-        float _RTWidth = (float)rfCircle.rect.width * 0.5f;
+        float _RTWidth = rfCircle.rect.width * 0.5f;
         float _AvgRadius = _RTWidth / 5;
         // With a circle width of 666 and 4 stages: avg 66.6, max 66.6 * 5 - 10 = 323, min 323 -
         // 66.6 + 15 = 271.4.
@@ -338,9 +336,7 @@ public class ClassmatesReunionPointRun : MonoBehaviour
         ClassmatesReunionTypeData _Type = m_ClassmatesReunionController.curType;
         GameSoundController._instance.StopClassmateReunionBgm();
 
-        string _ResultInfo = string.Format(LanguageController.GetText("tx_code_resultNoClass"), m_ClassmatesReunionController.curRanking);
-
-        txContentResult.text = _ResultInfo;
+        txContentResult.text = string.Format(LanguageController.GetText("tx_code_resultNoClass"), m_ClassmatesReunionController.curRanking);
 
         //---第一名音效
         if (m_ClassmatesReunionController.curRanking == 1)
@@ -429,29 +425,25 @@ public class ClassmatesReunionPointRun : MonoBehaviour
         // and all others get nothing.
         if (m_ClassmatesReunionController.curRanking == 1)
         {
-            string _Content = string.Format(LanguageController.GetText("tx_code_resultClass_Tip_01"), _BestSortInfo, _TitleInfo, 100);
-            txMidContent.text = _Content;
+            txMidContent.text = string.Format(LanguageController.GetText("tx_code_resultClass_Tip_01"), _BestSortInfo, _TitleInfo, 100);
             m_Player.ChangeReputation(100);
             m_Player.reunionGetFirstCount++;
         }
         else if (m_ClassmatesReunionController.curRanking >= 2 && m_ClassmatesReunionController.curRanking <= 5)
         {
-            string _Content = string.Format(LanguageController.GetText("tx_code_resultClass_Tip_03"), _BestSortInfo, _TitleInfo);
             // The amount is appended after the formatted Tip_03 text instead of being passed as a
             // format argument.
-            txMidContent.text = _Content + 20;
+            txMidContent.text = string.Format(LanguageController.GetText("tx_code_resultClass_Tip_03"), _BestSortInfo, _TitleInfo) + 20;
             m_Player.ChangeReputation(20);
         }
         else if (m_ClassmatesReunionController.curRanking > 5 && m_ClassmatesReunionController.curRanking <= 25)
         {
-            string _Content = string.Format(LanguageController.GetText("tx_code_resultClass_Tip_03"), _BestSortInfo, _TitleInfo);
-            txMidContent.text = _Content + 5;
+            txMidContent.text = string.Format(LanguageController.GetText("tx_code_resultClass_Tip_03"), _BestSortInfo, _TitleInfo) + 5;
             m_Player.ChangeReputation(5);
         }
         else
         {
-            string _Content = string.Format(LanguageController.GetText("tx_code_resultClass_Tip_02"), _BestSortInfo, _TitleInfo);
-            txMidContent.text = _Content;
+            txMidContent.text = string.Format(LanguageController.GetText("tx_code_resultClass_Tip_02"), _BestSortInfo, _TitleInfo);
         }
 
         objTxMidContent.SetActive(true);
