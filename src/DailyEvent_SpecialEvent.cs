@@ -355,7 +355,7 @@ public class DailyEvent_SpecialEvent : MonoBehaviour
         {
             if (item.m_ItemName == ShopItemName)
             {
-                long gain = Num * 2300;
+                long gain = Num * GameDataController._instance.notChooseGoodPrice;
                 m_Player.money += gain;
 
                 // The payout hint shows only while tag_sellNotChooseGoods is set, and showing it
