@@ -56,8 +56,7 @@ public class DailyEvent_Choice : DailyEvent_ChoiceAndResult_Base
             }
             else if (m_Player.tag_idleAbout)
             {
-                string text = string.Format(LanguageController.GetText("tx_code_heirloomIdleAboutAct"));
-                GameHintController._instance.ShowOtherInformEventHint(text, false, true, false, HintType_Other.Common);
+                GameHintController._instance.ShowOtherInformEventHint(string.Format(LanguageController.GetText("tx_code_heirloomIdleAboutAct")), false, true, false, HintType_Other.Common);
             }
             GameHintController._instance.ShowHintText();
             dailyEventController.gameObject.SetActive(false);
