@@ -166,10 +166,10 @@ public class FamilyInfluenceSpecialEvent : MonoBehaviour
             if(itemData.m_ItemName == name) {
                 itemData.tag_unlock = true;                
                 LocalSelfJsonData localSelfJsonData = PlayerPrfsTools.PlayData;
-                GoodsStateList broadcasterDataList = JsonUtility.FromJson<GoodsStateList>(localSelfJsonData.goodsState);
-                GoodsState itemState = FileController.FindGoodsState(ref broadcasterDataList, itemData.ID);                
+                GoodsStateList goodsStateList = JsonUtility.FromJson<GoodsStateList>(localSelfJsonData.goodsState);
+                GoodsState itemState = FileController.FindGoodsState(ref goodsStateList, itemData.ID);                
                 itemState.tag_unlock = true;
-                string jsonData = JsonUtility.ToJson(broadcasterDataList);
+                string jsonData = JsonUtility.ToJson(goodsStateList);
                 localSelfJsonData.goodsState = jsonData;
                 PlayerPrfsTools.Instance.SaveUserData(localSelfJsonData);
                 

@@ -187,15 +187,15 @@ public class GoodsSelect : MonoBehaviour {
         }
 
         LocalSelfJsonData localSelfJsonData = PlayerPrfsTools.PlayData;
-        GoodsStateList broadcasterDataList = JsonUtility.FromJson<GoodsStateList>(localSelfJsonData.goodsState);
+        GoodsStateList goodsStateList = JsonUtility.FromJson<GoodsStateList>(localSelfJsonData.goodsState);
 
         foreach (GoodsSelectItem item in listGoodsItem) {
             GameDataController.itemSelectDatas[item.ID].tag_sell = item.tag_sell;
-            GoodsState itemState = FileController.FindGoodsState(ref broadcasterDataList, item.ID);
+            GoodsState itemState = FileController.FindGoodsState(ref goodsStateList, item.ID);
             itemState.tag_sell = item.tag_sell;
         }
 
-        string jsonData = JsonUtility.ToJson(broadcasterDataList);
+        string jsonData = JsonUtility.ToJson(goodsStateList);
         localSelfJsonData.goodsState = jsonData;
         PlayerPrfsTools.Instance.SaveUserData(localSelfJsonData);
 

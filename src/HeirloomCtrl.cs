@@ -135,16 +135,16 @@ public class HeirloomCtrl : MonoBehaviour
     /// </summary>
     public void SetTip()
     {
-        bool b1 = false;
+        bool anyChosen = false;
         for (int i = GameDataController.m_curHeirloomTreasureData.Count - 1; i >= 0; i--)
         {
             if (GameDataController.m_curHeirloomTreasureData[i].tag_chose)
             {
-                b1 = true;
+                anyChosen = true;
                 break;
             }
         }
-        this.objTip.SetActive(b1);
+        this.objTip.SetActive(anyChosen);
     }
 
     #endregion

@@ -157,12 +157,12 @@ public class KnapsackShowFere : MonoBehaviour
 
             // Repeats the child limit from CheckMakeCloseSuccess only to pick the hint. A failure
             // counts against the tries either way.
-            int temp_x = 3;
+            int childLimit = 3;
             if (m_Player.tag_upChildrenCount)
             {
-                temp_x = m_Player.childrenHighestLimit;
+                childLimit = m_Player.childrenHighestLimit;
             }
-            if (m_ChildController.allChilds.Count >= temp_x)
+            if (m_ChildController.allChilds.Count >= childLimit)
             {
                 txHint.text = LanguageController.GetText("tx_code_childNumlimit");
             }
@@ -183,14 +183,14 @@ public class KnapsackShowFere : MonoBehaviour
     bool CheckMakeCloseSuccess()
     {
         //以孩子上限为前提条件
-        int temp_x = 3;
+        int childLimit = 3;
 
         if (m_Player.tag_upChildrenCount)
         {
-            temp_x = m_Player.childrenHighestLimit;
+            childLimit = m_Player.childrenHighestLimit;
         }
         // At or above the limit a try always fails, even with tag_mustpregnant.
-        if (m_ChildController.allChilds.Count >= temp_x)
+        if (m_ChildController.allChilds.Count >= childLimit)
         {
             return false;
         }
@@ -202,11 +202,11 @@ public class KnapsackShowFere : MonoBehaviour
         }
 
         //成功概率随年份递减，最低为0.02
-        float max = -0.005f;
-        float min = 0.38f;
+        float dropPerYear = -0.005f;
+        float startRate = 0.38f;
         // Chance = 0.38 - 0.005 * year, e.g. 0.33 at year 10. From year 72 on it stays at the 0.02
         // floor.
-        float temp = max * GameDataController.year + min;
+        float temp = dropPerYear * GameDataController.year + startRate;
         float tempMin = 0.02f;
         float f = Mathf.Max(temp, tempMin);
         // Random.Range with floats includes both ends, so a roll of exactly 1 never succeeds.

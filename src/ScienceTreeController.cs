@@ -277,16 +277,16 @@ public class ScienceTreeController : MonoBehaviour
             {
                 // Expects every listed markID to be present in the saved tree.
                 ScienceTree_Leaf tem_ScienceTree_Leaf = FileController.FindLeaf(ref root, GameDataController.ScienceTree_DeleteLeaves_Datas[i].markID);
-                int nn = 0;
+                int refund = 0;
 
                 // The refund equals the costs of the levels reached. Costs [1, 2, 3] at curLevel 2
                 // give 1 + 2 = 3.
                 for (int j = 0; j < tem_ScienceTree_Leaf.curLevel; j++)
                 {
-                    nn += GameDataController.ScienceTree_DeleteLeaves_Datas[i].listUpCost[j];
+                    refund += GameDataController.ScienceTree_DeleteLeaves_Datas[i].listUpCost[j];
                 }
 
-                localSelfJsonData.sciencePoint = localSelfJsonData.sciencePoint + nn;
+                localSelfJsonData.sciencePoint = localSelfJsonData.sciencePoint + refund;
                 root.listAllLeaves.Remove(tem_ScienceTree_Leaf);
             }
 
@@ -294,14 +294,14 @@ public class ScienceTreeController : MonoBehaviour
             for (int i = 0; i < GameDataController.ScienceTree_Datas.Count; i++)
             {
                 ScienceTree_Leaf tem_ScienceTree_Leaf = FileController.FindLeaf(ref root, GameDataController.ScienceTree_Datas[i].markID);
-                int t = 0;
+                int refund = 0;
 
                 for (int j = 0; j < tem_ScienceTree_Leaf.curLevel; j++)
                 {
-                    t += GameDataController.ScienceTree_Datas[i].listUpCost[j];
+                    refund += GameDataController.ScienceTree_Datas[i].listUpCost[j];
                 }
 
-                localSelfJsonData.sciencePoint = localSelfJsonData.sciencePoint + t;
+                localSelfJsonData.sciencePoint = localSelfJsonData.sciencePoint + refund;
 
                 root.listAllLeaves.Remove(tem_ScienceTree_Leaf);
                 GameDataController.ScienceTree_Datas[i].ResetLevel();
@@ -617,9 +617,9 @@ public class ScienceTreeController : MonoBehaviour
             {
                 lcData.tag_unlockFamilyInfluence = true;
                 tag_showFamilyInfluenceGuid = true;
-                float tag1Y = tfBtnContent.position.y;
-                float tag1Z = tfBtnContent.position.z;
-                tfBtnContent.position = new Vector3(371.8f,tag1Y,tag1Z);
+                float posY = tfBtnContent.position.y;
+                float posZ = tfBtnContent.position.z;
+                tfBtnContent.position = new Vector3(371.8f,posY,posZ);
             }
         }
         // Reached only while the saved flag is unset, so the data is written on each such call.
