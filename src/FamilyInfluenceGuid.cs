@@ -50,19 +50,16 @@ public class FamilyInfluenceGuid : MonoBehaviour {
     }
 
     string GetStepTx() {
-        string result = string.Empty;
         // The text key ends with the step's integer value, so each GuidStep member needs a
         // matching language entry.
         string tag = "tx_code_FamilyInfluenceGuidStep" + Convert.ToInt32(curStep);
-        result = LanguageController.GetText(tag);
-        return result;
+        return LanguageController.GetText(tag);
     }
 
     private void Step1() {
 
         maskName = "mask_OnHook_1";
-        Button btn = btn_familyInfluence;
-        UseStep_RD(btn);
+        UseStep_RD(btn_familyInfluence);
     }
 
     private void Step2() {

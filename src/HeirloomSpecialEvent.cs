@@ -400,7 +400,6 @@ public class HeirloomSpecialEvent : MonoBehaviour
         Industry_Type industry_Type = dic[ID];
         int num = 100000;
         double price = System.Convert.ToDouble(industry_Type.GetPrice());
-        long money = (long)(num * price);
         this.m_Player.BuyIndustry(industry_Type.GetIndustryNo(), num, price, industry_Type.GetCurrentState(), true);
         industry_Type.UpdateIndustryCountUI();
         tag_IdleAboutInit = true;
@@ -437,9 +436,7 @@ public class HeirloomSpecialEvent : MonoBehaviour
         #endregion
         #region
         // 计算概率
-        int tempNum = listTemp.Count;
-
-        for (int i = 0; i < tempNum; i++)
+        for (int i = 0; i < listTemp.Count; i++)
         {
             all += listTemp[i].weight;
             if (i == 0)

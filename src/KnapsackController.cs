@@ -132,12 +132,10 @@ public class KnapsackController : MonoBehaviour
 
         //显示Sell售卖消息ui
         int count = curKnapsackItem.Count;
-        string temp2 = string.Format(LanguageController.GetText("tx_code_saleItemTip_Kna"), curKnapsackItem[count - 1].name);
-        txItenName.text = temp2;
+        txItenName.text = string.Format(LanguageController.GetText("tx_code_saleItemTip_Kna"), curKnapsackItem[count - 1].name);
         // Shows the last copy, the one SaleSure removes. ToInt64 rounds half to even, e.g. 999,999
         // * 0.5 gives 500,000.
-        string temp = string.Format(LanguageController.GetText("tx_code_saleItem_Kna"), System.Convert.ToInt64(curKnapsackItem[count - 1].defaultCost * curKnapsackItem[count - 1].depreciation));
-        txItemCost.text = temp;
+        txItemCost.text = string.Format(LanguageController.GetText("tx_code_saleItem_Kna"), System.Convert.ToInt64(curKnapsackItem[count - 1].defaultCost * curKnapsackItem[count - 1].depreciation));
         if (curKnapsackItem[count - 1].reputation > 0)
         {
             // Rounds half to even: reputation 5 shows 2, 7 shows 4, and 1 gives 0, so no line is
@@ -145,21 +143,18 @@ public class KnapsackController : MonoBehaviour
             int temp_r = System.Convert.ToInt32(curKnapsackItem[count - 1].reputation * itemReputationCoefficient);//名声折旧系数设为固定，半数折旧
             if (temp_r > 0)
             {
-                string temp_r_t = string.Format(LanguageController.GetText("tx_code_saleItemRep_Kna"), temp_r);
-                txItemCost.text += temp_r_t;
+                txItemCost.text += string.Format(LanguageController.GetText("tx_code_saleItemRep_Kna"), temp_r);
             }
         }
         if (curKnapsackItem[count - 1].childRollProperty > 0)
         {
-            string temp_p = string.Format(LanguageController.GetText("tx_code_saleItemRep_ChildProperty"), curKnapsackItem[count - 1].childRollProperty);
-            txItemCost.text += temp_p;
+            txItemCost.text += string.Format(LanguageController.GetText("tx_code_saleItemRep_ChildProperty"), curKnapsackItem[count - 1].childRollProperty);
         }
 
         if (curKnapsackItem[count - 1].dateSucceeRate > 0)
         {
             //处理约会成功的平级惩罚增加，一旦出售 = -
-            string temp_d = string.Format(LanguageController.GetText("tx_code_saleItemRep_RollFereRate"), curKnapsackItem[count - 1].dateSucceeRate);
-            txItemCost.text += temp_d;
+            txItemCost.text += string.Format(LanguageController.GetText("tx_code_saleItemRep_RollFereRate"), curKnapsackItem[count - 1].dateSucceeRate);
         }
         objKnapsackSale.SetActive(true);
     }

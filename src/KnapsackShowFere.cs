@@ -93,8 +93,7 @@ public class KnapsackShowFere : MonoBehaviour
 
         // The record is written before fere is cleared, since it reads fere.name.
         string tempMsg = string.Format(LanguageController.GetText("tx_code_BreakUpRecord"), GameDataController.year, m_Player.fere.name);
-        string temp = tempMsg;
-        m_Player.addPlayerRecord(temp);
+        m_Player.addPlayerRecord(tempMsg);
         m_Player.fere.curGoodFeeling = 99;
         SolveChildrenProblem();
         m_Player.fere.Divorce();
@@ -248,9 +247,7 @@ public class KnapsackShowFere : MonoBehaviour
         {
             //调用自定义表
             //约定字符串:
-            string asid = string.Empty;
-            asid = LanguageController.GetText("tx_ui_leaveFere");
-            txSelectTitle.text = asid;
+            txSelectTitle.text = LanguageController.GetText("tx_ui_leaveFere");
             objSelectTable.SetActive(true);
         }
     }

@@ -236,8 +236,7 @@ public class ScienceTreeController : MonoBehaviour
                 }
             }
 
-            int key = item.Key;
-            dicAllTrees.Add(key, listLeaves);//添加到字典中
+            dicAllTrees.Add(item.Key, listLeaves);//添加到字典中
 
 
             //修正高度

@@ -433,7 +433,6 @@ public class ScienceTreeSpecialEvent : MonoBehaviour
     private void IncreseGetSciencePointRate(double rate)
     {
         // rate is a percent bonus: 25 gives a multiplier of 1.25. It is assigned, not stacked.
-        double a = (100f + rate) / 100f;
-        m_Player.rateForSciencePoint = a;
+        m_Player.rateForSciencePoint = (100f + rate) / 100f;
     }
 }
