@@ -137,7 +137,6 @@ public class ScienceTreeController : MonoBehaviour
             tag_showGuid = false;
             objGuid.SetActive(true);
         }
-        LocalSelfJsonData localSelfJsonData = PlayerPrfsTools.PlayData;
         // Points, diamonds, tabs, locks and family level refresh on every open. The tree itself is
         // built only the first time.
         CreateTree();
@@ -316,13 +315,11 @@ public class ScienceTreeController : MonoBehaviour
 
     public void ShowSciencePoint()
     {
-        LocalSelfJsonData localSelfJsonData = PlayerPrfsTools.PlayData;
         m_GameStrartController.ShowSciencePoint();
     }
 
     public void ShowDiamond()
     {
-        LocalSelfJsonData localSelfJsonData = PlayerPrfsTools.PlayData;
         m_GameStrartController.ShowDiamond();
     }
 
