@@ -71,7 +71,7 @@ public class FamilyInfluenceSpecialEvent : MonoBehaviour
 
             default:
                 // The lambda ignores its argument and logs the ID captured from target.
-                target.delSpecialEvent += (FamilyInfluenceItem stSon) => {
+                target.delSpecialEvent += (FamilyInfluenceItem item) => {
                     GetSpecialEventFail(target.ID);
                 };
                 break;
