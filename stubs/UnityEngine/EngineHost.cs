@@ -668,7 +668,7 @@ namespace UnityEngine
             foreach (GameObject go in objects.ToArray())
                 if (go.name == name && go.activeInHierarchy)
                     foreach (Component c in go.components)
-                        if (c is T && ((Behaviour)(Component)c).enabled) yield return (T)c;
+                        if (c is T && ((Behaviour)c).enabled) yield return (T)c;
         }
 
         // click NAME, or click LIST N: the N-th active, interactable Button inside LIST (a name or the end of a path, as show prints it);
