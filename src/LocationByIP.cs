@@ -59,8 +59,7 @@ public class LocationByIP : MonoBehaviour
         yield return www_local;
         try
         {
-            string temp = www_local.text;
-            m_localData = JsonMapper.ToObject<localData>(temp);
+            m_localData = JsonMapper.ToObject<localData>(www_local.text);
             if (m_localData != null)
             {
                 currentLocation = m_localData.content.address_detail.province;

@@ -111,12 +111,10 @@ public class NetManager : MonoBehaviour
     /// </summary>
     public int bytesToInt(byte[] src, int offset)
     {
-        int value;
-        value = ((src[offset] & 0xFF)
+        return ((src[offset] & 0xFF)
         | ((src[offset + 1] & 0xFF) << 8)
         | ((src[offset + 2] & 0xFF) << 16)
         | ((src[offset + 3] & 0xFF) << 24));
-        return value;
     }
 
 

@@ -180,9 +180,8 @@ public class QualifyingController : MonoBehaviour
         curIntegral = curMsg.curIntegral;
         //这里获得玩家当前达到的段位
         QualifyingBigLevel bigLv = GameDataController.dicQualifyingBigLevel[curMsg.bigLv];
-        QualifyingSmallLevel smalLv = bigLv.GetSamllLv(curMsg.smallLv);
         //当前等级状态
-        curLv = smalLv;
+        curLv = bigLv.GetSamllLv(curMsg.smallLv);
     }
 
     /// <summary>

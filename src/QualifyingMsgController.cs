@@ -117,8 +117,7 @@ public class QualifyingMsgController : MonoBehaviour
         foreach (QualifyingMsgPerson temp in listPerson)
         {
             temp.gameObject.SetActive(true);
-            float interval = Random.Range(0.1f,0.3f);
-            yield return new WaitForSeconds(interval);
+            yield return new WaitForSeconds(Random.Range(0.1f,0.3f));
         }
 
         //匹配完成
@@ -236,8 +235,7 @@ public class QualifyingMsgController : MonoBehaviour
         //对手重新排序
         for (int i = listPerson.Count - 1; i >= 0; i--)
         {
-            int rank = i;
-            listPerson[i].rankNum = rank + 1;
+            listPerson[i].rankNum = i + 1;
             listPerson[i].UpdateMsg();
 
             listPerson[i].gameObject.transform.SetSiblingIndex(0);
@@ -271,8 +269,7 @@ public class QualifyingMsgController : MonoBehaviour
         //对手重新排序
         for (int i = listPerson.Count - 1; i >= 0; i--)  
         {
-            int rank = i;
-            listPerson[i].rankNum = rank + 1;
+            listPerson[i].rankNum = i + 1;
             listPerson[i].UpdateMsg();
 
             listPerson[i].gameObject.transform.SetSiblingIndex(0);

@@ -75,14 +75,12 @@ public class QualifyingMsgPerson : MonoBehaviour
             //截取定位数据(根据地级市截取)
             if (LocationByIP.currentLocation == string.Empty)
             {
-                string tx = string.Format(LanguageController.GetText("tx_code_QualifyingUnknowProvince"));
-                province = tx;
+                province = string.Format(LanguageController.GetText("tx_code_QualifyingUnknowProvince"));
             }
             else
             {
                 string locationMsg = LocationByIP.currentLocation;
                 string[] strs = new string[2];
-                string temp = string.Empty;
                 string shi = LanguageController.GetText("tx_code_QualifyingShi");
                 string sheng= LanguageController.GetText("tx_code_QualifyingSheng");
                 string qu = LanguageController.GetText("tx_code_QualifyingQu");
@@ -103,8 +101,7 @@ public class QualifyingMsgPerson : MonoBehaviour
                 {
                     strs[0] = locationMsg;
                 }
-                temp = strs[0];
-                province = temp;
+                province = strs[0];
             }
 
             //这里的退役年份是按游戏结束年份起算的
