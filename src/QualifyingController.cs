@@ -322,7 +322,7 @@ public class QualifyingController : MonoBehaviour
         LocalSelfJsonData data = PlayerPrfsTools.PlayData;
         // A saved tag_unlockQualifying keeps the entry unlocked even if familyLevel is below 20 on
         // a later check.
-        if (familyLv >= 20 || tag_testQualifying || data.tag_unlockQualifying)
+        if (familyLv >= unlockQualifyingLv || tag_testQualifying || data.tag_unlockQualifying)
         {
             objQualifyingLock.SetActive(false);
         }
@@ -337,7 +337,7 @@ public class QualifyingController : MonoBehaviour
         }
         else
         {
-            if (familyLv >= 20)
+            if (familyLv >= unlockQualifyingLv)
             {
                 string otherHInt = string.Format(LanguageController.GetText("tx_code_unlockQualifying"));
                 MainHintController._instance.ShowMainOtherHint(otherHInt, true, true, HintType_MainOther.Common);
