@@ -168,7 +168,7 @@ public class NetManager : MonoBehaviour
         }
     }
 
-    private int i;
+    private int sendCount;
     /// <summary>
     /// 连接服务器
     /// </summary>
@@ -416,7 +416,7 @@ public class NetManager : MonoBehaviour
 
     }
     /// <summary>
-    /// Same as the JsonData overload, but the body is a string and each call increments i for the
+    /// Same as the JsonData overload, but the body is a string and each call increments sendCount for the
     /// failure log.
     /// </summary>
     public void SocketSend(string funcName, string funcValue)
@@ -461,12 +461,12 @@ public class NetManager : MonoBehaviour
         }
         catch (Exception e)
         {
-            Debug.Log( e +i.ToString()+ "fail to send ： "+str);
+            Debug.Log( e +sendCount.ToString()+ "fail to send ： "+str);
             isInit = false;
             strLog += e + "\n";
             Debug.Log("断线" + e);
         }
-        i++;
+        sendCount++;
     }
 
     /// <summary>
