@@ -772,7 +772,7 @@ namespace UnityEngine
 
         static string Format(object v)
         {
-            if ((object)v == null) return "null";
+            if (v == null) return "null";
             Object o = v as Object;
             if (o != null) return o == null ? "null" : o.name;
             if (v is string || v is IFormattable) return System.Convert.ToString(v, CultureInfo.InvariantCulture);
