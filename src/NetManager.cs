@@ -111,12 +111,10 @@ public class NetManager : MonoBehaviour
     /// </summary>
     public int bytesToInt(byte[] src, int offset)
     {
-        int value;
-        value = (int)((src[offset] & 0xFF)
+        return ((src[offset] & 0xFF)
         | ((src[offset + 1] & 0xFF) << 8)
         | ((src[offset + 2] & 0xFF) << 16)
         | ((src[offset + 3] & 0xFF) << 24));
-        return value;
     }
 
 
@@ -170,7 +168,7 @@ public class NetManager : MonoBehaviour
         }
     }
 
-    private int i;
+    private int sendCount;
     /// <summary>
     /// 连接服务器
     /// </summary>
@@ -418,7 +416,7 @@ public class NetManager : MonoBehaviour
 
     }
     /// <summary>
-    /// Same as the JsonData overload, but the body is a string and each call increments i for the
+    /// Same as the JsonData overload, but the body is a string and each call increments sendCount for the
     /// failure log.
     /// </summary>
     public void SocketSend(string funcName, string funcValue)
@@ -463,12 +461,12 @@ public class NetManager : MonoBehaviour
         }
         catch (Exception e)
         {
-            Debug.Log( e +i.ToString()+ "fail to send ： "+str);
+            Debug.Log( e +sendCount.ToString()+ "fail to send ： "+str);
             isInit = false;
             strLog += e + "\n";
             Debug.Log("断线" + e);
         }
-        i++;
+        sendCount++;
     }
 
     /// <summary>

@@ -180,9 +180,8 @@ public class QualifyingController : MonoBehaviour
         curIntegral = curMsg.curIntegral;
         //这里获得玩家当前达到的段位
         QualifyingBigLevel bigLv = GameDataController.dicQualifyingBigLevel[curMsg.bigLv];
-        QualifyingSmallLevel smalLv = bigLv.GetSamllLv(curMsg.smallLv);
         //当前等级状态
-        curLv = smalLv;
+        curLv = bigLv.GetSamllLv(curMsg.smallLv);
     }
 
     /// <summary>
@@ -323,7 +322,7 @@ public class QualifyingController : MonoBehaviour
         LocalSelfJsonData data = PlayerPrfsTools.PlayData;
         // A saved tag_unlockQualifying keeps the entry unlocked even if familyLevel is below 20 on
         // a later check.
-        if (familyLv >= 20 || tag_testQualifying || data.tag_unlockQualifying)
+        if (familyLv >= unlockQualifyingLv || tag_testQualifying || data.tag_unlockQualifying)
         {
             objQualifyingLock.SetActive(false);
         }
@@ -338,7 +337,7 @@ public class QualifyingController : MonoBehaviour
         }
         else
         {
-            if (familyLv >= 20)
+            if (familyLv >= unlockQualifyingLv)
             {
                 string otherHInt = string.Format(LanguageController.GetText("tx_code_unlockQualifying"));
                 MainHintController._instance.ShowMainOtherHint(otherHInt, true, true, HintType_MainOther.Common);
