@@ -180,7 +180,7 @@ public class OnHookCheckPoint
         // gives 300 and 1e13 gives 15.
         string tempSumValue = "1E+15";
         double per = Convert.ToDouble(tempSumValue);
-        light = Math.Floor(150 * Math.Sqrt((double)saveData.AllIncome / per));
+        light = Math.Floor(150 * Math.Sqrt(saveData.AllIncome / per));
         return light;
     }
     /// <summary>

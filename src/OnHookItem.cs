@@ -345,7 +345,7 @@ public class OnHookItem : MonoBehaviour
             {
                 // Cost of one level is unlockMoney * Qn^curLv. Example: unlockMoney 100, Qn 2,
                 // level 1 gives 200.
-                upgradeMoney = System.Math.Floor((double)(oriData.unlockMoney * System.Math.Pow((double)oriData.Qn, (double)saveData.curLv)));
+                upgradeMoney = System.Math.Floor(oriData.unlockMoney * System.Math.Pow(oriData.Qn, (double)saveData.curLv));
             }
             else if (lvSteppingCal == 10)//元组10为calculateBy10
             {
@@ -353,18 +353,18 @@ public class OnHookItem : MonoBehaviour
                 // Qn^n) / (1 - Qn). Example: 100, Qn 2, level 1, n 10 gives 200 * 1023 = 204600.
                 // Requires Qn other than 1. n stops at the levels left below the maximum.
                 lvSteppingCal = System.Math.Min(lvSteppingCal, maxLv - saveData.curLv);
-                double temp_v = System.Math.Pow((double)oriData.Qn, (double)saveData.curLv);
-                double temp_v1 = 1 - System.Math.Pow((double)oriData.Qn, (double)lvSteppingCal);
-                double temp_v2 = 1 - (double)oriData.Qn;
-                upgradeMoney = System.Math.Floor((double)(oriData.unlockMoney * temp_v * temp_v1 / temp_v2));
+                double temp_v = System.Math.Pow(oriData.Qn, (double)saveData.curLv);
+                double temp_v1 = 1 - System.Math.Pow(oriData.Qn, (double)lvSteppingCal);
+                double temp_v2 = 1 - oriData.Qn;
+                upgradeMoney = System.Math.Floor(oriData.unlockMoney * temp_v * temp_v1 / temp_v2);
             }
             else if (lvSteppingCal == 100)
             {
                 lvSteppingCal = System.Math.Min(lvSteppingCal, maxLv - saveData.curLv);
-                double temp_v = System.Math.Pow((double)oriData.Qn, (double)saveData.curLv);
-                double temp_v1 = 1 - System.Math.Pow((double)oriData.Qn, (double)lvSteppingCal);
-                double temp_v2 = 1 - (double)oriData.Qn;
-                upgradeMoney = System.Math.Floor((double)(oriData.unlockMoney * temp_v * temp_v1 / temp_v2));
+                double temp_v = System.Math.Pow(oriData.Qn, (double)saveData.curLv);
+                double temp_v1 = 1 - System.Math.Pow(oriData.Qn, (double)lvSteppingCal);
+                double temp_v2 = 1 - oriData.Qn;
+                upgradeMoney = System.Math.Floor(oriData.unlockMoney * temp_v * temp_v1 / temp_v2);
             }
             else//其他按计算升
             {
@@ -372,10 +372,10 @@ public class OnHookItem : MonoBehaviour
                 // series for n: curLv + n <= log_Qn(Qn^curLv - cash * (1 - Qn) / unlockMoney).
                 // Example: 100, Qn 2, level 1, cash 1000 gives log2(12) = 3.58, so n = 2 at a cost
                 // of 600. Three levels would cost 1400. n also stops at the maximum.
-                double temp_v = System.Math.Pow((double)oriData.Qn, (double)saveData.curLv);
-                double temp_v1 = (double)(temp_curMoney * (1 - (double)oriData.Qn) / (double)oriData.unlockMoney);
+                double temp_v = System.Math.Pow(oriData.Qn, (double)saveData.curLv);
+                double temp_v1 = temp_curMoney * (1 - oriData.Qn) / oriData.unlockMoney;
                 double temp_v2 = temp_v - temp_v1;
-                double temp_v3 = System.Math.Log(temp_v2, (double)oriData.Qn);
+                double temp_v3 = System.Math.Log(temp_v2, oriData.Qn);
                 lvSteppingCal = System.Convert.ToInt32(System.Math.Floor(temp_v3)) - saveData.curLv;
                 // At least one level is always offered, even when it cannot be afforded. In that
                 // case the button is shown as forbidden.
@@ -384,9 +384,9 @@ public class OnHookItem : MonoBehaviour
                     lvSteppingCal = 1;
                 }
                 lvSteppingCal = System.Math.Min(lvSteppingCal, maxLv - saveData.curLv);
-                temp_v1 = 1 - System.Math.Pow((double)oriData.Qn, (double)lvSteppingCal);
-                temp_v2 = 1 - (double)oriData.Qn;
-                upgradeMoney = System.Math.Floor((double)(oriData.unlockMoney * temp_v * temp_v1 / temp_v2));
+                temp_v1 = 1 - System.Math.Pow(oriData.Qn, (double)lvSteppingCal);
+                temp_v2 = 1 - oriData.Qn;
+                upgradeMoney = System.Math.Floor(oriData.unlockMoney * temp_v * temp_v1 / temp_v2);
             }
 
             // In test mode every upgrade costs 1, and Upgrade adds 500 levels.

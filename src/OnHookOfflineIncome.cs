@@ -166,7 +166,7 @@ public class OnHookOfflineIncome : MonoBehaviour
             else
             {
                 offlineTimeForCal = time_Gap;
-                offlineTimeForShow = System.Convert.ToSingle(time_Gap);
+                offlineTimeForShow = time_Gap;
             }
             if (this.m_OnHookController.m_OnHookMulTime.MulTimeSurplus >= this.offlineTimeForCal)
             {
