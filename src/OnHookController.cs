@@ -301,12 +301,9 @@ public class OnHookController : MonoBehaviour
         //总加成
         allExAddition = checkPointAddition * qualifyingAddition * achievementAddition * mulTimeAddition;
         #region 显示
-        string tx1 = string.Format(LanguageController.GetText("tx_code_OnHookCheckPointAddition"), MoneyFormat.Default(checkPointAdditionValue));
-        txCheckPointAddition.text = tx1;
-        string tx2 = string.Format(LanguageController.GetText("tx_code_OnHookQualifyingAddition"), MoneyFormat.Default(qualifyingAddition));
-        txQualifyingAddition.text = tx2;
-        string tx3 = string.Format(LanguageController.GetText("tx_code_OnHookAchievementAddition"), MoneyFormat.Default(achievementAddition));
-        txAchievementAddition.text = tx3;
+        txCheckPointAddition.text = string.Format(LanguageController.GetText("tx_code_OnHookCheckPointAddition"), MoneyFormat.Default(checkPointAdditionValue));
+        txQualifyingAddition.text = string.Format(LanguageController.GetText("tx_code_OnHookQualifyingAddition"), MoneyFormat.Default(qualifyingAddition));
+        txAchievementAddition.text = string.Format(LanguageController.GetText("tx_code_OnHookAchievementAddition"), MoneyFormat.Default(achievementAddition));
         UpdateItemIncome();
         #endregion
     }

@@ -41,8 +41,7 @@ public class OnHookManagerSelect : MonoBehaviour
         {
             GameObject go = Instantiate(objManagerPre, tfContent);
             OnHookManagerItem comManager = go.GetComponent<OnHookManagerItem>();
-            int _num = i;
-            comManager.num = _num;
+            comManager.num = i;
             comManager.m_OnHookManagerSelect = this;
             comManager.Init();
             listManagerItem.Add(comManager);

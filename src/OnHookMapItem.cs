@@ -147,8 +147,7 @@ public class OnHookMapItem : MonoBehaviour
         else
         {
             double unlockNum = m_OnHookCheckPoint.oriData.unlockA + m_OnHookCheckPoint.oriData.unlockB + m_OnHookCheckPoint.oriData.unlockC;
-            double num = System.Math.Pow(10, unlockNum);
-            unlockIncome = num;
+            unlockIncome = System.Math.Pow(10, unlockNum);
         }
 
         // The goal is measured against the previous stage's income, so formerCheckPoint must be

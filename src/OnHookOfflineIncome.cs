@@ -342,9 +342,7 @@ public class OnHookOfflineIncome : MonoBehaviour
         double outDollars_All = m_OnHookController.curCheckPoint.saveData.AllIncome;
         try
         {
-            double res_1 = 0;
-            res_1 = inDollars + outDollars;
-            m_OnHookController.curCheckPoint.saveData.income = res_1;
+            m_OnHookController.curCheckPoint.saveData.income = inDollars + outDollars;
             Debug.Log("确认获取 默认 离线收益后的时间点：" + System.DateTime.Now.ToString() + "  确认获取 默认 离线收益后的关卡总收益：" + m_OnHookController.curCheckPoint.saveData.income);
         }
         catch
@@ -353,9 +351,7 @@ public class OnHookOfflineIncome : MonoBehaviour
         }
         try
         {
-            double res_2 = 0;
-            res_2 = outDollars + outDollars_All;
-            m_OnHookController.curCheckPoint.saveData.AllIncome = res_2;
+            m_OnHookController.curCheckPoint.saveData.AllIncome = outDollars + outDollars_All;
         }
         catch
         {
@@ -388,9 +384,7 @@ public class OnHookOfflineIncome : MonoBehaviour
         double outDollars_All = m_OnHookController.curCheckPoint.saveData.AllIncome;
         try
         {
-            double res_1 = 0;
-            res_1 = inDollars + outDollars;
-            m_OnHookController.curCheckPoint.saveData.income = res_1;
+            m_OnHookController.curCheckPoint.saveData.income = inDollars + outDollars;
             Debug.Log("确认获取 翻倍 离线收益后的时间点：" + System.DateTime.Now.ToString() + "  确认获取 翻倍 离线收益后的关卡总收益：" + m_OnHookController.curCheckPoint.saveData.income);
         }
         catch
@@ -399,9 +393,7 @@ public class OnHookOfflineIncome : MonoBehaviour
         }
         try
         {
-            double res_2 = 0;
-            res_2 = outDollars + outDollars_All;
-            m_OnHookController.curCheckPoint.saveData.AllIncome = res_2;
+            m_OnHookController.curCheckPoint.saveData.AllIncome = outDollars + outDollars_All;
         }
         catch
         {
@@ -448,9 +440,7 @@ public class OnHookOfflineIncome : MonoBehaviour
             double outDollars_All = m_OnHookController.curCheckPoint.saveData.AllIncome;
             try
             {
-                double res_1 = 0;
-                res_1 = inDollars + outDollars;
-                m_OnHookController.curCheckPoint.saveData.income = res_1;
+                m_OnHookController.curCheckPoint.saveData.income = inDollars + outDollars;
                 Debug.Log("确认获取 翻倍 离线收益后的时间点：" + System.DateTime.Now.ToString() + "  确认获取 翻倍 离线收益后的关卡总收益：" + m_OnHookController.curCheckPoint.saveData.income);
             }
             catch
@@ -459,9 +449,7 @@ public class OnHookOfflineIncome : MonoBehaviour
             }
             try
             {
-                double res_2 = 0;
-                res_2 = outDollars + outDollars_All;
-                m_OnHookController.curCheckPoint.saveData.AllIncome = res_2;
+                m_OnHookController.curCheckPoint.saveData.AllIncome = outDollars + outDollars_All;
             }
             catch
             {
