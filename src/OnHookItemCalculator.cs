@@ -109,8 +109,8 @@ public class OnHookItemCalculator : MonoBehaviour
             item.tag_timeReductionChange = false;
             // Keeps the same fraction of the period remaining. Example: 6 s left of a 12 s period,
             // with a new period of 6 s, gives 3 s.
-            float temp_add = (item.surplusSec / item.formerCountDown);
-            item.surplusSec = item.GetCountDown() * temp_add;
+            float temp_ratio = (item.surplusSec / item.formerCountDown);
+            item.surplusSec = item.GetCountDown() * temp_ratio;
         }
 
         // The timer is written to the save data on every tick.
@@ -209,8 +209,8 @@ public class OnHookItemCalculator : MonoBehaviour
         if (item.tag_timeReductionChange)
         {
             item.tag_timeReductionChange = false;
-            float temp_add = (item.surplusSec / item.formerCountDown);
-            item.surplusSec = item.GetCountDown() * temp_add;
+            float temp_ratio = (item.surplusSec / item.formerCountDown);
+            item.surplusSec = item.GetCountDown() * temp_ratio;
         }
 
         item.saveData.surplusSec = item.surplusSec;

@@ -204,14 +204,14 @@ public class OnHookMap : MonoBehaviour
         // The fere word hint appears only for stages that have a fere.
         if (willingCheckPoint.fere != null)
         {
-            string Text = willingCheckPoint.fere.onHookUnlockWord;
+            string fereWord = willingCheckPoint.fere.onHookUnlockWord;
             if (willingCheckPoint.saveData.tag_unlock)
             {
-                Text = willingCheckPoint.fere.onHookUnlockWord;
+                fereWord = willingCheckPoint.fere.onHookUnlockWord;
             }
 
             HintEvent hintEvent = new HintEvent();
-            hintEvent.text = Text;
+            hintEvent.text = fereWord;
             hintEvent.OtherMsg = willingCheckPoint.fere.ID.ToString();
             MainHintController._instance.OtherHint_AddFereWordHint(hintEvent, true, true);
         }

@@ -168,16 +168,16 @@ public class OnHookMapItem : MonoBehaviour
     public void SayFereWord()
     {
         // The locked word is used unless the stage is unlocked.
-        string Text = m_OnHookCheckPoint.fere.onHookLockWord;
+        string fereWord = m_OnHookCheckPoint.fere.onHookLockWord;
         bool tag_unlock = false;
         if (m_OnHookCheckPoint.saveData.tag_unlock)
         {
-            Text = m_OnHookCheckPoint.fere.onHookUnlockWord;
+            fereWord = m_OnHookCheckPoint.fere.onHookUnlockWord;
             tag_unlock = true;
         }
 
         HintEvent hintEvent = new HintEvent();
-        hintEvent.text = Text;
+        hintEvent.text = fereWord;
         hintEvent.OtherMsg = m_OnHookCheckPoint.fere.ID.ToString();
         MainHintController._instance.ShowFereHint(hintEvent, tag_unlock);
         MainHintController._instance.ShowHintText();

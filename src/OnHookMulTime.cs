@@ -72,21 +72,21 @@ public class OnHookMulTime : MonoBehaviour {
         string txTime = TimeTool.TranslateTimeFormat(MulTimeSurplus);
         // Fill percentage of the cap. Example: 7200 of 28800 is 25, which uses the low sprite. The
         // empty sprite appears only at exactly 0.
-        float _num = mulTimeSurplus / (GameDataController.onHookMulTimeMaxHours * 3600) * 100;
+        float percent = mulTimeSurplus / (GameDataController.onHookMulTimeMaxHours * 3600) * 100;
         Sprite curSprite = null;
-        if (_num == 0)
+        if (percent == 0)
         {
             curSprite = m_OnHookController.spPowerEmpty;
         }
-        else if (_num > 0 && _num <= 50)
+        else if (percent > 0 && percent <= 50)
         {
             curSprite = m_OnHookController.spPowerLow;
         }
-        else if (_num > 50 && _num <= 90)
+        else if (percent > 50 && percent <= 90)
         {
             curSprite = m_OnHookController.spPowerMid;
         }
-        else if (_num > 90 && _num <= 100)
+        else if (percent > 90 && percent <= 100)
         {
             curSprite = m_OnHookController.spPowerHigh;
         }

@@ -84,14 +84,14 @@ public class OnHookTargetTimeIncome : MonoBehaviour
 
     public void GetDefaultMinutesIncome()
     {
-        double stuff = this.CalIncome(this.targetTime);
+        double targetTimeIncome = this.CalIncome(this.targetTime);
         //总结算值，稍后存档至老板手上
         double res_1 = 0;
         double inDollars = this.m_OnHookController.curCheckPoint.saveData.income;
         double outDollars_AllIncome = this.m_OnHookController.curCheckPoint.saveData.AllIncome;
         // Zero income means no unlocked item has a manager. The panel closes without starting the
         // cooldown.
-        if (stuff == 0)
+        if (targetTimeIncome == 0)
         {
             string content = string.Format(LanguageController.GetText("tx_code_onHookNeedManager"));
             MainHintController._instance.ShowMainOtherHint(content, false, true, HintType_MainOther.Common);
@@ -103,7 +103,7 @@ public class OnHookTargetTimeIncome : MonoBehaviour
         //老板直接获取
         try
         {
-            res_1 = inDollars + stuff;
+            res_1 = inDollars + targetTimeIncome;
             m_OnHookController.curCheckPoint.saveData.income = res_1;
         }
         catch
@@ -113,7 +113,7 @@ public class OnHookTargetTimeIncome : MonoBehaviour
 
         try
         {
-            res_1 = outDollars_AllIncome + stuff;
+            res_1 = outDollars_AllIncome + targetTimeIncome;
             m_OnHookController.curCheckPoint.saveData.AllIncome = res_1;
         }
         catch
@@ -126,7 +126,7 @@ public class OnHookTargetTimeIncome : MonoBehaviour
         TimeSurplus = coldTime;
         jd.onHookADIncomeTimeSurplus = TimeSurplus;
         PlayerPrfsTools.Instance.WriteOnHookCheckPointData(jd);
-        string txt = string.Format(LanguageController.GetText("tx_ui_onHookGetIncome"), MoneyFormat.Default(stuff));
+        string txt = string.Format(LanguageController.GetText("tx_ui_onHookGetIncome"), MoneyFormat.Default(targetTimeIncome));
 
         MainHintController._instance.ShowMainOtherHint(txt, true, true, HintType_MainOther.Common);
         //显示
