@@ -147,8 +147,7 @@ public class OnHookMapItem : MonoBehaviour
         else
         {
             double unlockNum = m_OnHookCheckPoint.oriData.unlockA + m_OnHookCheckPoint.oriData.unlockB + m_OnHookCheckPoint.oriData.unlockC;
-            double num = System.Math.Pow(10, unlockNum);
-            unlockIncome = num;
+            unlockIncome = System.Math.Pow(10, unlockNum);
         }
 
         // The goal is measured against the previous stage's income, so formerCheckPoint must be
@@ -169,16 +168,16 @@ public class OnHookMapItem : MonoBehaviour
     public void SayFereWord()
     {
         // The locked word is used unless the stage is unlocked.
-        string Text = m_OnHookCheckPoint.fere.onHookLockWord;
+        string fereWord = m_OnHookCheckPoint.fere.onHookLockWord;
         bool tag_unlock = false;
         if (m_OnHookCheckPoint.saveData.tag_unlock)
         {
-            Text = m_OnHookCheckPoint.fere.onHookUnlockWord;
+            fereWord = m_OnHookCheckPoint.fere.onHookUnlockWord;
             tag_unlock = true;
         }
 
         HintEvent hintEvent = new HintEvent();
-        hintEvent.text = Text;
+        hintEvent.text = fereWord;
         hintEvent.OtherMsg = m_OnHookCheckPoint.fere.ID.ToString();
         MainHintController._instance.ShowFereHint(hintEvent, tag_unlock);
         MainHintController._instance.ShowHintText();
