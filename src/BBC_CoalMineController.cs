@@ -51,11 +51,7 @@ public class BBC_CoalMineController : MonoBehaviour
         isFirst = true;
         isFirstCloseMine = true;
 
-        string tmpstr;
-
-        string first = LanguageController.GetText("tx_code_Coal");
-        txBtnCoal.text = first;
-        tmpstr = first;
+        txBtnCoal.text = LanguageController.GetText("tx_code_Coal");
 
         foreach (Transform child in this.parent_Transform)
         {
@@ -106,7 +102,6 @@ public class BBC_CoalMineController : MonoBehaviour
     /// </summary>
     public void NextYear()
     {
-        int oldprice = price;
         price = CoalMineData.NextYearPrice(price);
         coalRisk = CoalMineData.GetCoalMineRisk();
 
