@@ -419,19 +419,19 @@ public class BBC_CoalMineController : MonoBehaviour
     public void ExChangeCoalAndPetroleum()
     {
 
-        string second = "tx_code_Coal";
+        string text_str = "tx_code_Coal";
 
 
         if (m_Player.tag_turnCoalToPetroleum)
         {
             bgBtn.sprite = spBtnPetroleum;
-            second = "tx_code_petroleum";
+            text_str = "tx_code_petroleum";
         }
         else
         {
             bgBtn.sprite = spBtnCoal;
         }
-        txBtnCoal.text = LanguageController.GetText(second);
+        txBtnCoal.text = LanguageController.GetText(text_str);
         foreach (BBC_CoalMine item in m_CoalMineList)
         {
             item.ExChangeCoalAndPetroleum();
