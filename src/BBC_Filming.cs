@@ -93,7 +93,6 @@ public class BBC_Filming : MonoBehaviour
         data.ID = id;
         data.name = filmName;
         data.investment_Amount = filmingOperatingObj.investData.investNum;
-        int num = toggleController.m_SelectedTogglesDic.Count;
         var keys = new List<int>(toggleController.m_SelectedTogglesDic.Keys);
         List<FilmingType> typelist = new List<FilmingType>();
         foreach (int num_key in keys)
@@ -104,8 +103,7 @@ public class BBC_Filming : MonoBehaviour
         }
         data.filmingTypesList = typelist;
         data.director = filmingOperatingObj.director.GetData();
-        List<ActorData> ActorsList = filmingOperatingObj.GetUsedActorsData();
-        data.actorList = ActorsList;
+        data.actorList = filmingOperatingObj.GetUsedActorsData();
         data.boxOffice = m_boxOffice;
         data.incomes = (long)(m_boxOffice * GameDataController.m_filmingConfigData.incomesNum);
         // Word of mouth is F1*F2*F3 only. Market match, market size and investment do not affect
