@@ -156,18 +156,18 @@ public class BBC_Filming : MonoBehaviour
         CalcMarketF4();
         long res = (long)(directF1 * actorsF2 * performanceF3 * marketMatchF4 * CalcMarketF5() * CalcInvesF6());
         List<FilmingType> list = GameDataController._instance.m_BBC_FilmingController.GetSelectFilmType();
-        bool ifa = false;
+        bool ifUpRateType = false;
         foreach (FilmingType type in list)
         {
             // Any one of these genres applies filmIncomeUpRate once, however many of them are
             // selected.
             if (type == FilmingType.Terror || type == FilmingType.Science || type == FilmingType.Erotic)
             {
-                ifa = true;
+                ifUpRateType = true;
                 break;
             }
         }
-        if (ifa)
+        if (ifUpRateType)
         {
             res = Convert.ToInt64(res * m_Player.filmIncomeUpRate);
         }
