@@ -91,7 +91,7 @@ public class BBC_FilmingController : MonoBehaviour
 		}
 		if (m_Player.tag_idleAbout)
 		{
-			string hintStr = string.Format(LanguageController.GetText("tx_code_heirloomIdleAboutAct"), System.Array.Empty<object>());
+			string hintStr = string.Format(LanguageController.GetText("tx_code_heirloomIdleAboutAct"));
 			GameHintController._instance.ShowOtherInformEventHint(hintStr, false, true, false, HintType_Other.Common);
 			GameHintController._instance.ShowHintText();
 			GameSoundController._instance.PlayOnClickButtonFailedSound();
