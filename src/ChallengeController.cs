@@ -36,9 +36,9 @@ public class ChallengeController : MonoBehaviour
 	public void Init()
 	{
 		this.tag_init = true;
-		foreach (object obj in this.tfContent)
+		foreach (Transform child in this.tfContent)
 		{
-			UnityEngine.Object.Destroy(((Transform)obj).gameObject);
+			UnityEngine.Object.Destroy(child.gameObject);
 		}
 		using (List<ChallengeItem>.Enumerator enumerator2 = GameDataController.Challenge_Item_Datas.GetEnumerator())
 		{
