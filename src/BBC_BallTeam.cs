@@ -114,11 +114,11 @@ public class BBC_BallTeam : MonoBehaviour
         // Each stat is divided by 10 for the radar, so MaxValue 10 maps to 1.0 and a stat of 7 to
         // 0.7. The order of the five entries sets which radar axis each stat uses.
         radarfour = new List<RMExampleData> {
-            new RMExampleData(m_BallTeamData.coach_data_01 / 10f),
-            new RMExampleData(m_BallTeamData.attack_data_02 / 10f),
-            new RMExampleData(m_BallTeamData.midfield_data_03 / 10f),
-            new RMExampleData(m_BallTeamData.defense_data_04 / 10f),
-            new RMExampleData(m_BallTeamData.environment_data_05 / 10f)
+            new RMExampleData(m_BallTeamData.coach_data_01 / MaxValue),
+            new RMExampleData(m_BallTeamData.attack_data_02 / MaxValue),
+            new RMExampleData(m_BallTeamData.midfield_data_03 / MaxValue),
+            new RMExampleData(m_BallTeamData.defense_data_04 / MaxValue),
+            new RMExampleData(m_BallTeamData.environment_data_05 / MaxValue)
         };
         m_RadarMapExample.Init(radarfour);
     }
