@@ -564,7 +564,6 @@ public class BBC_CoalMine : MonoBehaviour
         {
             str = LanguageController.GetText("tx_code_unitW");
         }
-        string data = string.Format("{0:0,0}", tmp);
         return tmp + str;
     }
     /// <summary>
