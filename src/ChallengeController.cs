@@ -40,19 +40,19 @@ public class ChallengeController : MonoBehaviour
 		{
 			UnityEngine.Object.Destroy(child.gameObject);
 		}
-		using (List<ChallengeItem>.Enumerator enumerator2 = GameDataController.Challenge_Item_Datas.GetEnumerator())
+		using (List<ChallengeItem>.Enumerator enumerator = GameDataController.Challenge_Item_Datas.GetEnumerator())
 		{
-			while (enumerator2.MoveNext())
+			while (enumerator.MoveNext())
 			{
 				// Declared inside the loop so each button listener captures its own item.
-				ChallengeItem item = enumerator2.Current;
-				GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.preItem, this.tfContent);
-				item.objItem = gameObject;
+				ChallengeItem item = enumerator.Current;
+				GameObject objItem = UnityEngine.Object.Instantiate<GameObject>(this.preItem, this.tfContent);
+				item.objItem = objItem;
 				// Relies on the prefab layout: the name text sits at child 0/0, and the button at
 				// child 1.
-				item.txName = gameObject.transform.GetChild(0).GetChild(0).GetComponent<Text>();
-				item.img_btnBg = gameObject.transform.GetChild(1).GetComponent<Image>();
-				item.btn = gameObject.transform.GetChild(1).GetComponent<Button>();
+				item.txName = objItem.transform.GetChild(0).GetChild(0).GetComponent<Text>();
+				item.img_btnBg = objItem.transform.GetChild(1).GetComponent<Image>();
+				item.btn = objItem.transform.GetChild(1).GetComponent<Button>();
 				item.btn.onClick.AddListener(delegate()
 				{
 					this.ShowResult(item);
