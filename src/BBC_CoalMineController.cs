@@ -51,11 +51,7 @@ public class BBC_CoalMineController : MonoBehaviour
         isFirst = true;
         isFirstCloseMine = true;
 
-        string tmpstr;
-
-        string first = LanguageController.GetText("tx_code_Coal");
-        txBtnCoal.text = first;
-        tmpstr = first;
+        txBtnCoal.text = LanguageController.GetText("tx_code_Coal");
 
         foreach (Transform child in this.parent_Transform)
         {
@@ -106,7 +102,6 @@ public class BBC_CoalMineController : MonoBehaviour
     /// </summary>
     public void NextYear()
     {
-        int oldprice = price;
         price = CoalMineData.NextYearPrice(price);
         coalRisk = CoalMineData.GetCoalMineRisk();
 
@@ -424,19 +419,19 @@ public class BBC_CoalMineController : MonoBehaviour
     public void ExChangeCoalAndPetroleum()
     {
 
-        string second = "tx_code_Coal";
+        string text_str = "tx_code_Coal";
 
 
         if (m_Player.tag_turnCoalToPetroleum)
         {
             bgBtn.sprite = spBtnPetroleum;
-            second = "tx_code_petroleum";
+            text_str = "tx_code_petroleum";
         }
         else
         {
             bgBtn.sprite = spBtnCoal;
         }
-        txBtnCoal.text = LanguageController.GetText(second);
+        txBtnCoal.text = LanguageController.GetText(text_str);
         foreach (BBC_CoalMine item in m_CoalMineList)
         {
             item.ExChangeCoalAndPetroleum();
