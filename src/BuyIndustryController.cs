@@ -38,13 +38,13 @@ public class BuyIndustryController : MonoBehaviour
 				this.industryType_Sprite = this.data.industryImage_UI.sprite;
 				this.industry_name.text = this.data.GetData().name;
 				this.industryTypeImage_UI.sprite = this.industryType_Sprite;
-				this.m_RectTransform.sizeDelta = new Vector2((float)this.industryType_Sprite.texture.width, (float)this.industryType_Sprite.texture.height);
+				this.m_RectTransform.sizeDelta = new Vector2(this.industryType_Sprite.texture.width, this.industryType_Sprite.texture.height);
 				double price = Convert.ToDouble(this.data.GetPrice());
 				if (this.m_Player)
 				{
 					// Maximum affordable units, truncated. For example, money 1,000,000 at price
 					// 50 is 20,000 shares, which is 200 units.
-					this.count = (long)(this.m_Player.money / price) / (long)this.p_K;
+					this.count = (long)(this.m_Player.money / price) / this.p_K;
 					// Negative money would give a negative count, so it is clamped to zero.
 					if (this.count <= 0L)
 					{
@@ -52,8 +52,8 @@ public class BuyIndustryController : MonoBehaviour
 					}
 					// The slider's range and starting position are both the maximum, so the dialog
 					// opens offering everything affordable.
-					this.m_slider_UI.maxValue = (float)this.count;
-					this.m_slider_UI.value = (float)this.count;
+					this.m_slider_UI.maxValue = this.count;
+					this.m_slider_UI.value = this.count;
 					this.input_UI.text = this.count + string.Empty;
 				}
 				this.hint_UI.text = string.Format(LanguageController.GetText("tx_code_canbuyMaxIndustry_Tip"), this.count.ToString("N0"));
@@ -70,7 +70,7 @@ public class BuyIndustryController : MonoBehaviour
 				this.industryType_Sprite = this.data.industryImage_UI.sprite;
 				this.industry_name.text = this.data.GetData().name;
 				this.industryTypeImage_UI.sprite = this.industryType_Sprite;
-				this.m_RectTransform.sizeDelta = new Vector2((float)this.industryType_Sprite.texture.width, (float)this.industryType_Sprite.texture.height);
+				this.m_RectTransform.sizeDelta = new Vector2(this.industryType_Sprite.texture.width, this.industryType_Sprite.texture.height);
 				if (this.m_Player)
 				{
 					// Founding uses the fixed createCount. The slider is hidden and the input
@@ -158,7 +158,7 @@ public class BuyIndustryController : MonoBehaviour
 		{
 			this.input_UI.text = 0 + string.Empty;
 		}
-		this.m_slider_UI.value = (float)num;
+		this.m_slider_UI.value = num;
 	}
 
 	/// <summary>
@@ -202,10 +202,10 @@ public class BuyIndustryController : MonoBehaviour
 			return;
 		}
 		// Converts units to shares. BuyIndustry and the price both work on share counts.
-		this.current_Count *= (long)this.p_K;
+		this.current_Count *= this.p_K;
 		double price = Convert.ToDouble(this.data.GetPrice());
 		// Truncated to long. A non-positive total goes to the not-enough branch.
-		long cost = (long)((double)this.current_Count * price);
+		long cost = (long)(this.current_Count * price);
 		if (cost > 0L)
 		{
 			if (this.m_Player.money >= cost)
@@ -261,7 +261,7 @@ public class BuyIndustryController : MonoBehaviour
 		{
 			num = 0L;
 		}
-		this.m_slider_UI.value = (float)num;
+		this.m_slider_UI.value = num;
 		this.input_UI.text = num + string.Empty;
 	}
 

@@ -42,10 +42,10 @@ public class BuyPackRoom : MonoBehaviour
 		this.c_count = this.m_Player.item_MaxCount % 100L;
 		// The slider starts at the slots already held in this tier. A purchase is the distance
 		// beyond c_count.
-		this.slider_UI.value = (float)this.c_count;
+		this.slider_UI.value = this.c_count;
 		// Per-slot price is 10000 × 2^(tier−1). For example, 250 slots is tier 2, so each slot
 		// costs 20,000.
-		this.perPackPrice = (long)(10000f * Mathf.Pow(2f, (float)((int)(this.m_Player.item_MaxCount / 100L - 1L))));
+		this.perPackPrice = (long)(10000f * Mathf.Pow(2f, (int)(this.m_Player.item_MaxCount / 100L - 1L)));
 		this.m_Hint_UI.text = LanguageController.GetText("tx_code_defaultBuyPack");
 		this.m_notEnough_UI.SetActive(false);
 		this.buy_UI.SetActive(true);
@@ -76,7 +76,7 @@ public class BuyPackRoom : MonoBehaviour
 			num = this.m_count;
 		}
 		this.m_Input_UI.text = num + string.Empty;
-		this.slider_UI.value = (float)Convert.ToInt32(this.c_count + num);
+		this.slider_UI.value = Convert.ToInt32(this.c_count + num);
 		cost = num * this.perPackPrice;
 		// The cost is shown divided by 10000, with integer division. For example, 3 slots at
 		// 20,000 shows 6.
@@ -114,7 +114,7 @@ public class BuyPackRoom : MonoBehaviour
 		{
 			// Setting value raises onValueChanged again. The second pass finds the same value and
 			// stops.
-			this.slider_UI.value = (float)Convert.ToInt32(this.c_count);
+			this.slider_UI.value = Convert.ToInt32(this.c_count);
 			this.m_Input_UI.text = "0";
 			this.m_Hint_UI.text = LanguageController.GetText("tx_code_defaultBuyPack");
 		}
@@ -132,7 +132,7 @@ public class BuyPackRoom : MonoBehaviour
 			{
 				num = this.c_count;
 			}
-			this.slider_UI.value = (float)Convert.ToInt32(num);
+			this.slider_UI.value = Convert.ToInt32(num);
 			// The input shows only the newly bought slots, not the slider position.
 			num -= this.c_count;
 			this.m_Input_UI.text = num + string.Empty;
