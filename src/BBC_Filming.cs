@@ -361,7 +361,7 @@ public class BBC_Filming : MonoBehaviour
             }
             else
             {
-                strMoney = (money / (float)10) + string.Empty;
+                strMoney = (money / 10f) + string.Empty;
             }
             letter = LanguageController.GetText("tx_code_unitE");
         }

@@ -291,7 +291,7 @@ public class BBC_FilmingController : MonoBehaviour
 			}
 			else
 			{
-				strMoney = (money / (float)10) + string.Empty;
+				strMoney = (money / 10f) + string.Empty;
 			}
 			letter = LanguageController.GetText("tx_code_unitE");
 		}

@@ -245,7 +245,7 @@ public class GameOverUIController : MonoBehaviour, IPointerClickHandler
         // This local hides the recordList field and is read fresh from the player.
         List<string> recordList = m_Player.GetPlayerRecord();
         RectTransform rt = content.GetComponent<RectTransform>();
-        yield return new WaitForSeconds((float)1.0);
+        yield return new WaitForSeconds(1f);
         for (int i = 0; i < recordList.Count; i++)
         {
             if (i == recordList.Count - 1)
